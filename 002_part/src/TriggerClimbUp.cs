@@ -1,0 +1,67 @@
+/*
+ * Lets the player climb onto a dresser. activateTrigger makes the parent rigidbody kinematic,
+ * makes the two referenced colliders solid, freezes input and plays the climb-up animation with a
+ * completion callback. onClimbAniFinished then restores control, repositions the player on top and
+ * removes the callback.
+ */
+using UnityEngine;
+
+[System.Serializable]
+public class TriggerClimbUp : TriggerBasic {
+
+	// Use this for initialization
+	public override void Start () {
+		myButton = HandlePlayerInput.KEY_TRIGGER_UP;
+		myButtonMsg = "ppress "+myButton+" to climb up the dresser.";
+	}
+	
+	// Called when the climb animation has finished
+	public override void onClimbAniFinished () {
+		Player.disableInputAndCollision(false);
+		WW_ManageTriggersEvents.releaseAllActiveTriggers();
+		
+		//We need to force elena farther over the object as if would appear she hasn't move
+		//this seems to happen more readily on machines with slower framerates...?
+		float moveOnXAxi = Player.activeFormObject.transform.position.x + (0.15f * Player.activeAniSpriteAnimator.Sprite.scale.x);
+		Vector3 v = Player.activeFormObject.transform.position;
+		float original;
+		float x;
+		v.x = original = moveOnXAxi;
+		Vector3 vector;
+		Player.activeFormObject.transform.position = vector = v;
+		
+		//Address another problem where if you go back to the dresser and climb, she appears below
+		//the bedground, so we need to reposition her above the land she should be walking on
+		x = references[2].transform.position.y;
+		Vector3 vector2 = Player.activeFormObject.transform.position;
+		float original2;
+		vector2.y = original2 = x;
+		Vector3 vector3;
+		Player.activeFormObject.transform.position = vector3 = vector2;
+		
+		//Remove its event
+		Player.activeAniSpriteAnimator.AnimationCompleted  = null;
+	}
+
+	public override void activateTrigger () {
+		
+		// Releasing the triggers first leaves no other trigger active during the climb.
+		WW_ManageTriggersEvents.releaseAllActiveTriggers();
+		
+		//Make the drawer static so that elana can climb it
+		transform.parent.gameObject.rigidbody.isKinematic = true;
+		
+		//Add the collider for being able to climb from the drawers
+		references[0].collider.isTrigger = false;
+		references[1].collider.isTrigger = false;
+		
+		Player.disableInputAndCollision(true);
+		
+		//Change animation
+		Player.changeAnimation("ClimbUp");
+		
+		//Add animation completed event
+		Player.activeAniSpriteAnimator.AnimationCompleted = 
+			(sprite, clipId)=> onClimbAniFinished();
+	}
+}
