@@ -26,7 +26,7 @@ public class Ch1_scr1_PulleyDoorSwitch : TriggerSwitchUse
 	/// <summary>
 	/// Overrides Start with an empty body, so no base Start logic runs.
 	/// </summary>
-	public override void Start()
+	public virtual void Start()
 	{
 	}
 
@@ -38,7 +38,7 @@ public class Ch1_scr1_PulleyDoorSwitch : TriggerSwitchUse
 		StartCoroutine_Auto(waitThenLeave());
 	}
 
-	public override IEnumerator waitThenLeave()
+	public virtual IEnumerator waitThenLeave()
 	{
 		// The instruction is hidden, the button text is cleared and the button set to NA, and then
 		// it is hidden again with those values.
@@ -77,7 +77,7 @@ public class Ch1_scr1_PulleyDoorSwitch : TriggerSwitchUse
 		Player.disableInputAndCollision(false);
 	}
 
-	public override void showSuccessMessage()
+	public virtual void showSuccessMessage()
 	{
 		leftMechanismAni.AnimationCompleted = null;
 	}

@@ -35,7 +35,7 @@ public class Ch1_scr1_anastasio : TriggerDialogFinished
 		anastasio_speed = 2;
 	}
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		lanternLight.SetActive(false);
 		lantern_zcoord = lanternLight.transform.position.z;
@@ -61,7 +61,7 @@ public class Ch1_scr1_anastasio : TriggerDialogFinished
 		}
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		if (followElena)
 		{
@@ -103,7 +103,7 @@ public class Ch1_scr1_anastasio : TriggerDialogFinished
 	/// Puts the ghost back at the position recorded in dialogFinished and turns the blocker, the
 	/// dialog and the human-triggered message back on.
 	/// </summary>
-	public override void stopFollowing()
+	public virtual void stopFollowing()
 	{
 		followElena = false;
 		lanternLight.SetActive(false);

@@ -23,7 +23,7 @@ public class Ch1_scr1_caveinTrigger : TriggerBasic
 		endY = 0.9339666f;
 	}
 
-	public override void Start()
+	public virtual void Start()
 	{
 		myButton = HandlePlayerInput.KEY_O;
 		myButtonMsg = string.Empty;
@@ -54,7 +54,7 @@ public class Ch1_scr1_caveinTrigger : TriggerBasic
 		return result != 0;
 	}
 
-	public override IEnumerator callTheRestAfterYield()
+	public virtual IEnumerator callTheRestAfterYield()
 	{
 		yield return new WaitForSeconds(0.7f);
 		Vector3 graphicsPos = caveinGraphics.transform.localPosition;

@@ -23,7 +23,7 @@ public class Ch1_scr1_flyingHawk1 : TriggerDialogFinished
 		ScreenMessages.showInstruction(messageTrigger, true);
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		if (turnOn && (HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_U || HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_CHANGEFORM))
 		{

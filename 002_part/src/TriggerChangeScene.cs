@@ -47,7 +47,7 @@ public class TriggerChangeScene : TriggerBasic {
 	private float timer = 0f;
 	
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_O;
 		myButtonMsg = ScreenMessages.getFormatedMessageWithColors(changeSceneMessage,myButton);
 		
@@ -110,7 +110,7 @@ public class TriggerChangeScene : TriggerBasic {
 		timer =  pauseBeforeTransition;
 	}
 	
-	public override void Update(){
+	public virtual void Update(){
 		if(timer > 0){
 			timer -= Time.deltaTime;
 			if(timer < 0 ){
@@ -122,7 +122,7 @@ public class TriggerChangeScene : TriggerBasic {
 		}
 	}
 	
-	public override void loadNextScene(){
+	public virtual void loadNextScene(){
 		//Give the user some visual feedback when saving
 		MyCamera.Current.savingText.SetActive(true);
 		

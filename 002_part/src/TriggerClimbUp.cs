@@ -10,13 +10,13 @@ using UnityEngine;
 public class TriggerClimbUp : TriggerBasic {
 
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_TRIGGER_UP;
 		myButtonMsg = "ppress "+myButton+" to climb up the dresser.";
 	}
 	
 	// Called when the climb animation has finished
-	public override void onClimbAniFinished () {
+	public virtual void onClimbAniFinished () {
 		Player.disableInputAndCollision(false);
 		WW_ManageTriggersEvents.releaseAllActiveTriggers();
 		

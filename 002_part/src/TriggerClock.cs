@@ -30,7 +30,7 @@ public class TriggerClock : TriggerBasic {
 	public AudioSource correctTimeAudio;
 	
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		TriggerClock self = this;
 		myButton = HandlePlayerInput.KEY_O;
 		myButtonMsg = ScreenMessages.getFormatedMessageWithColors("TRIGGER_CLOCK_USE",myButton);
@@ -41,7 +41,7 @@ public class TriggerClock : TriggerBasic {
 		minsGoal = minsGoal % 60;
 	}
 	
-	public override void Update () {
+	public virtual void Update () {
 		//If the clock is open, do this
 		if(clockOpen){
 			//Plays the sound when moving the hands of the clock.
@@ -66,7 +66,7 @@ public class TriggerClock : TriggerBasic {
 	}
 	
 	//Plays the audio for the clock hands
-	public override void playHandSound(){
+	public virtual void playHandSound(){
 		if(!audio.isPlaying){
 			audio.Play();	
 		}
@@ -184,7 +184,7 @@ public class TriggerClock : TriggerBasic {
 	}
 	
 	//Gives the clock chimes some time before starting the cutscene for the correct time
-	public override IEnumerator activateClock () {
+	public virtual IEnumerator activateClock () {
 		yield return new WaitForSeconds(0.75f);
 		clockActionCorrect.perform();
 	}

@@ -21,7 +21,7 @@ public class TriggerCloset : TriggerBasic {
 	private tk2dAnimatedSprite closetAni;
 	
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_O;
 		closetAni = closetSpriteObj.GetComponent<tk2dAnimatedSprite>();
 		
@@ -53,7 +53,7 @@ public class TriggerCloset : TriggerBasic {
 		}
 	}
 	
-	public override void gotoFrame(int frm){
+	public virtual void gotoFrame(int frm){
 		closetAni.SetFrame(frm);
 	}
 }

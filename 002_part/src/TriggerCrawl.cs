@@ -21,7 +21,7 @@ public class TriggerCrawl : TriggerBasic {
 	public AudioSource	outoffCrawlPosition;
 	
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_TRIGGER_NA;
 		myButtonMsg = "";
 	}
@@ -40,7 +40,7 @@ public class TriggerCrawl : TriggerBasic {
 		return false;
 	}
 	
-	public override void Update () {
+	public virtual void Update () {
 		// Setting activeForm to crouch below makes this block run once per entry.
 		if(triggerEntered && !isAnimating && Player.activeForm!=Player.FORM_CROUCH) {
 			
@@ -87,7 +87,7 @@ public class TriggerCrawl : TriggerBasic {
 	}
 	
 	//Once elena is crouching, change what she does
-	public override void crouched () {
+	public virtual void crouched () {
 		isAnimating = false;
 		Player.speed = Player.speed_crawl;
 		Player.animationHeldOffEnough();

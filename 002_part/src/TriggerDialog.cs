@@ -39,7 +39,7 @@ public class TriggerDialog : TriggerBasic {
 	[HideInInspector]
 	public TriggerDialog_save saveMe;
 	
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_O;
 		if(!spatiallyTriggered){
 			myButtonMsg = ScreenMessages.getFormatedMessageWithColors("TRIGGER_DIALOG_START",myButton);	

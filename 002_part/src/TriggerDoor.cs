@@ -24,7 +24,7 @@ public class TriggerDoor : TriggerBasic {
 	[HideInInspector]
 	public char doorSpriteID;
 	
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_O;
 		myButtonMsg = ScreenMessages.getFormatedMessageWithColors(myButtonText,myButton);
 		
@@ -47,11 +47,11 @@ public class TriggerDoor : TriggerBasic {
 		openDoor();
 	}
 	
-	public override void openDoor(){
+	public virtual void openDoor(){
 		openDoor(false);	
 	}	
 	
-	public override void openDoor(bool forced){
+	public virtual void openDoor(bool forced){
 		
 		//Already open
 		if(doorOpened == true){
@@ -88,11 +88,11 @@ public class TriggerDoor : TriggerBasic {
 			actionAfterOpen.useDoor();
 	}
 	
-	public override void closeDoor(){
+	public virtual void closeDoor(){
 		closeDoor(false);	
 	}
 	
-	public override void closeDoor(bool forced){		
+	public virtual void closeDoor(bool forced){		
 		
 		// Closing an already closed door does nothing.
 		if(!doorOpened){
@@ -124,7 +124,7 @@ public class TriggerDoor : TriggerBasic {
 	/// <returns>
 	/// <c>true</c>, if door sprite was loaded, <c>false</c> otherwise.
 	/// </returns>
-	public override bool loadDoorSprite() {
+	public virtual bool loadDoorSprite() {
 		if(doorSprite == null) return false;
 
 		if (doorSpriteID.ToString().Length > 0){

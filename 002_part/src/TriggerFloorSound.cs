@@ -21,7 +21,7 @@ public class TriggerFloorSound : TriggerBasic {
 	public System.Object[] myClips;
 	
 	//Initialization
-	public override void Start () {
+	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_TRIGGER_NA;
 		myClips = Resources.LoadAll("Sounds/Footsteps", typeof(AudioClip)) as AudioClip[];
 	}

@@ -22,7 +22,7 @@ public class ch0_over2_elena_start_end : TriggerDialogFinished {
 
 	}
 	 
-	public override void Update () {
+	public virtual void Update () {
 		if(allowTelescopePickup &&
 		   HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_O){
 			backToAni.elenaAction10();
@@ -34,7 +34,7 @@ public class ch0_over2_elena_start_end : TriggerDialogFinished {
 		}
 	}
 
-	public override IEnumerator readNoteAfterPause(){
+	public virtual IEnumerator readNoteAfterPause(){
 		yield return new WaitForSeconds(2.5f);
 		triggNote.activateTrigger();	
 	}

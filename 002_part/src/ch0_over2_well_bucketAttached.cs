@@ -26,7 +26,7 @@ public class ch0_over2_well_bucketAttached : TriggerDoorUse {
 	}
 
 	//************************************************
-	public override void useDoor( bool forced ){
+	public virtual void useDoor( bool forced ){
 		Debug.Log("Bucket attached"+forced);
 		bucketVisible.SetActive(true);
 		
@@ -39,7 +39,7 @@ public class ch0_over2_well_bucketAttached : TriggerDoorUse {
 		}
 	}
 
-	public override void LateStart(){
+	public virtual void LateStart(){
 
 		//----------------------------------
 		if( SavedData.getSavedValue( 236 )[0] != "NA" ){ //**WHAT AFTER FINISH*
@@ -96,7 +96,7 @@ public class ch0_over2_well_bucketAttached : TriggerDoorUse {
 
 	//************************************************
 	//Dummy delay
-	public override void Update () {
+	public virtual void Update () {
     	if( ! started ){
 			started = true;
 			LateStart();

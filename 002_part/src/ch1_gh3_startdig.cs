@@ -52,7 +52,7 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		dialog1.activateTrigger();
 	}
 
-	public override IEnumerator showArms()
+	public virtual IEnumerator showArms()
 	{
 		handsStartLoopAudioSource.Play();
 		// Moves the ladder to a fixed y and turns off climbing down at the lower ladder trigger.
@@ -97,7 +97,7 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		StartCoroutine_Auto(dialogFinished());
 	}
 
-	public override IEnumerator dialogFinished()
+	public virtual IEnumerator dialogFinished()
 	{
 		handsStartLoopAudioSource.Stop();
 		booAudioSource.Play();
@@ -137,7 +137,7 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		Player.changeAnimation("Startle", true, true);
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		if (startRunning)
 		{

@@ -33,7 +33,7 @@ public class Ch1_scr1_DoorSwitchUse : TriggerSwitchUse
 	{
 		checkStates();
 	}
-	public override void checkStates()
+	public virtual void checkStates()
 	{
 		// linkToSwitch1's switchAction must be a Ch1_scr1_DoorSwitchUse, because the as cast gives
 		// null otherwise.
@@ -65,7 +65,7 @@ public class Ch1_scr1_DoorSwitchUse : TriggerSwitchUse
 		}
 	}
 
-	public override IEnumerator closeBothDoor()
+	public virtual IEnumerator closeBothDoor()
 	{
 		leftDoorMessage.isActive = true;
 		rightDoorMessage.isActive = true;

@@ -21,7 +21,7 @@ public class demo_or_not_action : WW_Game_Action {
         }
 	}
 
-    public override void demoDetected(){
+    public virtual void demoDetected(){
       doorLink.completeStopForAction = true;
       Player.disableInputAndCollision(true); 
       MyCamera.darkenCamera(1,10,0.5f,0,0.5f);
@@ -29,7 +29,7 @@ public class demo_or_not_action : WW_Game_Action {
     //Set a timer and then go!!!
     }
 
-    public override void continueWithGame(){
+    public virtual void continueWithGame(){
     }
 
 	// Update is called once per frame
@@ -46,7 +46,7 @@ public class demo_or_not_action : WW_Game_Action {
 	}
 
 
-    public override void loadNextScene(){
+    public virtual void loadNextScene(){
       MyCamera.Current.savingText.SetActive(true);	
       Debug.Log(":GAME ***** Loading new scene...Finish_game");
       WW_TransitionScene.transitiningTo( "Finish_game", WW_TransitionScene.LOADING );

@@ -8,7 +8,7 @@ using UnityEngine;
 public class toolshed_jeremiah_positioning : WW_Game_Action {
 	public GameObject ghost;
 
-	public override void Awake(){
+	public virtual void Awake(){
  		
 		if( SavedData.getSavedValue( 278 )[0] != TriggerDialog_save.ITEM_USED ){
 			float _trueYPos =  -3.5f;
