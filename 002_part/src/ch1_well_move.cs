@@ -1,0 +1,29 @@
+/*
+ * The well the ghost possesses; once canMove is set, left and right input slide it sideways at
+ * 0.5 units per second.
+ */
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class ch1_well_move : TriggerPossess {
+
+	public bool canMove = false;
+
+	public override void Start () {
+		base.Start();
+		msgGhost = ScreenMessages.getFormatedMessageWithColors( "TRIGGER_WELL_POSSESS", myButton );
+		msgWhilePossesed = ScreenMessages.getFormatedMessageWithColors( "TRIGGER_WELL_HOWTOUSE" );
+	}
+
+	public override void whilePossessed(){
+		Rigidbody body = cameraFollowObj.rigidbody;
+		if( body ){
+			float x = 0;
+			if( canMove && HandlePlayerInput.FORCE_LEFT_GHOST != 0 ) x = -0.5f;
+			else if( canMove && HandlePlayerInput.FORCE_RIGHT_GHOST != 0 ) x = 0.5f;
+			body.velocity = new Vector3( x, 0, 0 );
+		}
+		base.whilePossessed();
+	}
+}
