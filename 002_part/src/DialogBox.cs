@@ -176,6 +176,19 @@ public partial class DialogBox : MonoBehaviour
 		
 	}
 	
+	/// <summary>
+	/// Shows the next page of dialogWholeText (pages end at nextPageMark) and sets reachedEnd on
+	/// the last one.
+	/// </summary>
+	public virtual void fillTextBox() {
+		cursorPositionStart = cursorPositionEnd;
+		int mark = dialogWholeText.IndexOf(nextPageMark, cursorPositionStart);
+		reachedEnd = mark < 0;
+		cursorPositionEnd = reachedEnd ? dialogWholeText.Length : mark + nextPageMark.Length;
+		dialogText.text = dialogWholeText.Substring(cursorPositionStart, (reachedEnd ? dialogWholeText.Length : mark) - cursorPositionStart).Trim();
+		dialogText.Commit();
+	}
+
 	public virtual void destroyDialog() {
 		Destroy(this.gameObject);
 	}

@@ -253,6 +253,26 @@ public partial class ScreenMessages : UnityEngine.MonoBehaviour
 	{
 		return getFormatedMessageWithColors(msg, String.Empty);
 	}
+
+	/// <summary>
+	/// Translates msg and puts the coloured button name where the separator stands; [b] and [c]
+	/// spans get their colours and their ends the default colour.
+	/// </summary>
+	public static string getFormatedMessageWithColors(string msg, string btn)
+	{
+		string btnColor = markPCControlsColor;
+		if (HandlePlayerInput.ACTIVE_PLATFORM == HandlePlayerInput.PLATFORM_OUYA)
+		{
+			if (btn == HandlePlayerInput.KEY_O) btnColor = markOUYA_O;
+			else if (btn == HandlePlayerInput.KEY_U) btnColor = markOUYA_U;
+			else if (btn == HandlePlayerInput.KEY_Y) btnColor = markOUYA_Y;
+			else if (btn == HandlePlayerInput.KEY_A) btnColor = markOUYA_A;
+		}
+		string button = (btn == String.Empty) ? String.Empty : btnColor + btn + defaultGradientColor;
+		return GameLocalizer.GetText(msg).Replace(separator, button)
+			.Replace(markStartText, markGradientColor).Replace(markEndText, defaultGradientColor)
+			.Replace(markStartControlsText, markControlsGradientColor).Replace(markEndControlsText, defaultGradientColor);
+	}
 	
 	
 		
