@@ -1,0 +1,246 @@
+/*
+ * The host's part: builds the scenes that the game's scenes would hold, with the game's own classes
+ * and their fields set as a scene sets them, starts at the boot scene and runs frames while it reads
+ * key names typed on stdin (one a line) and feeds them to the stand-in Input.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Program {
+	static ScreenMessages messages;
+
+	public static void Main() {
+		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
+		Host.SceneBuilder = BuildScene;
+		Console.WriteLine("Keys: right left up down run O U Y A ghost inventory ... (a key is held 0.5 s, 'KEY N' holds it N s; 'wait N' waits N s; 'quit' ends)");
+		Host.LoadScene("Preload");
+		Host.Run(4);
+		Show();
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
+			if (words[0] == "quit") break;
+			float seconds = words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 0.5f;
+			Console.WriteLine("> " + line.Trim());
+			if (words[0] != "wait") Input.SetKey(words[0], true);
+			Host.Run(seconds);
+			if (words[0] != "wait") Input.SetKey(words[0], false);
+			Host.Run(0.1f);
+			Show();
+		}
+	}
+
+	// The visible state: scene, player, prompt and messages, dialog, inventory, saved notes.
+	static void Show() {
+		string s = "[" + Application.loadedLevelName + "]";
+		if (Player.activeFormObject) s += " player x=" + Player.activeFormObject.transform.position.x.ToString("0.00") + " form=" + Player.activeForm;
+		if (messages) {
+			foreach (KeyPressInfo k in messages.keyOptionsEditor)
+				if (k && k.renderer.enabled) s += " | prompt " + k.keyVal + ": " + k.GetComponent<tk2dTextMesh>().text;
+			foreach (tk2dTextMesh t in messages.GetComponentsInChildren<tk2dTextMesh>())
+				if (t.name.StartsWith("infoMsgPrefab")) s += " | message: " + t.text;
+		}
+		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
+		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
+		s += " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
+		Console.WriteLine(s);
+	}
+
+	static GameObject Make(string name, float x, float y, GameObject parent = null) {
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(x, y, 0);
+		if (parent) go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	static tk2dTextMesh Text(string name, GameObject parent) { return Add<tk2dTextMesh>(Make(name, 0, 0, parent)); }
+
+	static AudioSource Audio(GameObject parent, string name) { return Add<AudioSource>(Make(name, 0, 0, parent)); }
+
+	// An animator whose library holds the looping clips the scripts play by name.
+	static tk2dSpriteAnimator Animator(GameObject go, string prefix, params string[] loops) {
+		tk2dSpriteAnimator a = Add<tk2dSpriteAnimator>(go);
+		a.Library = new tk2dSpriteAnimation();
+		List<tk2dSpriteAnimationClip> clips = new List<tk2dSpriteAnimationClip>();
+		foreach (string l in loops) clips.Add(new tk2dSpriteAnimationClip { name = prefix + l, fps = 8, frames = new[] { prefix + l + "_0", prefix + l + "_1" } });
+		a.Library.clips = clips.ToArray();
+		a.playAutomatically = true;
+		return a;
+	}
+
+	static void BuildScene(string name) {
+		Console.WriteLine("=== scene " + name);
+		if (name == "Preload") {
+			Preload p = Add<Preload>(Make("Preload", 0, 0));
+			Add<GameLocalizer>(p.gameObject);
+			p.setFullScreen = true; p.waitTime = 0.5f; p.loadScene = "MadeWithUnity";
+		} else if (name == "MadeWithUnity") {
+			GameObject root = Make("MadeWithUnity", 0, 0);
+			MadeWithUnity m = Add<MadeWithUnity>(root);
+			m.UnityLogo = Make("UnityLogo", 0, 0, root); m.UnityNvidia = Make("UnityNvidia", 0, 0, root);
+			Preload p = Add<Preload>(root); p.waitTime = 0.5f; p.loadScene = "MainMenu";
+		} else if (name == "MainMenu") {
+			GameObject root = Make("MainMenu", 0, 0);
+			Game g = Add<Game>(root); g.musicSource = Add<AudioSource>(root);
+			Add<open_main_menu>(root);
+			Preload p = Add<Preload>(root); p.waitTime = 0.5f; p.loadScene = "Intro";
+		} else if (name == "Intro") {
+			GameObject root = Make("Intro", 0, 0);
+			play_video v = Add<play_video>(root);
+			v.nextScene = "ch0_over2"; v.movieFileName = "intro"; v.movie = new MovieTexture("intro", 1f);
+			v.plane = Make("plane", 0, 0, root); Add<MeshRenderer>(v.plane);
+		} else if (name == "TransitionScene") {
+			Add<WW_TransitionScene>(Make("Transition", 0, 0));
+		} else {
+			BuildPlayable(name);
+		}
+	}
+
+	// Each trigger's list of triggers to disable is empty, as a scene leaves it.
+	static void EmptyLists() {
+		foreach (TriggerBasic t in UnityEngine.Object.FindObjectsOfType(typeof(TriggerBasic)))
+			if (t.disableTriggersWhenActivated == null) t.disableTriggersWhenActivated = new TriggerBasic[0];
+	}
+
+	static void BuildPlayable(string name) {
+		bool first = name == "ch0_over2";
+		GameObject cam = Make("Main Camera", 0, 0);
+		cam.tag = "MainCamera";
+		Add<Camera>(cam);
+		HandlePlayerInput input = Add<HandlePlayerInput>(Make("HandlePlayerInput", 0, 0));
+		input.VirtualController = Make("VirtualController", 0, 0);
+		VirtualController vc = Add<VirtualController>(input.VirtualController);
+		vc.MovementJoystick = Add<VirtualJoystick>(Make("joystick", 0, 0, input.VirtualController));
+		vc.ChangeFormButton = Add<VirtualButton>(Make("formButton", 0, 0, input.VirtualController));
+		vc.InspectButton = Add<VirtualButton>(Make("inspectButton", 0, 0, input.VirtualController));
+		vc.InventoryButton = Add<VirtualButton>(Make("inventoryButton", 0, 0, input.VirtualController));
+		MyCamera myCam = Add<MyCamera>(cam);
+		myCam.blurComponent = Add<RadialBlur>(cam);
+		myCam.doubleVisComponent = Add<DoubleVision>(cam);
+		myCam.bloomComponent = Add<Bloom>(cam);
+		Add<WW_ManageTriggersEvents>(Make("Triggers", 0, 0));
+		Add<SaveLoadObjectState>(Make("SaveLoadObjectState", 0, 0));
+
+		GameObject ui = Make("ScreenMessages", 0, 0);
+		messages = Add<ScreenMessages>(ui);
+		messages.infoOText = Text("infoO", ui); messages.infoUText = Text("infoU", ui); messages.infoYText = Text("infoY", ui);
+		messages.infoMsgObjectPositionEditor = Make("infoMsg", 0, 0, ui); Add<tk2dTextMesh>(messages.infoMsgObjectPositionEditor);
+		List<KeyPressInfo> keys = new List<KeyPressInfo>();
+		foreach (string k in new[] { "O", "U", "Y" }) {
+			GameObject kg = Make("key" + k, 0, 0, ui); Add<MeshRenderer>(kg); Add<tk2dTextMesh>(kg);
+			KeyPressInfo kp = Add<KeyPressInfo>(kg); kp.keyVal = k; keys.Add(kp);
+		}
+		messages.keyOptionsEditor = keys.ToArray();
+		GameObject msgPrefab = new GameObject("infoMsgPrefab"); Add<tk2dTextMesh>(msgPrefab); Add<MeshRenderer>(msgPrefab);
+		messages.infoMsgPrefabEditor = Host.MakePrefab(msgPrefab);
+		messages.screenMessagesPrefabEditor = messages.infoMsgPrefabEditor;
+
+		GameObject inv = Make("Inventory", 0, 0, cam);
+		Inventory inventory = Add<Inventory>(inv);
+		inventory.itemNameEditor = Text("itemName", inv); inventory.itemDescriptionEditor = Text("itemDescription", inv);
+		inventory.slotsGraphicsEditor = new List<GameObject>();
+		for (int i = 0; i < 5; i++) { GameObject sl = Make("slot" + i, i, 0, inv); Add<tk2dSprite>(sl); Add<MeshRenderer>(sl); inventory.slotsGraphicsEditor.Add(sl); }
+		inventory.largeImageGameObjectEditor = Make("largeImage", 0, 0, inv);
+		inventory.largeItemRepresentationEditor = Add<tk2dSprite>(inventory.largeImageGameObjectEditor);
+		GameObject used = new GameObject("itemUsedPrefab"); itemUsedPrefab usedPopup = Add<itemUsedPrefab>(used);
+		usedPopup.itemSprite = Add<tk2dSprite>(used); usedPopup.itemName = Text("itemName", used);
+		inventory.itemUsedPrefabEditor = Host.MakePrefab(used);
+		Add<Game_State_save>(inv).SAVE_ID = 1;
+
+		GameObject music = Make("MusicManager", 0, 0);
+		MusicManager mm = Add<MusicManager>(music);
+		mm.stemAudioSources = new[] { Audio(music, "stem0"), Audio(music, "stem1") };
+		mm.stems = new[] { new Stem(), new Stem() };
+		mm.respawnArrangement = new[] { true, false };
+		Add<LevelLoader>(Make("LevelLoader", 0, 0));
+
+		GameObject dialogPrefab = new GameObject("DialogBox");
+		DialogBox box = Add<DialogBox>(dialogPrefab);
+		box.dialogName = Text("name", dialogPrefab); box.dialogText = Text("text", dialogPrefab); box.dialogText_More = Text("more", dialogPrefab);
+		box.dialogThumb = Add<tk2dSprite>(Make("thumb", 0, 0, dialogPrefab));
+		box.dialogAudioPopup = Audio(dialogPrefab, "popup"); box.dialogAudioNext = Audio(dialogPrefab, "next");
+		box.dialogAudioNext.clip = new AudioClip("next", 0.2f);
+		Host.MakePrefab(dialogPrefab);
+
+		// Triggers along the floor: walking right meets them one after another.
+		if (first) {
+			TriggerChangeScene spawn = Door("door_in", -1, "ch0_over2_house", 1, TriggerChangeScene.doorIds.one);
+			spawn.canOnlySpawn = true;
+			ItemPickup candle = Item("candle", 1.5f, ItemPickup.itemType.CANDLE, 10);
+			ItemPickup key = Item("key", 100, ItemPickup.itemType.KEYBRASS, 11);
+			GameObject jer = Make("jeremiah", 3, -1);
+			jer.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			TriggerDialog dialog = Add<TriggerDialog>(jer);
+			Add<TriggerDialog_save>(jer).SAVE_ID = 12;
+			dialog.dialogID = "TOOLSHED_JEREMIAH"; dialog.dialogBoxPrefab = dialogPrefab; dialog.saveShowOnlyOnce = true;
+			dialog.characterSprite = Animator(Make("jeremiahSprite", 3, -1, jer), "Jeremiah_", "Idle");
+			toolshed_jeremiah_dialog finish = Add<toolshed_jeremiah_dialog>(jer);
+			finish.keyLink = key; dialog.FinishDiag = finish;
+			GameObject sign = Make("sign", 4.5f, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			Add<TriggerMessage>(sign).triggerMessage = "INSPECT_SIGN";
+			GameObject clockGo = Make("clock", 6, -1); clockGo.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			TriggerClock clock = Add<TriggerClock>(clockGo);
+			clock.clockParts = new[] { Make("back", 6, 0, clockGo), Make("minute", 6, 0, clockGo), Make("hour", 6, 0, clockGo), Make("frame", 6, 0, clockGo) };
+			foreach (GameObject part in clock.clockParts) { Add<tk2dSprite>(part); Add<MeshRenderer>(part); }
+			Add<AudioSource>(clockGo); clock.hrsGoal = 3; clock.minsGoal = 0; clock.correctTimeAudio = Audio(clockGo, "correct");
+			TriggerChangeScene door = Door("door_house", 7.5f, "ch0_over2_house", 1, TriggerChangeScene.doorIds.two);
+		} else {
+			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
+			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			Add<TriggerMessage>(sign).triggerMessage = "INSPECT_SIGN";
+		}
+		// The player comes last: its Awake spawns it at the door of the scene it left.
+		// The player: body with box collider, rigidbody and animator; the ghost form is a prefab.
+		GameObject body = Make("Elena", 0, -1);
+		body.tag = "HumanForm";
+		Add<BoxCollider>(body); Rigidbody rb = Add<Rigidbody>(body); rb.isKinematic = false;
+		Add<MeshRenderer>(body); Add<AudioSource>(body);
+		Animator(body, "Animation_Elena_", "Idle", "Walk", "Run", "Walk_Scared", "Idle_Scared", "Slump_Idle");
+		Player player = Add<Player>(body);
+		player.soundGhostFormOneOff = Audio(body, "ghostOneOff"); player.soundGhostFormRetract = Audio(body, "ghostRetract");
+		player.floorAudio1SrcEditor = Audio(body, "floor1"); player.floorAudio2SrcEditor = Audio(body, "floor2");
+		player.floorSoundsEditor = new[] { new AudioClip("step1", 0.3f), new AudioClip("step2", 0.3f) }; player.floorSoundsRunEditor = player.floorSoundsEditor;
+		player.whimperAudioSrcEditor = Audio(body, "whimper"); player.whimperSoundsEditor = player.floorSoundsEditor;
+		player.emoteAudioSource = Audio(body, "emote");
+		player.runningNotAllowedSoundInside = Audio(body, "noRunIn"); player.runningNotAllowedSoundOutside = Audio(body, "noRunOut");
+		player.elenaAmuletEditor = Make("amulet", 0, 0, body);
+		player.WhispFlahAniEditor = Make("whispFlash", 0, 0, body); Animator(player.WhispFlahAniEditor, "Whisp_");
+		GameObject ghost = new GameObject("AstralElena");
+		ghost.tag = "GhostForm";
+		Add<BoxCollider>(ghost); Add<CapsuleCollider>(ghost); Add<Rigidbody>(ghost); Add<AudioSource>(ghost);
+		Animator(ghost, "Animation_AstralElena_", "Idle", "Walk");
+		GameObject glow = Make("glow", 0, 0, ghost); Add<Light>(glow); glow.SetActive(false);
+		player.ghostFormPrefab = Host.MakePrefab(ghost);
+		GameObject back = new GameObject("GhostBackToBody"); Animator(back, "Back_"); Add<AniElenaAstralBackToBodyAni>(back);
+		player.GhostBackToBodyAni = Host.MakePrefab(back);
+
+		EmptyLists();
+	}
+
+	static TriggerChangeScene Door(string name, float x, string scene, int toDoor, TriggerChangeScene.doorIds id) {
+		GameObject go = Make(name, x, -1);
+		go.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+		TriggerChangeScene door = Add<TriggerChangeScene>(go);
+		door.goToScene = scene; door.gotoDoorId = toDoor; door.myDoorId = id; door.allowRun = true;
+		door.audioSourceLink = Add<AudioSource>(go);
+		door.changeSceneMessage = "TRIGGER_CHANGE_SCENE_ENTER";
+		return door;
+	}
+
+	static ItemPickup Item(string name, float x, ItemPickup.itemType type, int saveId) {
+		GameObject holder = Make(name, x, -1);
+		Add<Rigidbody>(holder); Add<tk2dSprite>(holder);
+		GameObject trig = Make(name + "_trigger", x, -1, holder);
+		trig.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+		ItemPickup item = Add<ItemPickup>(trig);
+		item.selectedInvItem = type;
+		item.audioSourceLink = Add<AudioSource>(trig); item.references = new GameObject[0];
+		item.linkToAnimation = Make(name + "_sprite", x, -1, holder); item.animationLink = Add<Animation>(holder);
+		Add<ItemPickup_save>(trig).SAVE_ID = saveId;
+		return item;
+	}
+}
