@@ -137,10 +137,10 @@ public static class Program {
 		messages.keyOptionsEditor = keys.ToArray();
 		GameObject msgPrefab = new GameObject("infoMsgPrefab"); Add<tk2dTextMesh>(msgPrefab); Add<MeshRenderer>(msgPrefab);
 		messages.infoMsgPrefabEditor = Host.MakePrefab(msgPrefab);
-		messages.screenMessagesPrefabEditor = messages.infoMsgPrefabEditor;
+		messages.screenMessagesPrefabEditor = ui;
 
 		GameObject inv = Make("Inventory", 0, 0, cam);
-		Inventory inventory = Add<Inventory>(inv);
+		Inventory inventory = Add<Inventory>(inv); Add<AudioSource>(inv);
 		inventory.itemNameEditor = Text("itemName", inv); inventory.itemDescriptionEditor = Text("itemDescription", inv);
 		inventory.slotsGraphicsEditor = new List<GameObject>();
 		for (int i = 0; i < 5; i++) { GameObject sl = Make("slot" + i, i, 0, inv); Add<tk2dSprite>(sl); Add<MeshRenderer>(sl); inventory.slotsGraphicsEditor.Add(sl); }
@@ -150,6 +150,9 @@ public static class Program {
 		usedPopup.itemSprite = Add<tk2dSprite>(used); usedPopup.itemName = Text("itemName", used);
 		inventory.itemUsedPrefabEditor = Host.MakePrefab(used);
 		Add<Game_State_save>(inv).SAVE_ID = 1;
+		TriggerMessage close = Add<TriggerMessage>(Make("closeInventoryMsg", 0, 0, inv));
+		close.activatesWith = TriggerMessage.buttonActivatesTrigger.Y; close.buttonMessage = "INVENTORY_CLOSE"; close.triggerCollider = TriggerBasic.triggerReactsWith.none;
+		inventory.closeInventoryMsgEditor = close;
 
 		GameObject music = Make("MusicManager", 0, 0);
 		MusicManager mm = Add<MusicManager>(music);
@@ -181,7 +184,7 @@ public static class Program {
 			toolshed_jeremiah_dialog finish = Add<toolshed_jeremiah_dialog>(jer);
 			finish.keyLink = key; dialog.FinishDiag = finish;
 			GameObject sign = Make("sign", 4.5f, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
-			Add<TriggerMessage>(sign).triggerMessage = "INSPECT_SIGN";
+			Sign(sign);
 			GameObject clockGo = Make("clock", 6, -1); clockGo.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 			TriggerClock clock = Add<TriggerClock>(clockGo);
 			clock.clockParts = new[] { Make("back", 6, 0, clockGo), Make("minute", 6, 0, clockGo), Make("hour", 6, 0, clockGo), Make("frame", 6, 0, clockGo) };
@@ -191,7 +194,7 @@ public static class Program {
 		} else {
 			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
 			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
-			Add<TriggerMessage>(sign).triggerMessage = "INSPECT_SIGN";
+			Sign(sign);
 		}
 		// The player comes last: its Awake spawns it at the door of the scene it left.
 		// The player: body with box collider, rigidbody and animator; the ghost form is a prefab.
@@ -219,6 +222,11 @@ public static class Program {
 		player.GhostBackToBodyAni = Host.MakePrefab(back);
 
 		EmptyLists();
+	}
+
+	static void Sign(GameObject go) {
+		TriggerMessage sign = Add<TriggerMessage>(go);
+		sign.triggerMessage = "INSPECT_SIGN"; sign.buttonMessage = "TRIGGER_INSPECT";
 	}
 
 	static TriggerChangeScene Door(string name, float x, string scene, int toDoor, TriggerChangeScene.doorIds id) {
