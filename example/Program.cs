@@ -11,12 +11,11 @@ public static class Program {
 	static ScreenMessages messages;
 
 	public static void Main() {
-		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
-		Host.SceneBuilder = BuildScene;
+		Install();
 		Console.WriteLine("Keys: right left up down run O U Y A ghost inventory ... (a key is held 0.5 s, 'KEY N' holds it N s; 'wait N' waits N s; 'quit' ends)");
 		Host.LoadScene("Preload");
 		Host.Run(4);
-		Show();
+		Console.WriteLine(State());
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -28,12 +27,18 @@ public static class Program {
 			Host.Run(seconds);
 			if (words[0] != "wait") Input.SetKey(words[0], false);
 			Host.Run(0.1f);
-			Show();
+			Console.WriteLine(State());
 		}
 	}
 
+	// The scene list and the builder that Application.LoadLevel calls.
+	public static void Install() {
+		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
+		Host.SceneBuilder = BuildScene;
+	}
+
 	// The visible state: scene, player, prompt and messages, dialog, inventory, saved notes.
-	static void Show() {
+	public static string State() {
 		string s = "[" + Application.loadedLevelName + "]";
 		if (Player.activeFormObject) s += " player x=" + Player.activeFormObject.transform.position.x.ToString("0.00") + " form=" + Player.activeForm;
 		if (messages) {
@@ -44,8 +49,7 @@ public static class Program {
 		}
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
-		s += " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
-		Console.WriteLine(s);
+		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
 
 	static GameObject Make(string name, float x, float y, GameObject parent = null) {

@@ -1,0 +1,37 @@
+// Test helper: a fresh engine world with the example host's scenes, typed keys and the log.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class World {
+	public static StringWriter Log;
+
+	// Ends the last test's scene (its OnDestroy handlers reset the scripts' statics), clears the
+	// engine, saved values and achievements, then loads the named scene and runs one second.
+	public static void Start(string scene) {
+		Host.SceneBuilder = null;
+		Host.LoadScene("");
+		Host.Reset();
+		PlayerPrefs.DeleteAll();
+		SteamManager.Unlocked.Clear();
+		Log = new StringWriter();
+		Console.SetOut(Log);
+		Program.Install();
+		Host.LoadScene(scene);
+		Host.Run(1);
+	}
+
+	// Holds a key for the given seconds, lets it go and returns the visible state.
+	public static string Press(string key, float seconds = 0.5f) {
+		Input.SetKey(key, true);
+		Host.Run(seconds);
+		Input.SetKey(key, false);
+		Host.Run(0.1f);
+		return Program.State();
+	}
+
+	public static string Wait(float seconds) {
+		Host.Run(seconds);
+		return Program.State();
+	}
+}
