@@ -3,34 +3,144 @@ using UnityEngine;
 using Xunit;
 
 public class PlayTests {
+	// The boot chain (Preload, MadeWithUnity, the menu's Game, the intro video) ends in the first
+	// playable scene with the player at x = 0.
 	static string StartPlaying() {
 		World.Start("Preload");
 		return World.Wait(12);
 	}
 
+	static float PlayerX { get { return Player.activeFormObject.transform.position.x; } }
+
 	[Fact]
 	public void BootChainReachesTheFirstScene() {
-		World.Start("Preload");
-		World.Wait(8);
+		StartPlaying();
 		Assert.Equal("ch0_over2", Application.loadedLevelName);
 		Assert.Contains("=== scene MainMenu", World.Log.ToString());
+		Assert.Contains("=== scene Intro", World.Log.ToString());
 	}
 
 	[Fact]
-	public void WalkingRightMovesThePlayerAndRunIsFaster() {
+	public void WalkingMovesThePlayerBothWays() {
 		StartPlaying();
-		float x0 = Player.activeFormObject.transform.position.x;
 		World.Press("right", 0.5f);
-		float walked = Player.activeFormObject.transform.position.x - x0;
+		float walked = PlayerX;
 		Assert.True(walked > 0.5f);
+		World.Press("left", 1f);
+		Assert.True(PlayerX < walked);
+	}
+
+	static float RunRight() {
+		float x = PlayerX;
+		Input.SetKey("run", true);
+		World.Press("right", 0.5f);
+		Input.SetKey("run", false);
+		return PlayerX - x;
+	}
+
+	[Fact]
+	public void RunningNeedsASpawnDoorThatAllowsIt() {
+		StartPlaying();
+		float walkSpeed = RunRight();
+		World.Press("right", 3.25f);
+		World.Press("O");
+		Assert.Contains("[ch0_over2_house]", World.Wait(3));
+		Assert.True(RunRight() > 1.5f * walkSpeed);
+	}
+
+	[Fact]
+	public void GhostFormMovesAwayAndReturnsToTheBody() {
+		StartPlaying();
+		Assert.Contains("form=GHOSTFORM", World.Press("ghost", 1));
+		World.Press("right", 1);
+		Assert.True(PlayerX > 0.5f);
+		World.Press("ghost", 2);
+		Assert.Contains("form=HUMANFORM", World.Wait(1));
+		Assert.True(Mathf.Abs(PlayerX) < 0.1f);
+	}
+
+	[Fact]
+	public void PromptShowsInsideATriggerAndHidesOutside() {
+		StartPlaying();
+		Assert.Contains("prompt O: Pick up the candle", World.Press("right", 0.75f));
+		Assert.DoesNotContain("Pick up the candle", World.Press("right", 0.5f));
 	}
 
 	[Fact]
 	public void ItemPickedUpGoesToTheInventoryAndPromptHides() {
 		StartPlaying();
-		Assert.Contains("Pick up the candle", World.Press("right", 0.75f));
+		World.Press("right", 0.75f);
 		string after = World.Press("O");
 		Assert.Contains("inventory: CANDLE", after);
 		Assert.DoesNotContain("Pick up the candle", after);
+		Assert.DoesNotContain("Pick up the candle", World.Press("left", 0.25f) + World.Press("right", 0.25f));
+	}
+
+	[Fact]
+	public void MessageTriggerShowsItsTextAndTheColouredButton() {
+		StartPlaying();
+		World.Press("right", 2.25f);
+		Assert.Contains("prompt O: Inspect ^2O^0", Program.State());
+		Assert.Contains("message: An old sign. The words have worn away.", World.Press("O"));
+	}
+
+	[Fact]
+	public void InventoryOpensWithYAndClosesWithY() {
+		StartPlaying();
+		World.Press("right", 0.75f);
+		World.Press("O");
+		Assert.Contains("prompt Y: Close ^2Y^0", World.Press("Y"));
+		Assert.Contains("CANDLE (open)", World.Wait(1));
+		World.Press("right", 0.5f);
+		Assert.True(PlayerX < 1.6f);
+		World.Press("Y");
+		Assert.DoesNotContain("(open)", World.Wait(1));
+		World.Press("right", 0.5f);
+		Assert.True(PlayerX > 2f);
+	}
+
+	[Fact]
+	public void DialogPagesThroughItsTextAndItsFinishHandlerGivesTheKey() {
+		StartPlaying();
+		World.Press("right", 1.5f);
+		string shown = World.Press("O") + World.Wait(1);
+		Assert.Contains("dialog: Hello, miss.", shown);
+		Assert.Contains("dialog: I found a key by the well.", World.Press("O"));
+		for (int i = 0; i < 3; i++) World.Press("O");
+		string end = World.Wait(1);
+		Assert.DoesNotContain("dialog:", end);
+		Assert.Contains("KEYBRASS", end);
+		// Read once: a second reading keeps only the text after [!IMPORTANT!].
+		Assert.Contains("dialog: ... Take it, and mind the", World.Press("O"));
+	}
+
+	[Fact]
+	public void DoorLeadsThroughTheTransitionAndBackToTheDoorLeft() {
+		StartPlaying();
+		World.Press("right", 0.75f);
+		World.Press("O");
+		World.Press("right", 3f);
+		World.Press("O");
+		Assert.Contains("[ch0_over2_house]", World.Wait(3));
+		Assert.Contains("=== scene TransitionScene", World.Log.ToString());
+		Assert.Contains("inventory: CANDLE", Program.State());
+		World.Press("O");
+		string back = World.Wait(3);
+		Assert.Contains("[ch0_over2]", back);
+		Assert.InRange(PlayerX, 7.4f, 7.6f);
+		World.Press("left", 3f);
+		Assert.DoesNotContain("Pick up the candle", Program.State());
+	}
+
+	[Fact]
+	public void NewGameFromTheMenuClearsTheSavedStates() {
+		StartPlaying();
+		World.Press("right", 0.75f);
+		World.Press("O");
+		Application.LoadLevel("MainMenu");
+		string again = World.Wait(12);
+		Assert.Contains("[ch0_over2]", again);
+		Assert.Contains("inventory:  |", again);
+		Assert.Contains("Pick up the candle", World.Press("right", 0.75f));
 	}
 }
