@@ -12,7 +12,7 @@ public static class Program {
 
 	public static void Main() {
 		Install();
-		Console.WriteLine("Keys: right left up down run O U Y A ghost inventory ... (a key is held 0.5 s, 'KEY N' holds it N s; 'wait N' waits N s; 'quit' ends)");
+		Console.WriteLine("Keys: right left up down run O U Y A ghost inventory ... (a key is held 0.5 s, 'KEY N' holds it N s, 'run+right' holds both; 'wait N' waits N s; 'quit' ends)");
 		Host.LoadScene("Preload");
 		Host.Run(4);
 		Console.WriteLine(State());
@@ -23,9 +23,10 @@ public static class Program {
 			if (words[0] == "quit") break;
 			float seconds = words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 0.5f;
 			Console.WriteLine("> " + line.Trim());
-			if (words[0] != "wait") Input.SetKey(words[0], true);
+			string[] keys = words[0] == "wait" ? new string[0] : words[0].Split('+');
+			foreach (string k in keys) Input.SetKey(k, true);
 			Host.Run(seconds);
-			if (words[0] != "wait") Input.SetKey(words[0], false);
+			foreach (string k in keys) Input.SetKey(k, false);
 			Host.Run(0.1f);
 			Console.WriteLine(State());
 		}
