@@ -33,8 +33,12 @@ public static class Program {
 	}
 
 	// The scene list and the builder that Application.LoadLevel calls.
+	// The rooms reached from the house, each with its door there at x = 4, 5.5, 7, 8.5.
+	public static readonly string[] Rooms = { "room_systems", "room_puzzles", "room_ghost", "room_story" };
+
 	public static void Install() {
 		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
+		Host.SceneNames.AddRange(Rooms);
 		Host.SceneBuilder = BuildScene;
 	}
 
@@ -53,21 +57,21 @@ public static class Program {
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
 
-	static GameObject Make(string name, float x, float y, GameObject parent = null) {
+	internal static GameObject Make(string name, float x, float y, GameObject parent = null) {
 		GameObject go = new GameObject(name);
 		go.transform.position = new Vector3(x, y, 0);
 		if (parent) go.transform.parent = parent.transform;
 		return go;
 	}
 
-	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+	internal static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
-	static tk2dTextMesh Text(string name, GameObject parent) { return Add<tk2dTextMesh>(Make(name, 0, 0, parent)); }
+	internal static tk2dTextMesh Text(string name, GameObject parent) { return Add<tk2dTextMesh>(Make(name, 0, 0, parent)); }
 
-	static AudioSource Audio(GameObject parent, string name) { return Add<AudioSource>(Make(name, 0, 0, parent)); }
+	internal static AudioSource Audio(GameObject parent, string name) { return Add<AudioSource>(Make(name, 0, 0, parent)); }
 
 	// An animator whose library holds the looping clips the scripts play by name.
-	static tk2dSpriteAnimator Animator(GameObject go, string prefix, params string[] loops) {
+	internal static tk2dSpriteAnimator Animator(GameObject go, string prefix, params string[] loops) {
 		tk2dSpriteAnimator a = Add<tk2dSpriteAnimator>(go);
 		a.Library = new tk2dSpriteAnimation();
 		List<tk2dSpriteAnimationClip> clips = new List<tk2dSpriteAnimationClip>();
@@ -196,10 +200,18 @@ public static class Program {
 			foreach (GameObject part in clock.clockParts) { Add<tk2dSprite>(part); Add<MeshRenderer>(part); }
 			Add<AudioSource>(clockGo); clock.hrsGoal = 3; clock.minsGoal = 0; clock.correctTimeAudio = Audio(clockGo, "correct");
 			TriggerChangeScene door = Door("door_house", 7.5f, "ch0_over2_house", 1, TriggerChangeScene.doorIds.two);
-		} else {
+		} else if (name == "ch0_over2_house") {
 			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
 			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 			Sign(sign);
+			// Doors to the rooms that hold the other jobs' objects.
+			for (int i = 0; i < Rooms.Length; i++) Door("door_" + Rooms[i], 4 + 1.5f * i, Rooms[i], 1, (TriggerChangeScene.doorIds)(3 + i));
+		} else {
+			Door("door_back", 0, "ch0_over2_house", 3 + Array.IndexOf(Rooms, name), TriggerChangeScene.doorIds.one);
+			if (name == "room_systems") SystemsRoom.Build();
+			else if (name == "room_puzzles") PuzzleRoom.Build();
+			else if (name == "room_ghost") GhostRoom.Build();
+			else if (name == "room_story") StoryRoom.Build();
 		}
 		// The player comes last: its Awake spawns it at the door of the scene it left.
 		// The player: body with box collider, rigidbody and animator; the ghost form is a prefab.
@@ -229,12 +241,12 @@ public static class Program {
 		EmptyLists();
 	}
 
-	static void Sign(GameObject go) {
+	internal static void Sign(GameObject go) {
 		TriggerMessage sign = Add<TriggerMessage>(go);
 		sign.triggerMessage = "INSPECT_SIGN"; sign.buttonMessage = "TRIGGER_INSPECT";
 	}
 
-	static TriggerChangeScene Door(string name, float x, string scene, int toDoor, TriggerChangeScene.doorIds id) {
+	internal static TriggerChangeScene Door(string name, float x, string scene, int toDoor, TriggerChangeScene.doorIds id) {
 		GameObject go = Make(name, x, -1);
 		go.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 		TriggerChangeScene door = Add<TriggerChangeScene>(go);
@@ -244,7 +256,7 @@ public static class Program {
 		return door;
 	}
 
-	static ItemPickup Item(string name, float x, ItemPickup.itemType type, int saveId) {
+	internal static ItemPickup Item(string name, float x, ItemPickup.itemType type, int saveId) {
 		GameObject holder = Make(name, x, -1);
 		Add<Rigidbody>(holder); Add<tk2dSprite>(holder);
 		GameObject trig = Make(name + "_trigger", x, -1, holder);
