@@ -68,6 +68,12 @@ public static class Program {
 
 	internal static tk2dTextMesh Text(string name, GameObject parent) { return Add<tk2dTextMesh>(Make(name, 0, 0, parent)); }
 
+	static AudioClip[] Clips(string name, int count) {
+		AudioClip[] clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips[i] = new AudioClip(name + i, 0.3f);
+		return clips;
+	}
+
 	internal static AudioSource Audio(GameObject parent, string name) { return Add<AudioSource>(Make(name, 0, 0, parent)); }
 
 	// An animator whose library holds the looping clips the scripts play by name.
@@ -164,6 +170,7 @@ public static class Program {
 		inventory.closeInventoryMsgEditor = close;
 
 		GameObject music = Make("MusicManager", 0, 0);
+		music.tag = "MusicManager";
 		MusicManager mm = Add<MusicManager>(music);
 		mm.stemAudioSources = new[] { Audio(music, "stem0"), Audio(music, "stem1") };
 		mm.stems = new[] { new Stem(), new Stem() };
@@ -223,8 +230,9 @@ public static class Program {
 		Player player = Add<Player>(body);
 		player.soundGhostFormOneOff = Audio(body, "ghostOneOff"); player.soundGhostFormRetract = Audio(body, "ghostRetract");
 		player.floorAudio1SrcEditor = Audio(body, "floor1"); player.floorAudio2SrcEditor = Audio(body, "floor2");
-		player.floorSoundsEditor = new[] { new AudioClip("step1", 0.3f), new AudioClip("step2", 0.3f) }; player.floorSoundsRunEditor = player.floorSoundsEditor;
-		player.whimperAudioSrcEditor = Audio(body, "whimper"); player.whimperSoundsEditor = player.floorSoundsEditor;
+		// One floor type: 8 walk clips (4 upright, 4 crouched), 4 run clips and 4 whimpers.
+		player.floorSoundsEditor = Clips("step", 8); player.floorSoundsRunEditor = Clips("run", 4);
+		player.whimperAudioSrcEditor = Audio(body, "whimper"); player.whimperSoundsEditor = Clips("whimper", 4);
 		player.emoteAudioSource = Audio(body, "emote");
 		player.runningNotAllowedSoundInside = Audio(body, "noRunIn"); player.runningNotAllowedSoundOutside = Audio(body, "noRunOut");
 		player.elenaAmuletEditor = Make("amulet", 0, 0, body);

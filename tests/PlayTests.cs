@@ -3,18 +3,11 @@ using UnityEngine;
 using Xunit;
 
 public class PlayTests {
-	// The boot chain (Preload, MadeWithUnity, the menu's Game, the intro video) ends in the first
-	// playable scene with the player at x = 0.
-	static string StartPlaying() {
-		World.Start("Preload");
-		return World.Wait(12);
-	}
-
 	static float PlayerX { get { return Player.activeFormObject.transform.position.x; } }
 
 	[Fact]
 	public void BootChainReachesTheFirstScene() {
-		StartPlaying();
+		World.Play();
 		Assert.Equal("ch0_over2", Application.loadedLevelName);
 		Assert.Contains("=== scene MainMenu", World.Log.ToString());
 		Assert.Contains("=== scene Intro", World.Log.ToString());
@@ -22,7 +15,7 @@ public class PlayTests {
 
 	[Fact]
 	public void WalkingMovesThePlayerBothWays() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 0.5f);
 		float walked = PlayerX;
 		Assert.True(walked > 0.5f);
@@ -40,7 +33,7 @@ public class PlayTests {
 
 	[Fact]
 	public void RunningNeedsASpawnDoorThatAllowsIt() {
-		StartPlaying();
+		World.Play();
 		float walkSpeed = RunRight();
 		World.Press("right", 3.25f);
 		World.Press("O");
@@ -50,7 +43,7 @@ public class PlayTests {
 
 	[Fact]
 	public void GhostFormMovesAwayAndReturnsToTheBody() {
-		StartPlaying();
+		World.Play();
 		Assert.Contains("form=GHOSTFORM", World.Press("ghost", 1));
 		World.Press("right", 1);
 		Assert.True(PlayerX > 0.5f);
@@ -61,14 +54,14 @@ public class PlayTests {
 
 	[Fact]
 	public void PromptShowsInsideATriggerAndHidesOutside() {
-		StartPlaying();
+		World.Play();
 		Assert.Contains("prompt O: Pick up the candle", World.Press("right", 0.75f));
 		Assert.DoesNotContain("Pick up the candle", World.Press("right", 0.5f));
 	}
 
 	[Fact]
 	public void ItemPickedUpGoesToTheInventoryAndPromptHides() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 0.75f);
 		string after = World.Press("O");
 		Assert.Contains("inventory: CANDLE", after);
@@ -78,7 +71,7 @@ public class PlayTests {
 
 	[Fact]
 	public void MessageTriggerShowsItsTextAndTheColouredButton() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 2.25f);
 		Assert.Contains("prompt O: Inspect ^2O^0", Program.State());
 		Assert.Contains("message: An old sign. The words have worn away.", World.Press("O"));
@@ -86,7 +79,7 @@ public class PlayTests {
 
 	[Fact]
 	public void InventoryOpensWithYAndClosesWithY() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 0.75f);
 		World.Press("O");
 		Assert.Contains("prompt Y: Close ^2Y^0", World.Press("Y"));
@@ -101,7 +94,7 @@ public class PlayTests {
 
 	[Fact]
 	public void DialogPagesThroughItsTextAndItsFinishHandlerGivesTheKey() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 1.5f);
 		string shown = World.Press("O") + World.Wait(1);
 		Assert.Contains("dialog: Hello, miss.", shown);
@@ -116,7 +109,7 @@ public class PlayTests {
 
 	[Fact]
 	public void DoorLeadsThroughTheTransitionAndBackToTheDoorLeft() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 0.75f);
 		World.Press("O");
 		World.Press("right", 3f);
@@ -134,7 +127,7 @@ public class PlayTests {
 
 	[Fact]
 	public void NewGameFromTheMenuClearsTheSavedStates() {
-		StartPlaying();
+		World.Play();
 		World.Press("right", 0.75f);
 		World.Press("O");
 		Application.LoadLevel("MainMenu");

@@ -21,6 +21,18 @@ public static class World {
 		Host.Run(1);
 	}
 
+	// Boots as the game does into the first playable scene. The long-idle timer is static and
+	// outlives a scene: it starts as a fresh game starts it and again on arrival, so a long idle
+	// (it blocks the form switch) cannot swallow a key.
+	public static string Play() {
+		Player.timeUntilIdle = 10;
+		Player.timeUntilIdle_counter = 0;
+		Start("Preload");
+		Host.Run(12);
+		Player.timeUntilIdle_counter = 0;
+		return Program.State();
+	}
+
 	// Holds a key for the given seconds, lets it go and returns the visible state.
 	public static string Press(string key, float seconds = 0.5f) {
 		Input.SetKey(key, true);

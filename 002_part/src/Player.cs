@@ -368,6 +368,7 @@ public class Player : MonoBehaviour {
 	/// any of them.
 	/// </summary>
 	public	void Update() {
+		crntGlowStrength = 0; // each frame the amulet triggers bid for the glow again in their LateUpdate
 		
 		//	KEY INPUT HANDLING....
 		
