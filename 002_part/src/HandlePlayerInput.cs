@@ -39,21 +39,6 @@ public class HandlePlayerInput : MonoBehaviour {
 
 	public virtual void Awake() {
 		Current = this;
-		if (!VirtualController) {
-			VirtualController = new GameObject("VirtualController");
-			VirtualController.transform.parent = transform;
-			global::VirtualController vc = VirtualController.AddComponent<global::VirtualController>();
-			vc.MovementJoystick = VirtualController.AddComponent<VirtualJoystick>();
-			vc.ChangeFormButton = newButton("ChangeFormButton");
-			vc.InspectButton = newButton("InspectButton");
-			vc.InventoryButton = newButton("InventoryButton");
-		}
-	}
-
-	VirtualButton newButton(string buttonName) {
-		GameObject go = new GameObject(buttonName);
-		go.transform.parent = VirtualController.transform;
-		return go.AddComponent<VirtualButton>();
 	}
 
 	public virtual void Update() {
