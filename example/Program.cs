@@ -53,6 +53,7 @@ public static class Program {
 				if (t.name.StartsWith("infoMsgPrefab")) s += " | message: " + t.text;
 		}
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
+		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
@@ -235,13 +236,19 @@ public static class Program {
 		player.whimperAudioSrcEditor = Audio(body, "whimper"); player.whimperSoundsEditor = Clips("whimper", 4);
 		player.emoteAudioSource = Audio(body, "emote");
 		player.runningNotAllowedSoundInside = Audio(body, "noRunIn"); player.runningNotAllowedSoundOutside = Audio(body, "noRunOut");
+		// The amulet glows through its clips on a material of its own; its sprite keeps to the body.
 		player.elenaAmuletEditor = Make("amulet", 0, 0, body);
+		Animator(player.elenaAmuletEditor, "Animation_AmuletGlow_", "off", "blue", "red").Play("Animation_AmuletGlow_off");
+		Add<MeshRenderer>(player.elenaAmuletEditor).sharedMaterial = new Material();
+		AmuletPosition amuletSprite = Add<AmuletPosition>(Make("amuletSprite", 0, -1)); Add<MeshRenderer>(amuletSprite.gameObject);
+		amuletSprite.amuletPositionObj = player.elenaAmuletEditor; amuletSprite.amuletTransform = body.transform;
 		player.WhispFlahAniEditor = Make("whispFlash", 0, 0, body); Animator(player.WhispFlahAniEditor, "Whisp_");
 		GameObject ghost = new GameObject("AstralElena");
 		ghost.tag = "GhostForm";
 		Add<BoxCollider>(ghost); Add<CapsuleCollider>(ghost); Add<Rigidbody>(ghost); Add<AudioSource>(ghost);
 		Animator(ghost, "Animation_AstralElena_", "Idle", "Walk");
 		GameObject glow = Make("glow", 0, 0, ghost); Add<Light>(glow); glow.SetActive(false);
+		Add<Light2D>(Make("halo", 0, 0, ghost));
 		player.ghostFormPrefab = Host.MakePrefab(ghost);
 		GameObject back = new GameObject("GhostBackToBody"); Animator(back, "Back_"); Add<AniElenaAstralBackToBodyAni>(back);
 		player.GhostBackToBodyAni = Host.MakePrefab(back);
