@@ -9,6 +9,8 @@ using UnityEngine;
 
 public static class Program {
 	static ScreenMessages messages;
+	// The scene's dialog box prefab, for the rooms' dialogs.
+	internal static GameObject DialogPrefab;
 
 	public static void Main() {
 		Install();
@@ -54,6 +56,7 @@ public static class Program {
 		}
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
+		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
@@ -184,7 +187,7 @@ public static class Program {
 		box.dialogThumb = Add<tk2dSprite>(Make("thumb", 0, 0, dialogPrefab));
 		box.dialogAudioPopup = Audio(dialogPrefab, "popup"); box.dialogAudioNext = Audio(dialogPrefab, "next");
 		box.dialogAudioNext.clip = new AudioClip("next", 0.2f);
-		Host.MakePrefab(dialogPrefab);
+		DialogPrefab = Host.MakePrefab(dialogPrefab);
 
 		// Triggers along the floor: walking right meets them one after another.
 		if (first) {
