@@ -41,6 +41,7 @@ public static class Program {
 	public static void Install() {
 		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
 		Host.SceneNames.AddRange(Rooms);
+		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene" });
 		Host.SceneBuilder = BuildScene;
 	}
 
@@ -112,6 +113,8 @@ public static class Program {
 			play_video v = Add<play_video>(root);
 			v.nextScene = "ch0_over2"; v.movieFileName = "intro"; v.movie = new MovieTexture("intro", 1f);
 			v.plane = Make("plane", 0, 0, root); Add<MeshRenderer>(v.plane);
+		} else if (name == "EmptyScene") {
+			Preload p = Add<Preload>(Make("EmptyScene", 0, 0)); p.waitTime = 0.5f; p.loadScene = "MainMenu";
 		} else if (name == "TransitionScene") {
 			Add<WW_TransitionScene>(Make("Transition", 0, 0));
 		} else {
@@ -217,6 +220,8 @@ public static class Program {
 			Sign(sign);
 			// Doors to the rooms that hold the other jobs' objects.
 			for (int i = 0; i < Rooms.Length; i++) Door("door_" + Rooms[i], 4 + 1.5f * i, Rooms[i], 1, (TriggerChangeScene.doorIds)(3 + i));
+		} else if (name == "ch1_end") {
+			StoryRoom.BuildEnd();
 		} else {
 			Door("door_back", 0, "ch0_over2_house", 3 + Array.IndexOf(Rooms, name), TriggerChangeScene.doorIds.one);
 			if (name == "room_systems") SystemsRoom.Build();
