@@ -11,6 +11,8 @@ public static class Program {
 	static ScreenMessages messages;
 	// The scene's dialog box prefab, for the rooms' dialogs.
 	internal static GameObject DialogPrefab;
+	// The scene's own music manager (the one kept from the scene before may still play).
+	internal static MusicManager Music;
 
 	public static void Main() {
 		Install();
@@ -57,6 +59,7 @@ public static class Program {
 		}
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
+		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
@@ -177,8 +180,7 @@ public static class Program {
 		inventory.closeInventoryMsgEditor = close;
 
 		GameObject music = Make("MusicManager", 0, 0);
-		music.tag = "MusicManager";
-		MusicManager mm = Add<MusicManager>(music);
+		MusicManager mm = Music = Add<MusicManager>(music);
 		mm.stemAudioSources = new[] { Audio(music, "stem0"), Audio(music, "stem1") };
 		mm.stems = new[] { new Stem(), new Stem() };
 		mm.respawnArrangement = new[] { true, false };
