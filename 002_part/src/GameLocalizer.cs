@@ -59,6 +59,7 @@ public class GameLocalizer : MonoBehaviour {
 			else {
 				Debug.LogError((("Either the language is null, or it wasn't found. '" + s) + "'"));
 				mDictionary.Clear();
+				mLanguage = "none";
 				PlayerPrefs.DeleteKey("GameLanguage");
 			}
 		}
