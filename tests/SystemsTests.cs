@@ -128,7 +128,10 @@ public class SystemsTests {
 	[Fact]
 	public void MusicOfAnotherAreaTakesOverAndFadesItsFirstStemIn() {
 		World.Play();
-		MusicManager old = GameObject.FindWithTag("MusicManager").GetComponent<MusicManager>();
+		Object.Destroy(GameObject.FindWithTag("MusicManager"));
+		World.Wait(0.1f);
+		MusicManager old = Music(GameArea.Overworld, true, false);
+		World.Wait(2);
 		MusicManager mm = Music(GameArea.Mansion, true, false);
 		Assert.Equal("OldMusicManager", old.name);
 		World.Wait(0.6f);

@@ -14,6 +14,7 @@ public static class World {
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
 		SteamManager.Unlocked.Clear();
+		SavedSettings.IsGamePaused = false;
 		Log = new StringWriter();
 		Console.SetOut(Log);
 		Program.Install();
