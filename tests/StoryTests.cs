@@ -1,4 +1,5 @@
-// The story scripts and the achievements, in the example's story room and the chapter's end.
+// The story scripts and the achievements: in the example's story room and the chapter's end, and
+// with extra objects built from the real classes far right of the player in the first scene.
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -15,6 +16,87 @@ public class StoryTests {
 		World.Press("O");
 		for (int i = 0; i < 3; i++) { World.Wait(1); World.Press("O"); }
 		World.Wait(1);
+	}
+
+	static GameObject box;
+
+	// Plays into the first scene; the extra objects use the scene's dialog box.
+	static void Play() {
+		World.Play();
+		box = ((TriggerDialog)Object.FindObjectOfType(typeof(TriggerDialog))).dialogBoxPrefab;
+	}
+
+	static GameObject Go(string name, GameObject parent = null) {
+		GameObject g = new GameObject(name);
+		g.transform.position = new Vector3(50, -1, 0);
+		if (parent) g.transform.parent = parent.transform;
+		return g;
+	}
+
+	static T Add<T>(GameObject g) where T : Component {
+		T c = g.AddComponent<T>();
+		TriggerBasic t = c as TriggerBasic;
+		if (t) { t.references = new GameObject[0]; t.disableTriggersWhenActivated = new TriggerBasic[0]; }
+		if (c is TriggerChangeScene door) door.changeSceneMessage = "";
+		return c;
+	}
+
+	static T Add<T>(string name) where T : Component { return Add<T>(Go(name)); }
+
+	// Builds objects (Awake after the build), then runs their Start.
+	static T Make<T>(System.Func<T> build) {
+		T made = default(T);
+		Host.Build(() => made = build());
+		World.Wait(0.1f);
+		return made;
+	}
+
+	static T Talk<T>(T d, TriggerDialogFinished finish, string id = "TOOLSHED_JEREMIAH") where T : TriggerDialog {
+		Add<TriggerDialog_save>(d.gameObject).SAVE_ID = 90;
+		d.dialogID = id; d.dialogBoxPrefab = box; d.FinishDiag = finish;
+		return d;
+	}
+
+	// Opens the dialog (if given) and presses O until its box is gone.
+	static string Read(TriggerDialog d) {
+		if (d) d.activateTrigger();
+		World.Wait(1);
+		for (int i = 0; i < 5 && Object.FindObjectOfType(typeof(DialogBox)); i++) World.Press("O", 0.9f);
+		return Program.State();
+	}
+
+	static ch0_over2_elena_start Elena(GameObject g, int step, string clip) {
+		ch0_over2_elena_start e = Add<ch0_over2_elena_start>(g);
+		e.elenaAni = Add<tk2dSpriteAnimator>(g);
+		e.actionClips = new string[step + 1];
+		e.actionClips[step] = clip;
+		return e;
+	}
+
+	static ItemPickup Item(ItemPickup.itemType type) {
+		GameObject h = Go("holder"), t = Go("item", h);
+		Add<Rigidbody>(h);
+		ItemPickup i = Add<ItemPickup>(t);
+		i.selectedInvItem = type; i.audioSourceLink = Add<AudioSource>(t);
+		i.linkToAnimation = Go("sprite", h); i.animationLink = Add<Animation>(h);
+		Add<ItemPickup_save>(t).SAVE_ID = 91;
+		return i;
+	}
+
+	static ch0_over2_well_bucketAttached Well() {
+		return Make(() => {
+			ch0_over2_well_bucketAttached w = Add<ch0_over2_well_bucketAttached>("well");
+			Add<ch0_over2_well_bucketAttached_save>(w.gameObject).SAVE_ID = 233;
+			w.bucketVisible = Go("bucket"); w.bucketVisible.SetActive(false);
+			w.noBucketMsgs = Add<TriggerMessage>("msg");
+			w.attachBucketTrigg = Add<TriggerDoor>("attach"); w.attachBucketTrigg.actionAfterOpen = w;
+			w.mansionGhostDialog = Add<ch0_over2_mansionDialog>("mansion");
+			w.wellFinishedNote = Add<TriggerNote>("wellNote"); w.wellFinishedNote.noteID = 9;
+			(w.enterWell = Add<TriggerChangeScene>("enter")).isActive = false;
+			(w.mansionEnterTrigg = Add<TriggerChangeScene>("mansionDoor")).isActive = false;
+			(w.chapter4Locked = Add<TriggerMessage>("locked")).isActive = false;
+			return w;
+		});
 	}
 
 	[Fact]
@@ -35,7 +117,7 @@ public class StoryTests {
 		Assert.False(after.GetComponent<TriggerDialog>().isActive);
 		Assert.True(after.enterBasement.isActive);
 		Assert.Empty(SteamManager.Unlocked);
-		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Save_156", "y|y");
+		PlayerPrefs.SetString(SavedData.getKey(156), "y|y");
 		Application.LoadLevel("room_story");
 		World.Wait(3);
 		after = Object.FindObjectOfType<ch1_gh1_afterdigDialog_save>();
@@ -89,7 +171,7 @@ public class StoryTests {
 		toolshed_jeremiah_positioning hidden = null, shown = null;
 		Host.Build(() => hidden = new GameObject("jeremiah").AddComponent<toolshed_jeremiah_positioning>());
 		Assert.Equal(-3.5f, hidden.transform.position.y);
-		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Save_278", TriggerDialog_save.ITEM_USED);
+		PlayerPrefs.SetString(SavedData.getKey(278), TriggerDialog_save.ITEM_USED);
 		Host.Build(() => shown = new GameObject("jeremiah2").AddComponent<toolshed_jeremiah_positioning>());
 		Assert.Equal(0f, shown.transform.position.y);
 		shown.ghost = ghost;
@@ -108,5 +190,164 @@ public class StoryTests {
 		Assert.False(stairs.isActive);
 		World.Wait(3);
 		Assert.Equal("ch1_end", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ElenaOpeningEndWaitsForOThenGivesTheTelescopeAndOpensTheNote() {
+		Play();
+		ch0_over2_elena_start_end end = Make(() => {
+			ch0_over2_elena_start_end e = Add<ch0_over2_elena_start_end>("elena");
+			e.backToAni = Elena(e.gameObject, 10, "Wake"); e.telescopItem = Item(ItemPickup.itemType.TELESCOPE);
+			(e.triggNote = Add<TriggerNote>("note")).noteID = 7;
+			Talk(Add<TriggerDialog>(e.gameObject), e);
+			return e;
+		});
+		Assert.Contains("prompt O: Pick up the telescope", Read(end.GetComponent<TriggerDialog>()));
+		Assert.True(Player.inputDisabled);
+		Assert.Contains("TELESCOPE", World.Press("O"));
+		Assert.Equal("Wake", end.backToAni.elenaAni.CurrentClip.name);
+		Assert.False(Player.inputDisabled);
+		Assert.Contains("notes: ,7,", World.Wait(2.5f));
+	}
+
+	// ch4_Start_diag2Finish and diag3Finish take the same path with steps 5 and 8.
+	[Fact]
+	public void Chapter4DialogEndContinuesElenasSequence() {
+		Play();
+		ch4_Start_diag1Finish f = Make(() => {
+			ch4_Start_diag1Finish e = Add<ch4_Start_diag1Finish>("elena");
+			e.backToAni = Elena(e.gameObject, 2, "Sit");
+			Talk(Add<TriggerDialog>(e.gameObject), e);
+			return e;
+		});
+		Read(f.GetComponent<TriggerDialog>());
+		Assert.Equal("Sit", f.backToAni.elenaAni.CurrentClip.name);
+	}
+
+	[Fact]
+	public void MansionMessageFreezesThePlayerAndStartsItsDialog() {
+		Play();
+		ch0_over2_mansionDialog m = Make(() => Add<ch0_over2_mansionDialog>("mansion"));
+		m.triggerMessage = "INSPECT_SIGN";
+		m.dialog = Make(() => Talk(Add<TriggerDialog>("ghost"), null));
+		m.activateTrigger();
+		string s = World.Wait(1);
+		Assert.Contains("message: An old sign", s);
+		Assert.Contains("dialog: Hello, miss.", s);
+		Assert.True(Player.inputDisabled);
+	}
+
+	[Fact]
+	public void JeremiahNoteOpensOnlyWhenTheBloodyKeyIsHeld() {
+		TriggerNote Note() => Make(() => {
+			TriggerNote n = Add<TriggerNote>("note");
+			n.isActive = false;
+			return Add<ch0_over2_jeremiah_note>(n.gameObject).triggerNote = n;
+		});
+		Play();
+		Assert.False(Note().isActive);
+		Inventory.addInvItem("KEYBLOODY");
+		Assert.True(Note().isActive);
+	}
+
+	[Fact]
+	public void BucketAttachedThroughItsDoorHangsOverTheWellAndIsSaved() {
+		Play();
+		ch0_over2_well_bucketAttached w = Well();
+		Assert.True(w.noBucketMsgs.isActive);
+		Assert.False(w.attachBucketTrigg.isActive);
+		Inventory.addInvItem("BUCKET");
+		w = Well();
+		Assert.False(w.noBucketMsgs.isActive);
+		w.attachBucketTrigg.activateTrigger();
+		Assert.True(w.bucketVisible.activeSelf);
+		w.noBucketMsgs.activateTrigger();
+		Assert.Contains("The bucket hangs over the well", World.Wait(0.5f));
+		SaveLoadObjectState.saveAllAndClean(true);
+		Assert.Equal("y", SavedData.getSavedValue(233)[0]);
+	}
+
+	[Fact]
+	public void FinishedWellReadsItsNoteAndOpensTheMansionOrInChapter4LocksIt() {
+		Play();
+		PlayerPrefs.SetString(SavedData.getKey(236), "y");
+		ch0_over2_well_bucketAttached w = Well();
+		Assert.Contains("notes: ,9,", Program.State());
+		Assert.True(w.mansionEnterTrigg.isActive);
+		Assert.False(w.mansionGhostDialog.isActive || w.enterWell.isActive || w.attachBucketTrigg.isActive || w.noBucketMsgs.isActive);
+		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Chapter", "Chapter 4");
+		w = Well();
+		Assert.True(w.chapter4Locked.isActive);
+		Assert.False(w.mansionEnterTrigg.isActive);
+	}
+
+	[Fact]
+	public void WellOpensTheWayDownOnlyWithTheBucketTheDigAndTheHawk() {
+		Play();
+		PlayerPrefs.SetString(SavedData.getKey(156), "y");
+		Well().noBucketMsgs.activateTrigger();
+		Assert.Contains("A bucket would help", World.Wait(0.5f));
+		PlayerPrefs.SetString(SavedData.getKey(233), "y");
+		Assert.False(Well().enterWell.isActive);
+		Inventory.addInvItem("FLYINGHAWK");
+		ch0_over2_well_bucketAttached w = Well();
+		Assert.True(w.enterWell.isActive);
+		Assert.False(w.noBucketMsgs.isActive);
+	}
+
+	[Fact]
+	public void FirstGuesthouseDialogEndMarksItsSaveDoneAndHandsControlBack() {
+		Play();
+		Read(Make(() => { GameObject g = Go("gh1"); return Talk(Add<TriggerDialog>(g), Add<ch1_gh1_afterDialog_finishDialog>(g)); }));
+		Assert.Contains("Event 'done' at SAVE_ID 90", World.Log.ToString());
+		Assert.False(Player.inputDisabled);
+	}
+
+	[Fact]
+	public void WalkingGhostStopsForItsDialogAndWalksOnFacingItsWay() {
+		Play();
+		ch1_gh2_moving_ghost_dialog d = Make(() => {
+			GameObject g = Go("walker");
+			ch1_gh2_moving_ghost_dialog m = Talk(Add<ch1_gh2_moving_ghost_dialog>(g), Add<ch1_gh2_moving_ghost_dialog_finish>(g));
+			m.characterSprite = Add<tk2dSpriteAnimator>(Go("face", g));
+			m.movingAnimation = Add<Animation>(g);
+			AnimationClip c = new AnimationClip("ghost_walkingaround_ani", 4);
+			c.wrapMode = WrapMode.Loop;
+			m.movingAnimation.AddClip(c, c.name);
+			m.movingAnimation.Play(c.name);
+			return m;
+		});
+		World.Wait(0.8f);
+		AnimationState walk = d.movingAnimation["ghost_walkingaround_ani"];
+		d.activateTrigger();
+		Assert.Equal(0, walk.speed);
+		Assert.True(d.characterSprite.Sprite.scale.x > 0);
+		Read(null);
+		Assert.Equal(1, walk.speed);
+		Assert.True(d.characterSprite.Sprite.scale.x < 0);
+		Assert.False(Player.inputDisabled);
+	}
+
+	// ch4_over2_gotTelescope is the action here; ItemPickup.actionAfterPickup performs it the same way.
+	[Fact]
+	public void SkippedVideoRunsItsActionOrWithoutChapterTitleGoesStraightToItsScene() {
+		play_video Video() => Make(() => {
+			play_video v = Add<play_video>("video");
+			v.nextScene = "ch0_over2_house"; v.movie = new MovieTexture("m", 60);
+			Add<MeshRenderer>(v.plane = Go("plane"));
+			return v;
+		});
+		Play();
+		Video().actionAfterPlay = Add<ch4_over2_gotTelescope>("action");
+		Player.disableInputAndCollision(true);
+		World.Press("U", 0.1f);
+		Assert.False(Player.inputDisabled);
+		Assert.Equal("ch0_over2", Application.loadedLevelName);
+		NewGameEventHandler.leaveForKreso_chapter1Text = false;
+		try {
+			Video();
+			World.Press("U", 0.1f);
+			Assert.Equal("ch0_over2_house", Application.loadedLevelName);
+		} finally { NewGameEventHandler.leaveForKreso_chapter1Text = true; }
 	}
 }
