@@ -45,6 +45,8 @@ public static class Program {
 		Host.SceneNames.AddRange(Rooms);
 		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene" });
 		Host.SceneBuilder = BuildScene;
+		Host.ExecutionOrder[typeof(HandlePlayerInput)] = -200;
+		Host.ExecutionOrder[typeof(NewEntryBox)] = -100;
 	}
 
 	// The visible state: scene, player, prompt and messages, dialog, inventory, saved notes.
@@ -110,7 +112,8 @@ public static class Program {
 			GameObject root = Make("MainMenu", 0, 0);
 			Game g = Add<Game>(root); g.musicSource = Add<AudioSource>(root);
 			Add<open_main_menu>(root);
-			Preload p = Add<Preload>(root); p.waitTime = 0.5f; p.loadScene = "Intro";
+			Add<HandlePlayerInput>(root);
+			Add<LevelLoader>(root).newGameScene = "Intro";
 		} else if (name == "Intro") {
 			GameObject root = Make("Intro", 0, 0);
 			play_video v = Add<play_video>(root);

@@ -22,7 +22,7 @@ public static class SystemsRoom {
 		music.stemsToChange = new[] { 1 }; music.changesToMakeToStems = new[] { true };
 		music.retriggerBehavior = TriggerMusicChange.MusicTriggerType.Reversable;
 
-		// The note: read with O, it shows a new-entry box; O on the box opens the notes screen.
+		// The note: read with O, it shows a new-entry box; A on the box opens the notes screen.
 		GameObject entry = new GameObject("NewEntryBox");
 		entry.AddComponent<AudioSource>().clip = new AudioClip("pop", 0.3f);
 		entry.AddComponent<BoxCollider>();

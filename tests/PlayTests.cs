@@ -6,11 +6,14 @@ public class PlayTests {
 	static float PlayerX { get { return Player.activeFormObject.transform.position.x; } }
 
 	[Fact]
-	public void BootChainReachesTheFirstScene() {
-		World.Play();
-		Assert.Equal("ch0_over2", Application.loadedLevelName);
-		Assert.Contains("=== scene MainMenu", World.Log.ToString());
+	public void BootShowsTheMenuWhoseOLeadsThroughTheIntroToTheFirstScene() {
+		World.Start("Preload");
+		Assert.Contains("[MainMenu]", World.Wait(1));
+		Assert.Contains(":GAME Opening Menu", World.Log.ToString());
+		World.Press("O");
+		Assert.Contains("[ch0_over2]", World.Wait(3));
 		Assert.Contains("=== scene Intro", World.Log.ToString());
+		Assert.Contains("=== scene TransitionScene", World.Log.ToString());
 	}
 
 	[Fact]
@@ -131,7 +134,8 @@ public class PlayTests {
 		World.Press("right", 0.75f);
 		World.Press("O");
 		Application.LoadLevel("MainMenu");
-		string again = World.Wait(12);
+		World.Press("O");
+		string again = World.Wait(11);
 		Assert.Contains("[ch0_over2]", again);
 		Assert.Contains("inventory:  |", again);
 		Assert.Contains("Pick up the candle", World.Press("right", 0.75f));

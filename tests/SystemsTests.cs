@@ -272,31 +272,28 @@ public class SystemsTests {
 	}
 
 	[Fact]
-	public void PauseOpensOnAIgnoresOAndClosesOnA() {
+	public void PauseKeepsMovesAndButtonsFromThePlayerUntilAClosesIt() {
 		World.Play();
+		World.Press("right", 0.75f);
+		float x = Player.activeFormObject.transform.position.x;
 		World.Press("A");
-		Assert.Equal(LevelLoader.SCREEN_PAUSE, LevelLoader.Current.openScreen);
-		Assert.True(SavedSettings.IsGamePaused);
-		World.Press("O");
-		Assert.Equal(LevelLoader.SCREEN_PAUSE, LevelLoader.Current.openScreen);
+		World.Press("right");
+		Assert.Contains("inventory:  |", World.Press("O"));
+		Assert.Equal(x, Player.activeFormObject.transform.position.x);
 		World.Press("A");
-		Assert.False(SavedSettings.IsGamePaused);
-		Assert.Contains(":GAME Opening Pause", Log);
-		Assert.Contains(":GAME Closing Pause", Log);
-		Assert.DoesNotContain("New game", Log);
+		Assert.Contains("inventory: CANDLE", World.Press("O"));
 	}
 
 	[Fact]
-	public void MenuStartsANewGameOnO() {
+	public void AOnTheNewNoteBoxOpensTheNotes() {
 		World.Play();
-		LevelLoader.Current.OpenMenu();
-		World.Press("O");
-		World.Wait(2);
-		Assert.Contains(":GAME Opening Menu", Log);
-		Assert.Contains(":GAME New game", Log);
-		Assert.Contains("=== scene TransitionScene", Log);
-		Assert.Equal("ch0_over2", Application.loadedLevelName);
-		Assert.False(SavedSettings.IsGamePaused);
+		Application.LoadLevel("room_systems");
+		World.Wait(3);
+		World.Press("right", 1.5f);
+		Assert.Contains("notes: ,7,", World.Press("O"));
+		World.Wait(1);
+		World.Press("A");
+		Assert.Equal(LevelLoader.SCREEN_NOTES, LevelLoader.Current.openScreen);
 	}
 
 	static NewEntryBox Box(string type) {

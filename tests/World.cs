@@ -22,14 +22,16 @@ public static class World {
 		Host.Run(1);
 	}
 
-	// Boots as the game does into the first playable scene. The long-idle timer is static and
-	// outlives a scene: it starts as a fresh game starts it and again on arrival, so a long idle
-	// (it blocks the form switch) cannot swallow a key.
+	// Boots as the game does and starts a new game in the menu (O) into the first playable scene.
+	// The long-idle timer is static and outlives a scene: it starts as a fresh game starts it and
+	// again on arrival, so a long idle (it blocks the form switch) cannot swallow a key.
 	public static string Play() {
 		Player.timeUntilIdle = 10;
 		Player.timeUntilIdle_counter = 0;
 		Start("Preload");
-		Host.Run(12);
+		Host.Run(0.5f);
+		Press("O");
+		Host.Run(10.9f);
 		Player.timeUntilIdle_counter = 0;
 		return Program.State();
 	}

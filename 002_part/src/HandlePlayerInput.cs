@@ -2,8 +2,9 @@
  * Turns the player's controls into static state that every other script reads each frame: the
  * movement forces per form, the run button, and CURRENT_BUTTON_DOWN holding the KEY_ value of the
  * button pressed this frame ("" when none). Readers may clear CURRENT_BUTTON_DOWN to consume a
- * press. The state is set in Update; behaviours update in creation order, so the host creates
- * HandlePlayerInput before the objects that read it.
+ * press. The state is set in Update, which the script execution order runs before the readers'.
+ * While a LevelLoader screen is open nothing moves and only the screen's keys get through: KEY_A,
+ * and KEY_O in the menu.
  */
 using UnityEngine;
 using System.Collections;
@@ -58,6 +59,10 @@ public class HandlePlayerInput : MonoBehaviour {
 		else if (Input.GetKeyDown("Y") || Input.GetKeyDown("inventory")) CURRENT_BUTTON_DOWN = KEY_Y;
 		else if (Input.GetKeyDown("A")) CURRENT_BUTTON_DOWN = KEY_A;
 		else if (Input.GetKeyDown("ghost")) CURRENT_BUTTON_DOWN = KEY_CHANGEFORM;
+		if (LevelLoader.Current && LevelLoader.Current.openScreen != "") {
+			cancelForces();
+			if (CURRENT_BUTTON_DOWN != KEY_A && (CURRENT_BUTTON_DOWN != KEY_O || LevelLoader.Current.openScreen != LevelLoader.SCREEN_MENU)) CURRENT_BUTTON_DOWN = "";
+		}
 		ACTION_KEY_PRESSED = CURRENT_BUTTON_DOWN == KEY_O;
 	}
 

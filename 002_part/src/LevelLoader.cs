@@ -1,7 +1,7 @@
 /*
  * Opens the pause, diary, notes and main menu screens of a level. Only one screen is open at a
  * time; opening pauses the game (SavedSettings.IsGamePaused) and consumes the press, and KEY_A
- * closes the screen again. In the main menu KEY_O starts a new game in its first scene.
+ * closes the screen again. In the main menu KEY_O starts a new game: it loads newGameScene.
  */
 using UnityEngine;
 using System.Collections;
@@ -18,6 +18,10 @@ public class LevelLoader : MonoBehaviour {
 	/// Name of the open screen, "" when none.
 	/// </summary>
 	public string openScreen = "";
+	/// <summary>
+	/// The scene that a new game starts with (the intro), for the main menu's loader.
+	/// </summary>
+	public string newGameScene;
 
 	public virtual void Awake() {
 		Current = this;
@@ -57,7 +61,7 @@ public class LevelLoader : MonoBehaviour {
 			Debug.Log(":GAME New game");
 			openScreen = "";
 			SavedSettings.IsGamePaused = false;
-			WW_TransitionScene.transitiningTo(NewGameEventHandler.leaveForKreso_sceneName, WW_TransitionScene.LOADING);
+			Application.LoadLevel(newGameScene);
 		}
 	}
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -9,6 +10,9 @@ namespace UnityEngine {
 		public static float FixedStep = 0.02f;
 		public static Action<string> SceneBuilder;
 		public static List<string> SceneNames = new List<string>();
+		// The project's script execution order: behaviours of a listed type run Start and the updates
+		// at its number (lower first), the others at 0; equal numbers keep creation order.
+		public static Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
 		internal class Invocation { internal MonoBehaviour owner; internal string method; internal double at; internal float repeat; }
 
@@ -125,7 +129,7 @@ namespace UnityEngine {
 		static List<MonoBehaviour> Behaviours() {
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (Component c in components) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
-			return list;
+			return list.OrderBy(b => ExecutionOrder.TryGetValue(b.GetType(), out int order) ? order : 0).ToList();
 		}
 
 		static void Phase(string message) {
