@@ -3,8 +3,9 @@
  * the story scripts and the achievements need, made with the game's own classes and their fields set
  * as a scene sets them. Along the floor: Alonzo's after-dig dialog at 1.5 (shown once the dig of the
  * puzzle room has saved slot 156; it unlocks the chapter achievement), a telescope at 3 whose pickup
- * gives the input back, the door to the chapter's end at 4.5, the well at 6 and its keeper at 7.5,
- * whose dialog lets the well move (moveable-well achievement). Save ids 400-403.
+ * gives the input back, the door to the chapter's end at 4.5, the well at 6 for the ghost, whose
+ * keeper's dialog runs when it is first possessed and lets it move (moveable-well achievement).
+ * Save ids 400-403.
  */
 using UnityEngine;
 
@@ -34,14 +35,15 @@ public static class StoryRoom {
 		afterSave.shopwFalseEnterBasementMsg = M("basementShut", 101).AddComponent<TriggerDoor>();
 		afterSave.shopwFalseEnterBasementMsg.isActive = false;
 
-		// The well: its keeper's dialog lets the possessed well move.
+		// The well: its keeper's dialog, linked to it, lets the possessed well move.
 		GameObject wellBody = Program.Make("well", 6, -1);
 		wellBody.AddComponent<Rigidbody>(); wellBody.AddComponent<tk2dSprite>();
 		GameObject wellTrigger = M("well_trigger", 6);
 		wellTrigger.transform.parent = wellBody.transform;
 		ch1_well_move well = wellTrigger.AddComponent<ch1_well_move>();
 		well.cameraFollowObj = wellBody; well.triggerCollider = TriggerBasic.triggerReactsWith.ghost;
-		TriggerDialog keeper = Dialog(M("wellKeeper", 7.5f), "WELL_KEEPER", 401);
+		TriggerDialog keeper = well.dialog = Dialog(M("wellKeeper", 7.5f), "WELL_KEEPER", 401);
+		keeper.triggerCollider = TriggerBasic.triggerReactsWith.none;
 		well_canMoveAgain wellFinish = keeper.gameObject.AddComponent<well_canMoveAgain>();
 		wellFinish.wellScript = well; keeper.FinishDiag = wellFinish;
 

@@ -99,15 +99,27 @@ public class StoryTests {
 		});
 	}
 
+	// The keeper's dialog runs while the ghost possesses the well; its pages take O without leaving.
 	[Fact]
-	public void WellKeepersDialogLetsTheWellMoveAndUnlocksItsAchievement() {
+	public void WellKeepersDialogLetsThePossessedWellMoveAndUnlocksItsAchievement() {
 		Enter("room_story");
 		ch1_well_move well = Object.FindObjectOfType<ch1_well_move>();
-		Assert.False(well.canMove);
-		World.Press("right", 3.75f);
-		ReadDialog();
-		Assert.True(well.canMove);
+		World.Press("ghost");
+		Assert.Contains("prompt O: Possess the well", World.Press("right", 3.5f));
+		Assert.Contains("dialog: The old well is stuck", World.Press("O") + World.Wait(1));
+		Assert.Contains("dialog: A ghost could push it now.", World.Press("O") + World.Wait(1));
+		World.Press("O");
+		Assert.DoesNotContain("dialog:", World.Wait(1));
+		Assert.True(well.isPossessed && well.canMove);
 		Assert.Equal(new[] { "ACH_MOVEABLE_WELL" }, SteamManager.Unlocked);
+		World.Press("right", 1);
+		Assert.InRange(well.cameraFollowObj.transform.position.x, 6.4f, 6.6f);
+		World.Press("O");
+		Assert.False(well.isPossessed || Player.inputDisabled);
+		World.Press("ghost");
+		World.Wait(2);
+		Assert.Contains("form=HUMANFORM", World.Press("right"));
+		Assert.InRange(Player.activeFormObject.transform.position.x, 0.5f, 1.5f);
 	}
 
 	[Fact]
