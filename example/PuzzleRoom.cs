@@ -4,7 +4,7 @@
  * Along the floor: two levers at 1.5 and 2.5, the pulley switch at 4, three door switches at 5.5-7.5 with
  * their doors at 9 (shut) and 10 (open), a closet at 11.5, a dresser at 13.5, the stuck door at 15.5 with
  * its plate and crate at 17, the fireplace with Alonzo at 19.5, a ladder at 23 down to the dig floor
- * (y = -5.39) with the dig door at 24.5, and a crawl space from 25.5 to 27.5. Save ids 300-308; the dig keeps slot 156, which the fireplace and the story room read.
+ * (y = -5.39) with the dig door at 24.5 (off once the dig is saved), and a crawl space from 25.5 to 27.5. Save ids 300-308; the dig keeps slot 156, which the fireplace and the story room read.
  */
 using UnityEngine;
 
@@ -146,7 +146,7 @@ public static class PuzzleRoom {
 		GameObject d = digDoor.gameObject;
 		ch1_gh3_startdig dig = d.AddComponent<ch1_gh3_startdig>();
 		digDoor.actionAfterOpen = dig;
-		Save<ch1_gh3_startdig_save>(d, 156).disableObjs = new GameObject[0];
+		Save<ch1_gh3_startdig_save>(d, 156).disableObjs = new[] { d };
 		dig.arms = M("arms", 24.5f, -5.39f);
 		for (int i = 0; i < 3; i++) M("arm" + i, 24 + 0.5f * i, -5.39f, dig.arms).SetActive(false);
 		ch1_gh3_digging_finishdiag1 df = d.AddComponent<ch1_gh3_digging_finishdiag1>();

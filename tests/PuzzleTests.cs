@@ -449,4 +449,27 @@ public class PuzzleTests {
 		World.Wait(4);
 		Assert.Contains("Player die()", World.Log.ToString());
 	}
+
+	// The example's puzzle room: the ghost pulls the pulley, the dig kills, and the reloaded room
+	// loads what its objects recorded before the death.
+	[Fact]
+	public void DeathReloadKeepsThePulleyDoneAndTheDigOff() {
+		World.Play();
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		World.Press("ghost");
+		Assert.Contains("prompt O: Possess", World.Press("right", 2.5f));
+		World.Press("O");
+		World.Press("up", 1);
+		World.Wait(9);
+		World.Press("ghost");
+		World.Wait(2);
+		Put(24.5f, -5.39f);
+		Assert.Contains("dialog: Dig", World.Press("O") + World.Wait(1));
+		World.Press("O");
+		World.Wait(30);
+		Assert.Contains(":SAVEDATA Loading SAVE_ID 156", World.Log.ToString());
+		Assert.False(GameObject.Find("pulleySwitch").GetComponent<TriggerSwitch>().possessable);
+		Assert.Null(Object.FindObjectOfType<ch1_gh3_startdig>());
+	}
 }

@@ -139,14 +139,20 @@ public class StoryTests {
 		Assert.Equal(new[] { "ACH_FINISHCHAPTER1" }, SteamManager.Unlocked);
 	}
 
+	// The note of the systems room is read first; the new game from the menu forgets it.
 	[Fact]
-	public void ChapterEndStartsItsDialogAndLeadsBackToTheMenu() {
-		Enter("ch1_end");
+	public void ChapterEndStartsItsDialogAndLeadsBackToTheMenuForANewGameWithoutNotes() {
+		Enter("room_systems");
+		World.Press("right", 1.5f);
+		Assert.Contains("notes: ,7,", World.Press("O"));
+		Application.LoadLevel("ch1_end");
+		World.Wait(3);
 		Assert.Contains("dialog: This is where the story pauses for now.", Program.State());
 		ReadDialog();
 		World.Wait(4);
 		Assert.Contains("=== scene EmptyScene", World.Log.ToString());
 		Assert.Contains("=== scene MainMenu", World.Log.ToString());
+		Assert.EndsWith("notes: ", Program.State());
 	}
 
 	[Fact]
