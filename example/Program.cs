@@ -1,8 +1,10 @@
 /*
  * The host's part: builds the scenes that the game's scenes would hold, with the game's own classes
  * and their fields set as a scene sets them, starts at the boot scene and runs frames while it reads
- * key names typed on stdin (one a line) and feeds them to the stand-in Input.
+ * key names typed on stdin (one a line) and feeds them to the stand-in Input. Its own scene lines go
+ * through the logger, which the symbol below lets this file call.
  */
+#define VALLARIX_LOGGER_ACTIVE
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,12 +47,14 @@ public static class Program {
 		Host.SceneNames.AddRange(Rooms);
 		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene" });
 		Host.SceneBuilder = BuildScene;
+		VallarixLogger.StartConsoleLogging(LogLevels.Information);
 	}
 
 	// The visible state: scene, player, prompt and messages, dialog, inventory, saved notes.
 	public static string State() {
 		string s = "[" + Application.loadedLevelName + "]";
-		if (Player.activeFormObject) s += " player x=" + Player.activeFormObject.transform.position.x.ToString("0.00") + " form=" + Player.activeForm;
+		if (Player.activeFormObject) s += " player x=" + Player.activeFormObject.transform.position.x.ToString("0.00") + " form=" + Player.activeForm
+			+ " | steps " + (Player.floorAudio1Src.clip ? Player.floorAudio1Src.clip.name : "-") + "/" + (Player.floorAudio2Src.clip ? Player.floorAudio2Src.clip.name : "-");
 		if (messages) {
 			foreach (KeyPressInfo k in messages.keyOptionsEditor)
 				if (k && k.renderer.enabled) s += " | prompt " + k.keyVal + ": " + k.GetComponent<tk2dTextMesh>().text;
@@ -58,6 +62,8 @@ public static class Program {
 				if (t.name.StartsWith("infoMsgPrefab")) s += " | message: " + t.text;
 		}
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
+		foreach (itemUsedPrefab p in UnityEngine.Object.FindObjectsOfType(typeof(itemUsedPrefab))) s += " | popup: " + p.itemName.text;
+		foreach (toolshed_jeremiah_positioning f in UnityEngine.Object.FindObjectsOfType(typeof(toolshed_jeremiah_positioning))) if (f.transform.position.y > 0) s += " | risen: " + f.name;
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
@@ -76,10 +82,12 @@ public static class Program {
 
 	internal static tk2dTextMesh Text(string name, GameObject parent) { return Add<tk2dTextMesh>(Make(name, 0, 0, parent)); }
 
+	// A block of clips for each floor type, in the order of TriggerFloorSound.groundType.
 	static AudioClip[] Clips(string name, int count) {
-		AudioClip[] clips = new AudioClip[count];
-		for (int i = 0; i < count; i++) clips[i] = new AudioClip(name + i, 0.3f);
-		return clips;
+		List<AudioClip> clips = new List<AudioClip>();
+		foreach (string floor in Enum.GetNames(typeof(TriggerFloorSound.groundType)))
+			for (int i = 0; i < count; i++) clips.Add(new AudioClip(floor + "_" + name + i, 0.3f));
+		return clips.ToArray();
 	}
 
 	internal static AudioSource Audio(GameObject parent, string name) { return Add<AudioSource>(Make(name, 0, 0, parent)); }
@@ -96,7 +104,7 @@ public static class Program {
 	}
 
 	static void BuildScene(string name) {
-		Console.WriteLine("=== scene " + name);
+		VallarixLogger.Log(LogLevels.Information, "=== scene " + name);
 		if (name == "Preload") {
 			Preload p = Add<Preload>(Make("Preload", 0, 0));
 			Add<GameLocalizer>(p.gameObject);
@@ -215,13 +223,36 @@ public static class Program {
 			clock.clockParts = new[] { Make("back", 6, 0, clockGo), Make("minute", 6, 0, clockGo), Make("hour", 6, 0, clockGo), Make("frame", 6, 0, clockGo) };
 			foreach (GameObject part in clock.clockParts) { Add<tk2dSprite>(part); Add<MeshRenderer>(part); }
 			Add<AudioSource>(clockGo); clock.hrsGoal = 3; clock.minsGoal = 0; clock.correctTimeAudio = Audio(clockGo, "correct");
+			// At the right time a ghost rises beside the clock, at a wrong one a cuckoo; both wait below the floor.
+			toolshed_jeremiah_positioning clockGhost = Add<toolshed_jeremiah_positioning>(Make("clockGhost", 6.5f, -1));
+			toolshed_jeremiah_positioning cuckoo = Add<toolshed_jeremiah_positioning>(Make("clockCuckoo", 5.5f, -1));
+			clockGhost.ghost = clockGhost.gameObject; cuckoo.ghost = cuckoo.gameObject;
+			clock.clockActionCorrect = clockGhost; clock.clockActionIncorrect = cuckoo;
+			// The yard's stone path gives way to grass before the house.
+			GameObject floor = Make("floorSound", 6.75f, -1); floor.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			Add<TriggerFloorSound>(floor).groundRight = TriggerFloorSound.groundType.Grass;
 			TriggerChangeScene door = Door("door_house", 7.5f, "ch0_over2_house", 1, TriggerChangeScene.doorIds.two);
+			door.myFloorType = TriggerFloorSound.groundType.Grass;
 		} else if (name == "ch0_over2_house") {
 			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
 			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 			Sign(sign);
 			// Doors to the rooms that hold the other jobs' objects.
 			for (int i = 0; i < Rooms.Length; i++) Door("door_" + Rooms[i], 4 + 1.5f * i, Rooms[i], 1, (TriggerChangeScene.doorIds)(3 + i));
+			// The maid greets once: her dialog is gone when read, also after leaving and coming back.
+			TriggerDialog maid = Talker("maid", 1, "HOUSE_MAID", 13);
+			maid.showOnlyOnce = maid.saveShowOnlyOnce = true;
+			// The housekeeper needs the brass key: without it she asks for it, with it she takes it and gives the crescent key.
+			TriggerDialog keeper = Talker("housekeeper", 3, "HOUSEKEEPER", 14);
+			keeper.needItemToActivate = true; keeper.itemUsedToActivate = ItemPickup.itemType.KEYBRASS.ToString();
+			keeper.FinishDiag = keeper.FinishDiagItemNo = Add<TriggerDialogFinished>(keeper.gameObject);
+			toolshed_jeremiah_dialog trade = Add<toolshed_jeremiah_dialog>(keeper.gameObject);
+			trade.keyLink = Item("crescentKey", 100, ItemPickup.itemType.KEYCRESCENT, 15); keeper.FinishDiagItemYes = trade;
+			// Stairs at 10 up to the door at their top, which leads into the ghost room.
+			GameObject steps = Make("stairs", 10, -1); steps.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+			ladder_stairs_exitscene stairs = Add<ladder_stairs_exitscene>(steps);
+			stairs.chSceneLink = Door("door_upstairs", 10, "room_ghost", 1, TriggerChangeScene.doorIds.seven);
+			stairs.chSceneLink.transform.position = new Vector3(10, 1, 0);
 		} else if (name == "ch1_end") {
 			StoryRoom.BuildEnd();
 		} else {
@@ -237,11 +268,16 @@ public static class Program {
 		body.tag = "HumanForm";
 		Add<BoxCollider>(body); Rigidbody rb = Add<Rigidbody>(body); rb.isKinematic = false;
 		Add<MeshRenderer>(body); Add<AudioSource>(body);
-		Animator(body, "Animation_Elena_", "Idle", "Walk", "Run", "Walk_Scared", "Idle_Scared", "Slump_Idle");
+		tk2dSpriteAnimator bodyAni = Animator(body, "Animation_Elena_", "Idle", "Walk", "Run", "Walk_Scared", "Idle_Scared", "Slump_Idle");
+		// Player plays a step on frames 8 and 20 of Walk, 2 and 7 of Run, 5 and 13 of Walk_Scared: the clips are that long.
+		foreach (var (clip, count, fps) in new[] { ("Walk", 24, 24f), ("Run", 10, 20f), ("Walk_Scared", 16, 16f) }) {
+			tk2dSpriteAnimationClip c = bodyAni.Library.GetClipByName("Animation_Elena_" + clip);
+			c.frames = new string[count]; c.fps = fps;
+		}
 		Player player = Add<Player>(body);
 		player.soundGhostFormOneOff = Audio(body, "ghostOneOff"); player.soundGhostFormRetract = Audio(body, "ghostRetract");
 		player.floorAudio1SrcEditor = Audio(body, "floor1"); player.floorAudio2SrcEditor = Audio(body, "floor2");
-		// One floor type: 8 walk clips (4 upright, 4 crouched), 4 run clips and 4 whimpers.
+		// Each floor type: 8 walk clips (4 upright, 4 crouched), 4 run clips and 4 whimpers.
 		player.floorSoundsEditor = Clips("step", 8); player.floorSoundsRunEditor = Clips("run", 4);
 		player.whimperAudioSrcEditor = Audio(body, "whimper"); player.whimperSoundsEditor = Clips("whimper", 4);
 		player.emoteAudioSource = Audio(body, "emote");
@@ -269,6 +305,15 @@ public static class Program {
 	internal static void Sign(GameObject go) {
 		TriggerMessage sign = Add<TriggerMessage>(go);
 		sign.triggerMessage = "INSPECT_SIGN"; sign.buttonMessage = "TRIGGER_INSPECT";
+	}
+
+	static TriggerDialog Talker(string name, float x, string id, int saveId) {
+		GameObject go = Make(name, x, -1);
+		go.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+		TriggerDialog d = Add<TriggerDialog>(go);
+		Add<TriggerDialog_save>(go).SAVE_ID = saveId;
+		d.dialogID = id; d.dialogBoxPrefab = DialogPrefab;
+		return d;
 	}
 
 	internal static TriggerChangeScene Door(string name, float x, string scene, int toDoor, TriggerChangeScene.doorIds id) {
