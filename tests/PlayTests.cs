@@ -1,4 +1,5 @@
 // The jobs that the example's scenes hold, driven by typed keys as a player drives them.
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -75,6 +76,59 @@ public class PlayTests {
 		World.Press("right", 2.25f);
 		Assert.Contains("prompt O: Inspect ^2O^0", Program.State());
 		Assert.Contains("message: An old sign. The words have worn away.", World.Press("O"));
+	}
+
+	[Fact]
+	public void StepsAlternateOnTheirFloorAndChangePastTheFloorTrigger() {
+		World.Play();
+		// The time of the last step is a static on the last test's clock, which World restarts at 0.
+		typeof(Player).GetField("timeBetweenSteps", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		Assert.Matches("steps Stone_step[0-2]/Stone_step[0-2] ", World.Press("right", 1));
+		Assert.Contains("Grass_step", World.Press("right", 3.5f));
+	}
+
+	// Walks to the house's door at 7.5 and in, then to x = 1 (the maid) or 3 (the housekeeper).
+	static string House(float x) {
+		World.Press("right", (7.5f - PlayerX) / 2);
+		World.Press("O");
+		World.Wait(3);
+		return World.Press("right", x / 2);
+	}
+
+	static string Read(int pages) {
+		string shown = World.Press("O") + World.Wait(1);
+		for (int i = 0; i < pages; i++) shown += World.Press("O") + World.Wait(1);
+		return shown;
+	}
+
+	[Fact]
+	public void ReadOnceDialogIsGoneWhenReadAndAfterLeavingAndComingBack() {
+		World.Play();
+		Assert.Contains("prompt O: Talk", House(1));
+		Assert.Contains("dialog: Welcome to the house", Read(1));
+		Assert.DoesNotContain("Talk", Program.State());
+		World.Press("left", 1);
+		World.Press("O");
+		World.Wait(3);
+		World.Press("O");
+		World.Wait(3);
+		string back = World.Press("right", 1);
+		Assert.InRange(PlayerX, 0.8f, 1.2f);
+		Assert.DoesNotContain("Talk", back);
+	}
+
+	[Fact]
+	public void ItemDialogTellsItsNeedUntilTheItemIsHeldThenTakesItWithAPopupAndItsUsedItemText() {
+		World.Play();
+		World.Press("right", 0.75f);
+		World.Press("O");
+		House(3);
+		Assert.Contains("dialog: I have lost the brass key", Read(2));
+		Inventory.addInvItem("KEYBRASS");
+		string used = World.Press("O") + World.Wait(1);
+		Assert.Contains("dialog: My brass key! Thank you.", used);
+		Assert.Contains("popup: Brass key | inventory: CANDLE |", used);
+		Assert.Contains("inventory: CANDLE,KEYCRESCENT", Read(1));
 	}
 
 	[Fact]

@@ -181,15 +181,13 @@ public class StoryTests {
 
 	[Fact]
 	public void StairsHandTheirPressToTheSceneChangeAndFreezeThePlayer() {
-		Enter("room_story");
-		ladder_stairs_exitscene stairs = null;
-		Host.Build(() => stairs = new GameObject("stairs").AddComponent<ladder_stairs_exitscene>());
-		stairs.chSceneLink = GameObject.Find("door_end").GetComponent<TriggerChangeScene>();
-		stairs.activateTrigger();
+		Enter("ch0_over2_house");
+		World.Press("right", 5);
+		World.Press("O");
 		Assert.True(Player.inputDisabled);
-		Assert.False(stairs.isActive);
+		Assert.False(Object.FindObjectOfType<ladder_stairs_exitscene>().isActive);
 		World.Wait(3);
-		Assert.Equal("ch1_end", Application.loadedLevelName);
+		Assert.Equal("room_ghost", Application.loadedLevelName);
 	}
 
 	[Fact]

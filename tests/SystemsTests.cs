@@ -51,6 +51,7 @@ public class SystemsTests {
 	[Fact]
 	public void ConsoleLoggingWritesOnlyMessagesAtOrAboveItsSeverity() {
 		World.Start("Preload");
+		Assert.Matches(@"\[\d\d:\d\d:\d\d\]\[Information\]: === scene Preload", Log);
 		VallarixLogger.StartFileLogging(LogLevels.Disabled, null);
 		VallarixLogger.StartConsoleLogging(LogLevels.Warning);
 		VallarixLogger.Log(LogLevels.Error, "broken");
