@@ -2,14 +2,13 @@
  * The host's part for the room "room_ghost" (reached through its door in the house): the objects that
  * possession, the amulet and the ambient scripts need, made with the game's own classes and their fields set as a scene sets them.
  * Along the floor: the amulet's trigger at 1.5, the tunnel that shows its creature at 3, a wall crack
- * for the ghost at 4.5, a boo at 7.5; rain with lightning and scare sounds over the whole room, and a
+ * for the ghost at 4.5, a boo at 7.5; scare sounds over the whole room, and a
  * whisp flash that follows the camera until its clip ends. State() adds what of them shows.
  */
 using UnityEngine;
 
 public static class GhostRoom {
 	static TriggerAmulet amulet;
-	static WW_rain rain;
 	static WW_ScareAudio scare;
 	static boo_script boo;
 	static GameObject creature;
@@ -44,19 +43,6 @@ public static class GhostRoom {
 		boo = Program.Add<boo_script>(b);
 		boo.animator = Program.Animator(b, "", "Idle", "Hide", "Chase");
 
-		GameObject r = Program.Make("rain", 0, 2);
-		rain = Program.Add<WW_rain>(r);
-		rain.l = Program.Add<Light>(r);
-		rain.l.enabled = false;
-		rain.rainParticle = Program.Add<ParticleSystem>(r);
-		rain.rainParticle.playOnAwake = false;
-		rain.lightingAudioSource = Program.Audio(r, "thunder");
-		rain.Thunder = new[] { new AudioClip("thunder0", 3), new AudioClip("thunder1", 3) };
-		rain.offMin = 5; rain.offMax = 10;
-		// The scene starts the rain and the lightning as it loads.
-		rain.makeRainDrops();
-		rain.makeLighting();
-
 		GameObject s = Program.Make("scareAudio", 0, 0);
 		Program.Add<AudioSource>(s);
 		scare = Program.Add<WW_ScareAudio>(s);
@@ -74,7 +60,7 @@ public static class GhostRoom {
 		flash.followObj = GameObject.FindWithTag("MainCamera").transform;
 	}
 
-	// What of the room shows: amulet glow, the creature, the boo, rain, sounds, the ghost's lights, the flash.
+	// What of the room shows: amulet glow, the creature, the boo, sounds, the ghost's lights, the flash.
 	internal static string State() {
 		string s = "";
 		GameObject am = Player.elenaAmulet;
@@ -82,7 +68,6 @@ public static class GhostRoom {
 			s += " | amulet " + am.GetComponent<tk2dSpriteAnimator>().CurrentClip.name + " alpha " + am.renderer.sharedMaterial.color.a.ToString("0.00") + " sound " + amulet.audioSourceLink.clip.name + " " + amulet.audioSourceLink.volume.ToString("0.00");
 		if (creature) s += " | creature x=" + creature.transform.position.x.ToString("0.00");
 		if (boo && boo.animator.CurrentClip != null) s += " | boo " + boo.animator.CurrentClip.name + " x=" + boo.transform.position.x.ToString("0.00");
-		if (rain && rain.rainParticle.isPlaying) s += " | rain" + (rain.l.enabled ? " lightning" : "") + (rain.lightingAudioSource.isPlaying ? " thunder" : "");
 		if (scare && scare.audio.isPlaying) s += " | sound " + scare.audio.clip.name;
 		GameObject g = Player.ghostFormObject;
 		if (g) {

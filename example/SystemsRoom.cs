@@ -3,12 +3,14 @@
  * that music changes and the note and menu screens need, made with the game's own classes and their
  * fields set as a scene sets them. Along the floor: a music trigger at 1.5 that brings in the second
  * stem (walking in again takes it out) and a note at 3 whose new-entry box opens the notes screen.
- * State() adds the playing stems.
+ * It rains here (none of these needs the ghost): the scene's rain manager starts the drops, the
+ * lightning and the rain sound, and forbids leaving the body. State() adds the stems and the rain.
  */
 using UnityEngine;
 
 public static class SystemsRoom {
 	static MusicManager mm;
+	static WW_rain rain;
 
 	public static void Build() {
 		// The scene's music: two looping stems, the first one playing as the room starts.
@@ -33,12 +35,28 @@ public static class SystemsRoom {
 		n.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 		TriggerNote note = n.AddComponent<TriggerNote>();
 		note.noteID = 7; note.linkToNewEntryPrefab = Host.MakePrefab(entry);
+
+		// The rain: drops, a light that flashes with thunder, a looping rain sound; the manager starts them.
+		GameObject r = Program.Make("rain", 0, 2);
+		rain = Program.Add<WW_rain>(r);
+		rain.l = Program.Add<Light>(r);
+		rain.l.enabled = false;
+		rain.rainParticle = Program.Add<ParticleSystem>(r);
+		rain.rainParticle.playOnAwake = false;
+		rain.lightingAudioSource = Program.Audio(r, "thunder");
+		rain.Thunder = new[] { new AudioClip("thunder0", 3), new AudioClip("thunder1", 3) };
+		rain.offMin = 5; rain.offMax = 10;
+		rain.rainAudioSource = Program.Audio(r, "rainSound");
+		rain.rainAudioSource.playOnAwake = false;
+		rain.rainAudioSource.clip = new AudioClip("rain", 10); rain.rainAudioSource.loop = true;
+		Program.Add<WW_Manage_rain>(Program.Make("rainManager", 0, 0)).rain = rain;
 	}
 
 	internal static string State() {
 		string s = " | stems playing:";
 		if (mm && mm.stems != null) foreach (Stem stem in mm.stems)
 			s += stem.audioSource && stem.audioSource.isPlaying ? " on" : " off";
+		if (rain && rain.rainParticle.isPlaying) s += " | rain" + (rain.l.enabled ? " lightning" : "") + (rain.lightingAudioSource.isPlaying ? " thunder" : "") + (rain.rainAudioSource.isPlaying ? " sound" : "");
 		return s;
 	}
 }

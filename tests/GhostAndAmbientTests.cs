@@ -167,22 +167,16 @@ public class GhostAndAmbientTests {
 	}
 
 	[Fact]
-	public void RainStartsItsDropsAndFlashesLightningWithLateThunder() {
+	public void RainyRoomKeepsTheBodyAndFlashesLightningWithLateThunder() {
 		World.Play();
-		WW_rain rain = Build<WW_rain>("rain", 0, 0);
-		Host.Build(() => {
-			rain.l = rain.gameObject.AddComponent<Light>();
-			rain.l.enabled = false;
-			rain.rainParticle = rain.gameObject.AddComponent<ParticleSystem>();
-			rain.lightingAudioSource = rain.gameObject.AddComponent<AudioSource>();
-			rain.Thunder = new[] { new AudioClip("thunder", 3) };
-			rain.offMin = rain.offMax = 2;
-			rain.onMin = rain.onMax = 0.5f;
-		});
-		rain.makeRainDrops();
-		rain.makeLighting();
+		Host.LoadScene("room_systems");
+		WW_rain rain = Object.FindObjectOfType<WW_rain>();
+		rain.offMin = rain.offMax = 2;
+		rain.onMin = rain.onMax = 0.5f;
+		Assert.Contains("form=HUMANFORM", World.Press("ghost", 1));
 		Assert.True(rain.rainParticle.isPlaying);
-		World.Wait(1.9f);
+		Assert.True(rain.rainAudioSource.isPlaying);
+		World.Wait(0.8f);
 		Assert.False(rain.l.enabled);
 		World.Wait(0.2f);
 		Assert.True(rain.l.enabled);
@@ -193,6 +187,8 @@ public class GhostAndAmbientTests {
 		Assert.True(rain.lightingAudioSource.isPlaying);
 		World.Wait(0.5f);
 		Assert.True(rain.l.enabled);
+		Host.LoadScene("room_ghost");
+		Assert.Contains("form=GHOSTFORM", World.Press("ghost", 1));
 	}
 
 	[Fact]
