@@ -108,6 +108,19 @@ public class PlayTests {
 	}
 
 	[Fact]
+	public void LongDialogPageEndsAtTheLastSpaceThatFits() {
+		World.Play();
+		Application.LoadLevel("ch1_end");
+		World.Wait(3);
+		DialogBox box = Object.FindObjectOfType<DialogBox>();
+		string first = box.dialogText.text;
+		World.Press("O");
+		Assert.Equal(box.dialogWholeText, first + " " + box.dialogText.text);
+		Assert.True(first.Length <= 135);
+		Assert.True(box.dialogWholeText.IndexOf(' ', first.Length + 1) > 135);
+	}
+
+	[Fact]
 	public void DoorLeadsThroughTheTransitionAndBackToTheDoorLeft() {
 		World.Play();
 		World.Press("right", 0.75f);

@@ -177,15 +177,22 @@ public partial class DialogBox : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Shows the next page of dialogWholeText (pages end at nextPageMark) and sets reachedEnd on
-	/// the last one.
+	/// Shows the next page of dialogWholeText and sets reachedEnd on the last one. A page ends at
+	/// nextPageMark or, when that lies farther than dialogText.maxChars, at the last space that
+	/// fits (at maxChars for text without spaces).
 	/// </summary>
 	public virtual void fillTextBox() {
 		cursorPositionStart = cursorPositionEnd;
 		int mark = dialogWholeText.IndexOf(nextPageMark, cursorPositionStart);
 		reachedEnd = mark < 0;
-		cursorPositionEnd = reachedEnd ? dialogWholeText.Length : mark + nextPageMark.Length;
-		dialogText.text = dialogWholeText.Substring(cursorPositionStart, (reachedEnd ? dialogWholeText.Length : mark) - cursorPositionStart).Trim();
+		int end = reachedEnd ? dialogWholeText.Length : mark;
+		cursorPositionEnd = reachedEnd ? end : mark + nextPageMark.Length;
+		if(end - cursorPositionStart > dialogText.maxChars){
+			int space = dialogWholeText.LastIndexOf(' ', cursorPositionStart + dialogText.maxChars, dialogText.maxChars);
+			cursorPositionEnd = end = space > cursorPositionStart ? space + 1 : cursorPositionStart + dialogText.maxChars;
+			reachedEnd = false;
+		}
+		dialogText.text = dialogWholeText.Substring(cursorPositionStart, end - cursorPositionStart).Trim();
 		dialogText.Commit();
 	}
 
