@@ -1,5 +1,4 @@
 // The jobs that the example's scenes hold, driven by typed keys as a player drives them.
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -84,8 +83,6 @@ public class PlayTests {
 	[Fact]
 	public void StepsAlternateOnTheirFloorAndChangePastTheFloorTrigger() {
 		World.Play();
-		// The time of the last step is a static on the last test's clock, which World restarts at 0.
-		typeof(Player).GetField("timeBetweenSteps", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		Assert.Matches("steps Stone_step[0-2]/Stone_step[0-2] ", World.Press("right", 1));
 		Assert.Contains("Grass_step", World.Press("right", 3.5f));
 	}

@@ -1,6 +1,7 @@
 // Test helper: a fresh engine world with the example host's scenes, typed keys and the log.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 public static class World {
@@ -15,6 +16,8 @@ public static class World {
 		PlayerPrefs.DeleteAll();
 		SteamManager.Unlocked.Clear();
 		SavedSettings.IsGamePaused = false;
+		// The time of the last footstep is a static on the last test's clock, which restarts at 0.
+		typeof(Player).GetField("timeBetweenSteps", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		Log = new StringWriter();
 		Console.SetOut(Log);
 		Program.Install();
