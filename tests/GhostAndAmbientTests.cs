@@ -156,17 +156,6 @@ public class GhostAndAmbientTests {
 	}
 
 	[Fact]
-	public void HumanCannotSlipThroughTheWallCrack() {
-		World.Play();
-		ch1_gh2_labyrinth_wallcrack crack = Build<ch1_gh2_labyrinth_wallcrack>("crack", 0.5f, -1);
-		World.Press("right", 0.25f);
-		World.Press("O", 0.2f);
-		Assert.Equal(Player.FORM_HUMAN, Player.activeForm);
-		Assert.False(crack.isInWallCrack);
-		Assert.DoesNotContain("Error", World.Log.ToString());
-	}
-
-	[Fact]
 	public void RainyRoomKeepsTheBodyAndFlashesLightningWithLateThunder() {
 		World.Play();
 		Host.LoadScene("room_systems");

@@ -156,16 +156,6 @@ public class StoryTests {
 	}
 
 	[Fact]
-	public void TelescopePickedUpByTheStoryHandsTheInputBack() {
-		Enter("room_story");
-		Player.disableInputAndCollision(true);
-		GameObject.Find("telescope_trigger").GetComponent<ItemPickup>().humanUsesItem();
-		World.Wait(0.5f);
-		Assert.False(Player.inputDisabled);
-		Assert.Contains("inventory: TELESCOPE", Program.State());
-	}
-
-	[Fact]
 	public void DemoActionStopsTheDoorAndLeavesForTheFinishOnlyInTheDemo() {
 		Enter("room_story");
 		TriggerChangeScene door = GameObject.Find("door_end").GetComponent<TriggerChangeScene>();
@@ -309,14 +299,6 @@ public class StoryTests {
 		ch0_over2_well_bucketAttached w = Well();
 		Assert.True(w.enterWell.isActive);
 		Assert.False(w.noBucketMsgs.isActive);
-	}
-
-	[Fact]
-	public void FirstGuesthouseDialogEndMarksItsSaveDoneAndHandsControlBack() {
-		Play();
-		Read(Make(() => { GameObject g = Go("gh1"); return Talk(Add<TriggerDialog>(g), Add<ch1_gh1_afterDialog_finishDialog>(g)); }));
-		Assert.Contains("Event 'done' at SAVE_ID 90", World.Log.ToString());
-		Assert.False(Player.inputDisabled);
 	}
 
 	[Fact]

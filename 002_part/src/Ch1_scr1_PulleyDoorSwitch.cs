@@ -24,7 +24,7 @@ public class Ch1_scr1_PulleyDoorSwitch : TriggerSwitchUse
 	}
 	
 	/// <summary>
-	/// Overrides Start with an empty body, so no base Start logic runs.
+	/// An empty Start: this switch has nothing to set up when the scene starts.
 	/// </summary>
 	public virtual void Start()
 	{

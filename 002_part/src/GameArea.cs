@@ -1,4 +1,4 @@
 /*
  * The areas of the game; a MusicManager plays the music of its own area.
  */
-public enum GameArea { Overworld, Mansion, Toolshed, Well, Guesthouse }
+public enum GameArea { Overworld, Mansion }

@@ -1,7 +1,7 @@
 /*
  * The game camera. LateUpdate follows objectToFollow in x and y and adds a random offset while a
  * shake runs. darkenCamera fades the readable darkness up to an amount, holds it and fades it back,
- * all on game time. Awake fills the statics and finds (or adds) the image effects that Player
+ * all on game time. Awake fills the statics; the scene gives the image effects that Player
  * switches when changing forms.
  */
 using UnityEngine;
@@ -30,9 +30,6 @@ public class MyCamera : MonoBehaviour {
 	public virtual void Awake() {
 		Current = this;
 		mainCam = GetComponent<Camera>();
-		if (!blurComponent) blurComponent = gameObject.AddComponent<RadialBlur>();
-		if (!doubleVisComponent) doubleVisComponent = gameObject.AddComponent<DoubleVision>();
-		if (!bloomComponent) bloomComponent = gameObject.AddComponent<Bloom>();
 		if (!savingText) {
 			savingText = new GameObject("SavingText");
 			savingText.transform.parent = transform;

@@ -12,14 +12,12 @@ public class WW_TransitionScene : MonoBehaviour {
 	public static string SAVING = "SAVING";
 	public static string LOADING = "LOADING";
 	public static string sceneToLoad = "";
-	public static string mode = "";
 
 	public float waitTime = 0.5f;
 
 	public static void transitiningTo(string scene, string how) {
 		Debug.Log(":GAME Transition (" + how + ") to " + scene);
 		sceneToLoad = scene;
-		mode = how;
 		Application.LoadLevel("TransitionScene");
 	}
 
@@ -28,7 +26,6 @@ public class WW_TransitionScene : MonoBehaviour {
 		string scene = sceneToLoad;
 		if (scene == "") scene = NewGameEventHandler.leaveForKreso_sceneName;
 		sceneToLoad = "";
-		mode = "";
 		Application.LoadLevel(scene);
 	}
 }

@@ -35,7 +35,6 @@ namespace Holoville.HOTween {
 		internal float duration, elapsed;
 		internal TweenParms parms;
 		internal List<Mover> movers = new List<Mover>();
-		public bool isComplete { get; internal set; }
 		internal bool killed;
 
 		public void Kill() { killed = true; HOTween.tweens.Remove(this); }
@@ -140,7 +139,6 @@ namespace Holoville.HOTween {
 				foreach (Mover m in tw.movers) m.Apply(tw.target, t);
 				if (t < 1) continue;
 				tw.Kill();
-				tw.isComplete = true;
 				if (tw.parms.onComplete != null) tw.parms.onComplete();
 			}
 		}

@@ -10,7 +10,6 @@ namespace UnityEngine {
 		public static void LoadLevel(int index) { LoadLevel(Host.SceneNames[index]); }
 		public static string loadedLevelName { get { return levelName; } }
 		public static int loadedLevel { get { return Host.SceneNames.IndexOf(levelName); } }
-		public static void Quit() { Console.Out.WriteLine("Application.Quit"); }
 	}
 
 	public static class Screen {

@@ -15,7 +15,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1, pitch = 1, pan;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, playOnAwake = true;
 		public float time;
 		[NonSerialized] bool playing;
 		[NonSerialized] float oneShotLeft;
@@ -29,7 +29,6 @@ namespace UnityEngine {
 		}
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; time = 0; oneShotLeft = 0; }
-		public void Pause() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShotLeft = Math.Max(oneShotLeft, clip.length); }
 

@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public static Camera main {
 			get {
 				foreach (Component c in Host.components)
-					if (c is Camera && c.Live && c.CompareTag("MainCamera")) return (Camera)c;
+					if (c is Camera && c.Live && c.tag == "MainCamera") return (Camera)c;
 				return null;
 			}
 		}

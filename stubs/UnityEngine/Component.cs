@@ -10,13 +10,9 @@ namespace UnityEngine {
 		public Transform transform { get { return go.transformRef; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
@@ -26,10 +22,6 @@ namespace UnityEngine {
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public Light light { get { return go.light; } }
-		public Animation animation { get { return go.animation; } }
-		public Camera camera { get { return go.camera; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 
 		// Advanced once a frame by the host for live components that play over time.
 		internal virtual void Tick(float dt) { }

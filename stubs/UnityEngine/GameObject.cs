@@ -8,7 +8,6 @@ namespace UnityEngine {
 		[NonSerialized] internal Transform transformRef;
 		[NonSerialized] internal bool activeFlag = true, isPrefab, keep;
 		string tagName = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
@@ -21,13 +20,11 @@ namespace UnityEngine {
 		public Transform transform { get { return transformRef; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value; } }
-		public bool CompareTag(string tag) { return tagName == tag; }
 
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy {
 			get { return activeFlag && (transformRef.parentRef is null || transformRef.parentRef.go.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		// Turning an object on gives Awake to the components below it that have not had it yet.
 		public void SetActive(bool value) {
@@ -56,14 +53,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) {
-			foreach (Component c in comps) if (c.GetType().Name == type) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type type) {
-			return comps.FindAll(c => type.IsInstanceOfType(c)).ToArray();
-		}
-		public T[] GetComponents<T>() where T : Component { return comps.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 
 		public Component GetComponentInChildren(Type type) {
 			Component[] all = GetComponentsInChildren(type, false);
@@ -88,23 +77,9 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
-		// Finds an active scene object by name, or by a path of names from a root ("a/b").
+		// Finds an active scene object by name.
 		public static GameObject Find(string name) {
-			if (name.Contains("/")) {
-				string path = name.TrimStart('/');
-				string first = path.Split('/')[0];
-				foreach (GameObject go in Host.objects.ToArray()) {
-					if (!(go.transform.parentRef is null) || go.name != first) continue;
-					Transform t = path == first ? go.transform : go.transform.Find(path.Substring(first.Length + 1));
-					if (!(t is null) && t.go.activeInHierarchy) return t.go;
-				}
-				return null;
-			}
 			foreach (GameObject go in Host.objects) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
@@ -113,8 +88,5 @@ namespace UnityEngine {
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Host.objects.FindAll(go => go.tagName == tag && go.activeInHierarchy).ToArray();
-		}
 	}
 }

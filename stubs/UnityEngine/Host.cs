@@ -14,7 +14,7 @@ namespace UnityEngine {
 		// at its number (lower first), the others at 0; equal numbers keep creation order.
 		public static Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
-		internal class Invocation { internal MonoBehaviour owner; internal string method; internal double at; internal float repeat; }
+		internal class Invocation { internal MonoBehaviour owner; internal string method; internal double at; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Component> components = new List<Component>();
@@ -99,8 +99,7 @@ namespace UnityEngine {
 			Phase("Update");
 			foreach (Invocation i in invokes.ToArray()) {
 				if (!invokes.Contains(i) || Time.now + 1e-5 < i.at) continue;
-				if (i.owner.destroyed || i.repeat <= 0) invokes.Remove(i);
-				else i.at += i.repeat;
+				invokes.Remove(i);
 				if (!i.owner.destroyed) Send(i.owner, i.method);
 			}
 			foreach (Coroutine c in coroutines.ToArray()) {

@@ -5,24 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
-		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public Coroutine StartCoroutine(string methodName) {
-			return Coroutine.Start(this, (IEnumerator)Host.Send(this, methodName), methodName);
+			return Coroutine.Start(this, (IEnumerator)Host.Send(this, methodName));
 		}
-		public void StopCoroutine(string methodName) { Coroutine.Stop(this, c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, c => c == routine); }
-		public void StopAllCoroutines() { Coroutine.Stop(this, c => true); }
 
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) {
-			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.now + time, repeat = repeatRate });
+		public void Invoke(string methodName, float time) {
+			Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.now + time });
 		}
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
-		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking() { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -31,29 +22,23 @@ namespace UnityEngine {
 	// and what the top one waits for.
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal double wakeAt;
 		internal int frame;
 		internal bool done;
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName) {
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine) {
 			if (routine == null) return null;
 			if (!owner.go.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			Coroutine c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			Host.coroutines.Add(c);
 			c.Advance();
 			return c;
-		}
-
-		internal static void Stop(MonoBehaviour owner, Predicate<Coroutine> match) {
-			foreach (Coroutine c in Host.coroutines) if (ReferenceEquals(c.owner, owner) && match(c)) c.done = true;
 		}
 
 		internal bool Ready {

@@ -84,7 +84,6 @@ namespace UnityEngine {
 		static GameObject CloneObject(GameObject src, Dictionary<Object, Object> map, List<Component> made) {
 			GameObject dst = new GameObject(src.name);
 			dst.tag = src.tag;
-			dst.layer = src.layer;
 			dst.activeFlag = src.activeFlag;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
@@ -135,5 +134,4 @@ namespace UnityEngine {
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

@@ -27,7 +27,6 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	// Plays in game time and stops by itself after its duration.
 	public class MovieTexture : Texture {
@@ -39,7 +38,6 @@ namespace UnityEngine {
 		public float duration { get { return seconds; } }
 		public bool isPlaying { get { return playing.Contains(this); } }
 		public void Play() { if (!isPlaying) playing.Add(this); }
-		public void Pause() { playing.Remove(this); }
 		public void Stop() { playing.Remove(this); position = 0; }
 		internal static void TickAll(float dt) {
 			foreach (MovieTexture m in playing.ToArray()) {

@@ -10,7 +10,6 @@ namespace UnityEngine {
 
 		// A TextAsset comes from a file "path.*"; other kinds of asset have no file here and are
 		// blank objects of their type named after the path.
-		public static Object Load(string path) { return Load(path, typeof(TextAsset)); }
 		public static Object Load(string path, Type systemTypeInstance) {
 			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
 			string name = Path.GetFileName(path);

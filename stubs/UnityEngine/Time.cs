@@ -7,7 +7,6 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return Host.FixedStep * timeScale; } }
-		public static float fixedDeltaTime { get { return Host.FixedStep; } }
 	}
 
 	// Each message is one line on the console.

@@ -19,12 +19,10 @@ namespace UnityEngine {
 			set { localPos = parentRef is null ? value : Divide(value - parentRef.position, parentRef.lossyScale); }
 		}
 		Vector3 worldEuler { get { return parentRef is null ? localEuler : parentRef.worldEuler + localEuler; } }
-		public Vector3 localEulerAngles { get { return Quaternion.Euler(localEuler).eulerAngles; } set { localEuler = value; } }
 		public Vector3 eulerAngles {
 			get { return Quaternion.Euler(worldEuler).eulerAngles; }
 			set { localEuler = parentRef is null ? value : value - parentRef.worldEuler; }
 		}
-		public Quaternion localRotation { get { return Quaternion.Euler(localEuler); } set { localEuler = value.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler(worldEuler); } set { eulerAngles = value.eulerAngles; } }
 
 		public void Rotate(Vector3 eulerAngles) { localEuler += eulerAngles; }
@@ -44,7 +42,6 @@ namespace UnityEngine {
 			}
 		}
 		public Transform root { get { return parentRef is null ? this : parentRef.root; } }
-		public int childCount { get { return kids.Count; } }
 		public Transform GetChild(int index) { return kids[index]; }
 		public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 

@@ -37,7 +37,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	tk2dBaseSprite sprite;
 
 	public tk2dSpriteAnimationClip CurrentClip { get { return clip; } }
-	public bool Playing { get { return playing; } }
 	public bool IsPlaying(string name) { return playing && clip != null && clip.name == name; }
 
 	// The sprite on the same GameObject; one is added when the object has none.
