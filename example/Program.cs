@@ -254,6 +254,7 @@ public static class Program {
 			// Stairs at 10 up to the door at their top, which leads into the ghost room.
 			GameObject steps = Make("stairs", 10, -1); steps.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 			ladder_stairs_exitscene stairs = Add<ladder_stairs_exitscene>(steps);
+			stairs.myButtonMsg = "Go up the stairs ^2O^0";
 			stairs.chSceneLink = Door("door_upstairs", 10, "room_ghost", 1, TriggerChangeScene.doorIds.seven);
 			stairs.chSceneLink.transform.position = new Vector3(10, 1, 0);
 		} else if (name == "ch1_end") {
