@@ -211,11 +211,9 @@ public static class Program {
 			spawn.canOnlySpawn = true;
 			ItemPickup candle = Item("candle", 1.5f, ItemPickup.itemType.CANDLE, 10);
 			ItemPickup key = Item("key", 100, ItemPickup.itemType.KEYBRASS, 11);
-			GameObject jer = Make("jeremiah", 3, -1);
-			jer.transform.localScale = new Vector3(0.6f, 0.6f, 1);
-			TriggerDialog dialog = Add<TriggerDialog>(jer);
-			Add<TriggerDialog_save>(jer).SAVE_ID = 12;
-			dialog.dialogID = "TOOLSHED_JEREMIAH"; dialog.dialogBoxPrefab = dialogPrefab; dialog.saveShowOnlyOnce = true;
+			TriggerDialog dialog = Talker("jeremiah", 3, "TOOLSHED_JEREMIAH", 12);
+			GameObject jer = dialog.gameObject;
+			dialog.saveShowOnlyOnce = true;
 			dialog.characterSprite = Animator(Make("jeremiahSprite", 3, -1, jer), "Jeremiah_", "Idle");
 			toolshed_jeremiah_dialog finish = Add<toolshed_jeremiah_dialog>(jer);
 			finish.keyLink = key; dialog.FinishDiag = finish;
@@ -314,6 +312,11 @@ public static class Program {
 	static TriggerDialog Talker(string name, float x, string id, int saveId) {
 		GameObject go = Make(name, x, -1);
 		go.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+		return Dialog(go, id, saveId);
+	}
+
+	// A dialog trigger on the object, with its saved state, shown in the scene's dialog box.
+	internal static TriggerDialog Dialog(GameObject go, string id, int saveId) {
 		TriggerDialog d = Add<TriggerDialog>(go);
 		Add<TriggerDialog_save>(go).SAVE_ID = saveId;
 		d.dialogID = id; d.dialogBoxPrefab = DialogPrefab;

@@ -16,17 +16,10 @@ public static class StoryRoom {
 		return go;
 	}
 
-	static TriggerDialog Dialog(GameObject go, string id, int saveId) {
-		TriggerDialog d = go.AddComponent<TriggerDialog>();
-		go.AddComponent<TriggerDialog_save>().SAVE_ID = saveId;
-		d.dialogID = id; d.dialogBoxPrefab = Program.DialogPrefab;
-		return d;
-	}
-
 	public static void Build() {
 		// After the dig: the dialog replaces the way to the basement, whose door only tells it is shut.
 		GameObject alonzo = M("alonzoAfterDig", 1.5f);
-		TriggerDialog after = Dialog(alonzo, "ALONZO", 400);
+		TriggerDialog after = Program.Dialog(alonzo, "ALONZO", 400);
 		after.isActive = false;
 		ch1_gh1_afterDialog_finishDialog afterFinish = alonzo.AddComponent<ch1_gh1_afterDialog_finishDialog>();
 		after.FinishDiag = afterFinish;
@@ -42,7 +35,7 @@ public static class StoryRoom {
 		wellTrigger.transform.parent = wellBody.transform;
 		ch1_well_move well = wellTrigger.AddComponent<ch1_well_move>();
 		well.cameraFollowObj = wellBody; well.triggerCollider = TriggerBasic.triggerReactsWith.ghost;
-		TriggerDialog keeper = well.dialog = Dialog(M("wellKeeper", 7.5f), "WELL_KEEPER", 401);
+		TriggerDialog keeper = well.dialog = Program.Dialog(M("wellKeeper", 7.5f), "WELL_KEEPER", 401);
 		keeper.triggerCollider = TriggerBasic.triggerReactsWith.none;
 		well_canMoveAgain wellFinish = keeper.gameObject.AddComponent<well_canMoveAgain>();
 		wellFinish.wellScript = well; keeper.FinishDiag = wellFinish;
@@ -58,7 +51,7 @@ public static class StoryRoom {
 	// The chapter's end: its dialog starts at once and, when read, leads back to the menu.
 	public static void BuildEnd() {
 		GameObject go = M("ending", 0);
-		TriggerDialog end = Dialog(go, "", 403);
+		TriggerDialog end = Program.Dialog(go, "", 403);
 		go.AddComponent<ch1_end>().dialog = end;
 		ch1_end_backToMenu back = go.AddComponent<ch1_end_backToMenu>();
 		back.triggDial = end; end.FinishDiag = back;
