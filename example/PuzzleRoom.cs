@@ -170,6 +170,7 @@ public static class PuzzleRoom {
 
 		TriggerCrawl crawl = Add<TriggerCrawl>("crawlSpace", 26.5f);
 		crawl.transform.localScale = new Vector3(2, 2, 1);
+		crawl.triggerCollider = TriggerBasic.triggerReactsWith.human;
 		crawl.intoCrawlPosition = crawl.outoffCrawlPosition = crawl.gameObject.AddComponent<AudioSource>();
 	}
 

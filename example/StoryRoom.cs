@@ -2,7 +2,8 @@
  * The host's part for the room "room_story" (reached through its door in the house): the objects that
  * the story scripts and the achievements need, made with the game's own classes and their fields set
  * as a scene sets them. Along the floor: Alonzo's after-dig dialog at 1.5 (shown once the dig of the
- * puzzle room has saved slot 156; it unlocks the chapter achievement), a telescope at 3 whose pickup
+ * puzzle room has saved slot 156; it unlocks the chapter achievement, and the basement door at 101 then
+ * only tells that it is shut: it needs an item that no one has), a telescope at 3 whose pickup
  * gives the input back, the door to the chapter's end at 4.5, the well at 6 for the ghost, whose
  * keeper's dialog runs when it is first possessed and lets it move (moveable-well achievement).
  * Save ids 400-403.
@@ -25,8 +26,9 @@ public static class StoryRoom {
 		after.FinishDiag = afterFinish;
 		ch1_gh1_afterdigDialog_save afterSave = alonzo.AddComponent<ch1_gh1_afterdigDialog_save>();
 		afterSave.enterBasement = Program.Door("basement", 100, "ch0_over2_house", 6, TriggerChangeScene.doorIds.two);
-		afterSave.shopwFalseEnterBasementMsg = M("basementShut", 101).AddComponent<TriggerDoor>();
-		afterSave.shopwFalseEnterBasementMsg.isActive = false;
+		TriggerDoor shut = afterSave.shopwFalseEnterBasementMsg = M("basementShut", 101).AddComponent<TriggerDoor>();
+		shut.isActive = false; shut.references = new GameObject[0]; shut.myButtonText = "TRIGGER_INSPECT";
+		shut.needItemToActivate = true; shut.itemUsedToActivate = "NA"; shut.itemMsgWhenNoItem = "INSPECT_BASEMENT_SHUT";
 
 		// The well: its keeper's dialog, linked to it, lets the possessed well move.
 		GameObject wellBody = Program.Make("well", 6, -1);

@@ -10,6 +10,7 @@ public class PlayTests {
 		World.Start("Preload");
 		Assert.Contains("[MainMenu]", World.Wait(1));
 		Assert.Contains(":GAME Opening Menu", World.Log.ToString());
+		World.Press("A");
 		World.Press("O");
 		Assert.Contains("[ch0_over2]", World.Wait(3));
 		Assert.Contains("=== scene Intro", World.Log.ToString());
@@ -193,14 +194,17 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void NewGameFromTheMenuClearsTheSavedStates() {
+	public void NewGameFromTheMenuClearsTheSavedStatesAndTheDoorLeft() {
 		World.Play();
 		World.Press("right", 0.75f);
 		World.Press("O");
+		World.Press("right", 3);
+		World.Press("O");
+		World.Wait(3);
 		Application.LoadLevel("MainMenu");
 		World.Press("O");
 		string again = World.Wait(11);
-		Assert.Contains("[ch0_over2]", again);
+		Assert.Contains("[ch0_over2] player x=0.00", again);
 		Assert.Contains("inventory:  |", again);
 		Assert.Contains("Pick up the candle", World.Press("right", 0.75f));
 	}

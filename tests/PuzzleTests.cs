@@ -251,17 +251,22 @@ public class PuzzleTests {
 		Assert.False(closets[0].isOpen);
 	}
 
+	// The example's crawl space at 26.5 is the human's: the ghost floats through it as it is.
 	[Fact]
 	public void CrawlZoneCrouchesThePlayerSlowsHerAndStandsHerUpOnLeaving() {
 		World.Play();
-		Host.Build(() => {
-			TriggerCrawl crawl = Trig<TriggerCrawl>(Make("crawl", 35));
-			crawl.transform.localScale = new Vector3(2, 2, 1);
-			crawl.intoCrawlPosition = crawl.outoffCrawlPosition = Snd(crawl.gameObject);
-		});
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		World.Press("ghost");
+		Put(25, -1);
+		World.Press("right", 1);
+		Assert.Equal(Player.FORM_GHOST, Player.activeForm);
+		Assert.DoesNotContain("Exception", World.Log.ToString());
+		World.Press("ghost");
+		World.Wait(2);
 		BoxCollider box = Body.GetComponent<BoxCollider>();
 		Vector3 size = box.size;
-		Put(33.8f);
+		Put(25.8f);
 		World.Press("right", 0.25f);
 		World.Wait(1);
 		Assert.Equal(Player.FORM_CROUCH, Player.activeForm);

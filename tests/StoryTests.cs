@@ -137,6 +137,11 @@ public class StoryTests {
 		Assert.False(after.enterBasement.isActive);
 		Assert.True(after.shopwFalseEnterBasementMsg.isActive);
 		Assert.Equal(new[] { "ACH_FINISHCHAPTER1" }, SteamManager.Unlocked);
+		Player.activeFormObject.transform.position = new Vector3(101, -1, 0);
+		Assert.Contains("prompt O: Inspect", World.Wait(0.5f));
+		Assert.Contains("message: The basement is shut now.", World.Press("O"));
+		Assert.False(after.shopwFalseEnterBasementMsg.doorOpened);
+		Assert.DoesNotContain("Exception", World.Log.ToString());
 	}
 
 	// The note of the systems room is read first; the new game from the menu forgets it.

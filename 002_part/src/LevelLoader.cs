@@ -1,7 +1,8 @@
 /*
  * Opens the pause, diary, notes and main menu screens of a level. Only one screen is open at a
  * time; opening pauses the game (SavedSettings.IsGamePaused) and consumes the press, and KEY_A
- * closes the screen again. In the main menu KEY_O starts a new game: it loads newGameScene.
+ * closes the screen again, but for the main menu, the menu scene's standing screen. In the main
+ * menu KEY_O starts a new game: it loads newGameScene.
  */
 using UnityEngine;
 using System.Collections;
@@ -52,7 +53,7 @@ public class LevelLoader : MonoBehaviour {
 
 	public virtual void Update() {
 		if (openScreen == "") return;
-		if (HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_A) {
+		if (openScreen != SCREEN_MENU && HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_A) {
 			Debug.Log(":GAME Closing " + openScreen);
 			openScreen = "";
 			SavedSettings.IsGamePaused = false;

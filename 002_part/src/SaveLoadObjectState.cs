@@ -1,7 +1,7 @@
 /*
  * Keeps the SavedData objects of the current scene. saveAllAndClean writes what each one recorded
  * to PlayerPrefs and lists its id under "Player<PlayerId>_SavedIds", so deleteAll can remove every
- * saved state (and the saved notes). The scene's instance writes them when the scene is left by any
+ * saved state (and the saved notes and the door to spawn at). The scene's instance writes them when the scene is left by any
  * load, a door or a death reload, and forgets the scene's objects. loadState gives a SavedData its
  * saved values and marks the trigger beside it as loaded from a saved state.
  */
@@ -56,6 +56,7 @@ public class SaveLoadObjectState : MonoBehaviour {
 		}
 		PlayerPrefs.DeleteKey(indexKey());
 		PlayerPrefs.DeleteKey("Player" + SavedSettings.PlayerId + "_Notes");
+		PlayerPrefs.DeleteKey("Player" + SavedSettings.PlayerId + "_DoorId");
 		PlayerPrefs.Save();
 	}
 }
