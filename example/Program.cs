@@ -66,6 +66,7 @@ public static class Program {
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
 		foreach (itemUsedPrefab p in UnityEngine.Object.FindObjectsOfType(typeof(itemUsedPrefab))) s += " | popup: " + p.itemName.text;
 		foreach (toolshed_jeremiah_positioning f in UnityEngine.Object.FindObjectsOfType(typeof(toolshed_jeremiah_positioning))) if (f.transform.position.y > 0) s += " | risen: " + f.name;
+		if (Application.loadedLevelName == "ch0_over2") s += FirstScene.State();
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
@@ -234,6 +235,7 @@ public static class Program {
 			Add<TriggerFloorSound>(floor).groundRight = TriggerFloorSound.groundType.Grass;
 			TriggerChangeScene door = Door("door_house", 7.5f, "ch0_over2_house", 1, TriggerChangeScene.doorIds.two);
 			door.myFloorType = TriggerFloorSound.groundType.Grass;
+			FirstScene.Build();
 		} else if (name == "ch0_over2_house") {
 			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
 			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
@@ -255,6 +257,7 @@ public static class Program {
 			stairs.myButtonMsg = "Go up the stairs ^2O^0";
 			stairs.chSceneLink = Door("door_upstairs", 10, "room_ghost", 1, TriggerChangeScene.doorIds.seven);
 			stairs.chSceneLink.transform.position = new Vector3(10, 1, 0);
+			FirstScene.BuildHouse();
 		} else if (name == "ch1_end") {
 			StoryRoom.BuildEnd();
 		} else {

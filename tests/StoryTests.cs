@@ -83,22 +83,6 @@ public class StoryTests {
 		return i;
 	}
 
-	static ch0_over2_well_bucketAttached Well() {
-		return Make(() => {
-			ch0_over2_well_bucketAttached w = Add<ch0_over2_well_bucketAttached>("well");
-			Add<ch0_over2_well_bucketAttached_save>(w.gameObject).SAVE_ID = 233;
-			w.bucketVisible = Go("bucket"); w.bucketVisible.SetActive(false);
-			w.noBucketMsgs = Add<TriggerMessage>("msg");
-			w.attachBucketTrigg = Add<TriggerDoor>("attach"); w.attachBucketTrigg.actionAfterOpen = w;
-			w.mansionGhostDialog = Add<ch0_over2_mansionDialog>("mansion");
-			w.wellFinishedNote = Add<TriggerNote>("wellNote"); w.wellFinishedNote.noteID = 9;
-			(w.enterWell = Add<TriggerChangeScene>("enter")).isActive = false;
-			(w.mansionEnterTrigg = Add<TriggerChangeScene>("mansionDoor")).isActive = false;
-			(w.chapter4Locked = Add<TriggerMessage>("locked")).isActive = false;
-			return w;
-		});
-	}
-
 	// The keeper's dialog runs while the ghost possesses the well; its pages take O without leaving.
 	[Fact]
 	public void WellKeepersDialogLetsThePossessedWellMoveAndUnlocksItsAchievement() {
@@ -235,75 +219,106 @@ public class StoryTests {
 		Assert.Equal("Sit", f.backToAni.elenaAni.CurrentClip.name);
 	}
 
+	// The first scene's well (9.5), mansion (11.5) and Jeremiah's note (13), the items in the house.
+	static string At(float x) {
+		Player.activeFormObject.transform.position = new Vector3(x, -1, 0);
+		return World.Wait(0.5f);
+	}
+
+	static void Load(string scene) {
+		Application.LoadLevel(scene);
+		World.Wait(1);
+	}
+
 	[Fact]
 	public void MansionMessageFreezesThePlayerAndStartsItsDialog() {
-		Play();
-		ch0_over2_mansionDialog m = Make(() => Add<ch0_over2_mansionDialog>("mansion"));
-		m.triggerMessage = "INSPECT_SIGN";
-		m.dialog = Make(() => Talk(Add<TriggerDialog>("ghost"), null));
-		m.activateTrigger();
-		string s = World.Wait(1);
-		Assert.Contains("message: An old sign", s);
-		Assert.Contains("dialog: Hello, miss.", s);
+		World.Play();
+		At(11.5f);
+		string s = World.Press("O");
+		Assert.Contains("message: A pale face looks out of the mansion's window.", s);
+		Assert.Contains("dialog: Do not knock here again, girl.", s);
+		Assert.DoesNotContain("prompt", s);
 		Assert.True(Player.inputDisabled);
+		Read(null);
+		Assert.False(Player.inputDisabled);
+	}
+
+	// The mansion's message lists the knock at its door among the triggers it disables.
+	[Fact]
+	public void ActivatingATriggerTurnsOffThePromptAndButtonOfOneItLists() {
+		World.Play();
+		Assert.Contains("prompt U: Knock", At(11.5f));
+		World.Press("O");
+		string s = Read(null);
+		Assert.Contains("prompt O: Inspect", s);
+		Assert.DoesNotContain("prompt U", s);
+		Assert.DoesNotContain("No one answers.", World.Press("U"));
 	}
 
 	[Fact]
 	public void JeremiahNoteOpensOnlyWhenTheBloodyKeyIsHeld() {
-		TriggerNote Note() => Make(() => {
-			TriggerNote n = Add<TriggerNote>("note");
-			n.isActive = false;
-			return Add<ch0_over2_jeremiah_note>(n.gameObject).triggerNote = n;
-		});
-		Play();
-		Assert.False(Note().isActive);
-		Inventory.addInvItem("KEYBLOODY");
-		Assert.True(Note().isActive);
+		World.Play();
+		Assert.DoesNotContain("prompt O: Read", At(13));
+		Load("ch0_over2_house");
+		At(-4);
+		Assert.Contains("KEYBLOODY", World.Press("O"));
+		Load("ch0_over2");
+		Assert.Contains("prompt O: Read", At(13));
+		Assert.Contains("notes: ,8,", World.Press("O"));
 	}
 
 	[Fact]
-	public void BucketAttachedThroughItsDoorHangsOverTheWellAndIsSaved() {
-		Play();
-		ch0_over2_well_bucketAttached w = Well();
-		Assert.True(w.noBucketMsgs.isActive);
-		Assert.False(w.attachBucketTrigg.isActive);
-		Inventory.addInvItem("BUCKET");
-		w = Well();
-		Assert.False(w.noBucketMsgs.isActive);
-		w.attachBucketTrigg.activateTrigger();
-		Assert.True(w.bucketVisible.activeSelf);
-		w.noBucketMsgs.activateTrigger();
-		Assert.Contains("The bucket hangs over the well", World.Wait(0.5f));
-		SaveLoadObjectState.saveAllAndClean(true);
+	public void BucketTiedOnTheWellThroughItsDoorStaysOnAndIsSaved() {
+		World.Play();
+		At(9.5f);
+		Assert.Contains("message: The well is deep and its rope hangs empty.", World.Press("O"));
+		Load("ch0_over2_house");
+		At(-1);
+		World.Press("O");
+		Load("ch0_over2");
+		Assert.Contains("prompt O: Tie the bucket on", At(9.5f));
+		Assert.Contains("well: bucket on", World.Press("O"));
+		World.Wait(1);
+		Assert.Contains("The bucket hangs over the well", World.Press("O"));
+		Load("ch0_over2_house");
 		Assert.Equal("y", SavedData.getSavedValue(233)[0]);
+		Load("ch0_over2");
+		Assert.Contains("well: bucket on", Program.State());
 	}
 
 	[Fact]
 	public void FinishedWellReadsItsNoteAndOpensTheMansionOrInChapter4LocksIt() {
-		Play();
+		World.Play();
 		PlayerPrefs.SetString(SavedData.getKey(236), "y");
-		ch0_over2_well_bucketAttached w = Well();
+		Load("ch0_over2");
+		Assert.Contains("well: bucket on", Program.State());
 		Assert.Contains("notes: ,9,", Program.State());
-		Assert.True(w.mansionEnterTrigg.isActive);
-		Assert.False(w.mansionGhostDialog.isActive || w.enterWell.isActive || w.attachBucketTrigg.isActive || w.noBucketMsgs.isActive);
+		Assert.Contains("prompt O: Enter", At(11.5f));
 		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Chapter", "Chapter 4");
-		w = Well();
-		Assert.True(w.chapter4Locked.isActive);
-		Assert.False(w.mansionEnterTrigg.isActive);
+		Load("ch0_over2");
+		At(11.5f);
+		Assert.Contains("message: The mansion is locked.", World.Press("O"));
 	}
 
+	// The dig of the puzzle room saves slot 156.
 	[Fact]
-	public void WellOpensTheWayDownOnlyWithTheBucketTheDigAndTheHawk() {
-		Play();
-		PlayerPrefs.SetString(SavedData.getKey(156), "y");
-		Well().noBucketMsgs.activateTrigger();
-		Assert.Contains("A bucket would help", World.Wait(0.5f));
+	public void WellLeadsDownOnlyWithTheBucketTheDigAndTheHawk() {
+		World.Play();
+		PlayerPrefs.SetString(SavedData.getKey(156), "y|y");
+		Load("ch0_over2");
+		At(9.5f);
+		Assert.Contains("message: The well is deep. A bucket would help.", World.Press("O"));
 		PlayerPrefs.SetString(SavedData.getKey(233), "y");
-		Assert.False(Well().enterWell.isActive);
-		Inventory.addInvItem("FLYINGHAWK");
-		ch0_over2_well_bucketAttached w = Well();
-		Assert.True(w.enterWell.isActive);
-		Assert.False(w.noBucketMsgs.isActive);
+		Load("ch0_over2");
+		Assert.DoesNotContain("prompt O: Enter", At(9.5f));
+		Load("ch0_over2_house");
+		At(-2.5f);
+		World.Press("O");
+		Load("ch0_over2");
+		Assert.Contains("prompt O: Enter", At(9.5f));
+		World.Press("O");
+		World.Wait(3);
+		Assert.Equal("room_puzzles", Application.loadedLevelName);
 	}
 
 	[Fact]
