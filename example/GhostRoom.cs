@@ -2,7 +2,8 @@
  * The host's part for the room "room_ghost" (reached through its door in the house): the objects that
  * possession, the amulet and the ambient scripts need, made with the game's own classes and their fields set as a scene sets them.
  * Along the floor: the amulet's trigger at 1.5, the tunnel that shows its creature at 3, a wall crack
- * for the ghost at 4.5, a boo at 7.5; scare sounds over the whole room, and a
+ * for the ghost at 4.5, a ghost at 6 that walks along its Animation and talks (save id 520), a boo
+ * at 7.5; scare sounds over the whole room, and a
  * whisp flash that follows the camera until its clip ends. State() adds what of them shows.
  */
 using UnityEngine;
@@ -13,6 +14,7 @@ public static class GhostRoom {
 	static boo_script boo;
 	static GameObject creature;
 	static AniElenaWhispFlashAni flash;
+	static ch1_gh2_moving_ghost_dialog walker;
 
 	static GameObject Trigger(string name, float x, float scale) {
 		GameObject go = Program.Make(name, x, -1);
@@ -38,6 +40,17 @@ public static class GhostRoom {
 		show.creatureComponent = Program.Add<CreatureX>(creature);
 
 		Program.Add<ch1_gh2_labyrinth_wallcrack>(Trigger("wallcrack", 4.5f, 0.6f)).triggerCollider = TriggerBasic.triggerReactsWith.ghost;
+
+		// The walking ghost: its loop of 20 s goes one way in the first half (facing right) and back in the second.
+		GameObject w = Trigger("walkingGhost", 6, 0.6f);
+		walker = Program.Add<ch1_gh2_moving_ghost_dialog>(w);
+		Program.Add<TriggerDialog_save>(w).SAVE_ID = 520;
+		walker.dialogID = "WALKING_GHOST"; walker.dialogBoxPrefab = Program.DialogPrefab;
+		walker.FinishDiag = Program.Add<ch1_gh2_moving_ghost_dialog_finish>(w);
+		walker.characterSprite = Program.Animator(Program.Make("walkingGhostSprite", 6, -1, w), "Ghost_", "Walk");
+		walker.characterSprite.Sprite.scale = new Vector3(-1, 1, 1);
+		walker.movingAnimation = Program.Add<Animation>(w);
+		walker.movingAnimation.clip = new AnimationClip("ghost_walkingaround_ani", 20) { wrapMode = WrapMode.Loop };
 
 		GameObject b = Program.Make("boo", 7.5f, -1);
 		boo = Program.Add<boo_script>(b);
@@ -74,6 +87,8 @@ public static class GhostRoom {
 			Light l = g.GetComponentsInChildren<Light>(true)[0];
 			s += " | ghost light " + l.intensity.ToString("0.00") + "/" + l.range.ToString("0.00") + " halo " + g.GetComponentsInChildren<Light2D>(true)[0].LightRadius.ToString("0.00");
 		}
+		AnimationState walk = walker ? walker.movingAnimation["ghost_walkingaround_ani"] : null;
+		if (walk != null) s += " | walking ghost " + walk.time.ToString("0.00") + "/" + walk.length + " s speed " + walk.speed + " faces " + (walker.characterSprite.Sprite.scale.x < 0 ? "right" : "left");
 		if (flash) s += " | flash x=" + flash.transform.position.x.ToString("0.00");
 		return s;
 	}

@@ -45,7 +45,7 @@ public static class Program {
 	public static void Install() {
 		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
 		Host.SceneNames.AddRange(Rooms);
-		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene" });
+		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene", "Finish_game" });
 		Host.SceneBuilder = BuildScene;
 		Host.ExecutionOrder[typeof(HandlePlayerInput)] = -200;
 		Host.ExecutionOrder[typeof(NewEntryBox)] = -100;
@@ -68,6 +68,7 @@ public static class Program {
 		foreach (toolshed_jeremiah_positioning f in UnityEngine.Object.FindObjectsOfType(typeof(toolshed_jeremiah_positioning))) if (f.transform.position.y > 0) s += " | risen: " + f.name;
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
+		if (Application.loadedLevelName == "room_story") s += StoryRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
@@ -129,6 +130,8 @@ public static class Program {
 			v.plane = Make("plane", 0, 0, root); Add<MeshRenderer>(v.plane);
 		} else if (name == "EmptyScene") {
 			Preload p = Add<Preload>(Make("EmptyScene", 0, 0)); p.waitTime = 0.5f; p.loadScene = "MainMenu";
+		} else if (name == "Finish_game") {
+			Make("Finish_game", 0, 0);
 		} else if (name == "TransitionScene") {
 			Add<WW_TransitionScene>(Make("Transition", 0, 0));
 		} else {

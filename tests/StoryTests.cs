@@ -65,24 +65,6 @@ public class StoryTests {
 		return Program.State();
 	}
 
-	static ch0_over2_elena_start Elena(GameObject g, int step, string clip) {
-		ch0_over2_elena_start e = Add<ch0_over2_elena_start>(g);
-		e.elenaAni = Add<tk2dSpriteAnimator>(g);
-		e.actionClips = new string[step + 1];
-		e.actionClips[step] = clip;
-		return e;
-	}
-
-	static ItemPickup Item(ItemPickup.itemType type) {
-		GameObject h = Go("holder"), t = Go("item", h);
-		Add<Rigidbody>(h);
-		ItemPickup i = Add<ItemPickup>(t);
-		i.selectedInvItem = type; i.audioSourceLink = Add<AudioSource>(t);
-		i.linkToAnimation = Go("sprite", h); i.animationLink = Add<Animation>(h);
-		Add<ItemPickup_save>(t).SAVE_ID = 91;
-		return i;
-	}
-
 	static ch0_over2_well_bucketAttached Well() {
 		return Make(() => {
 			ch0_over2_well_bucketAttached w = Add<ch0_over2_well_bucketAttached>("well");
@@ -160,21 +142,24 @@ public class StoryTests {
 		Assert.EndsWith("notes: ", Program.State());
 	}
 
+	// The demo build's door at 5.25 stops, freezes the player, darkens and a second later leaves for
+	// Finish_game; the full game's door to the chapter's end at 4.5 goes on to it.
 	[Fact]
-	public void DemoActionStopsTheDoorAndLeavesForTheFinishOnlyInTheDemo() {
+	public void DemoDoorStopsDarkensAndLeavesForTheFinishWhileTheFullGamesDoorGoesOn() {
 		Enter("room_story");
-		TriggerChangeScene door = GameObject.Find("door_end").GetComponent<TriggerChangeScene>();
-		demo_or_not_action demo = door.gameObject.AddComponent<demo_or_not_action>();
-		demo.doorLink = door;
-		demo.perform();
-		World.Wait(2);
-		Assert.False(door.completeStopForAction);
-		demo.setAsOuyaDemo = true;
-		demo.perform();
-		Assert.True(door.completeStopForAction);
+		World.Press("right", 2.625f);
+		Assert.Contains("dark 0.", World.Press("O"));
 		Assert.True(Player.inputDisabled);
-		World.Wait(2);
-		Assert.Contains("Loading new scene...Finish_game", World.Log.ToString());
+		World.Wait(0.3f);
+		Assert.Equal("room_story", Application.loadedLevelName);
+		World.Wait(1.2f);
+		Assert.Equal("Finish_game", Application.loadedLevelName);
+		Application.LoadLevel("room_story");
+		World.Wait(3);
+		World.Press("right", 2.25f);
+		World.Press("O");
+		World.Wait(1);
+		Assert.Equal("ch1_end", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -203,36 +188,34 @@ public class StoryTests {
 		Assert.Equal("room_ghost", Application.loadedLevelName);
 	}
 
+	// O at Elena (2.25) starts her sequence: each dialog's end plays her next clip, whose end opens the
+	// next dialog; the last presents the telescope, which only the O after it picks up.
 	[Fact]
-	public void ElenaOpeningEndWaitsForOThenGivesTheTelescopeAndOpensTheNote() {
-		Play();
-		ch0_over2_elena_start_end end = Make(() => {
-			ch0_over2_elena_start_end e = Add<ch0_over2_elena_start_end>("elena");
-			e.backToAni = Elena(e.gameObject, 10, "Wake"); e.telescopItem = Item(ItemPickup.itemType.TELESCOPE);
-			(e.triggNote = Add<TriggerNote>("note")).noteID = 7;
-			Talk(Add<TriggerDialog>(e.gameObject), e);
-			return e;
-		});
-		Assert.Contains("prompt O: Pick up the telescope", Read(end.GetComponent<TriggerDialog>()));
+	public void ElenasSequencePlaysHerStepsThenGivesTheTelescopeOnOAndOpensItsNote() {
+		Enter("room_story");
+		World.Press("right", 1.125f);
+		Assert.Contains("dialog: The house is quiet tonight.", World.Press("O"));
+		string seen = "";
+		for (int i = 0; i < 5; i++) { World.Wait(1); seen += World.Press("O"); }
+		Assert.Contains("dialog: Someone left the window open. | elena Elena_Action2", seen);
+		Assert.Contains("dialog: Grandfather watched them from here. | elena Elena_Action5", seen);
+		Assert.Contains("prompt O: Pick up the telescope", seen);
+		Assert.DoesNotContain("TELESCOPE", World.Wait(1));
 		Assert.True(Player.inputDisabled);
-		Assert.Contains("TELESCOPE", World.Press("O"));
-		Assert.Equal("Wake", end.backToAni.elenaAni.CurrentClip.name);
+		Assert.Contains("elena Elena_Action10 | inventory: TELESCOPE", World.Press("O"));
 		Assert.False(Player.inputDisabled);
-		Assert.Contains("notes: ,7,", World.Wait(2.5f));
+		Assert.EndsWith("notes: ", World.Wait(1.5f));
+		Assert.EndsWith("notes: ,14,", World.Wait(1));
 	}
 
-	// ch4_Start_diag2Finish and diag3Finish take the same path with steps 5 and 8.
 	[Fact]
-	public void Chapter4DialogEndContinuesElenasSequence() {
-		Play();
-		ch4_Start_diag1Finish f = Make(() => {
-			ch4_Start_diag1Finish e = Add<ch4_Start_diag1Finish>("elena");
-			e.backToAni = Elena(e.gameObject, 2, "Sit");
-			Talk(Add<TriggerDialog>(e.gameObject), e);
-			return e;
-		});
-		Read(f.GetComponent<TriggerDialog>());
-		Assert.Equal("Sit", f.backToAni.elenaAni.CurrentClip.name);
+	public void ChapterFourSignIsOffUnlessChapterFourIsSaved() {
+		Enter("room_story");
+		Assert.DoesNotContain("prompt", World.Press("right", 1.875f));
+		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Chapter", "Chapter 4");
+		Application.LoadLevel("room_story");
+		World.Wait(3);
+		Assert.Contains("prompt O: Inspect", World.Press("right", 1.875f));
 	}
 
 	[Fact]
@@ -306,28 +289,15 @@ public class StoryTests {
 		Assert.False(w.noBucketMsgs.isActive);
 	}
 
+	// The ghost at 6 in room_ghost, met in the first half of its loop: talking stops it and turns it
+	// to the player on its left; the dialog's end walks it on facing right and hands input back.
 	[Fact]
 	public void WalkingGhostStopsForItsDialogAndWalksOnFacingItsWay() {
-		Play();
-		ch1_gh2_moving_ghost_dialog d = Make(() => {
-			GameObject g = Go("walker");
-			ch1_gh2_moving_ghost_dialog m = Talk(Add<ch1_gh2_moving_ghost_dialog>(g), Add<ch1_gh2_moving_ghost_dialog_finish>(g));
-			m.characterSprite = Add<tk2dSpriteAnimator>(Go("face", g));
-			m.movingAnimation = Add<Animation>(g);
-			AnimationClip c = new AnimationClip("ghost_walkingaround_ani", 4);
-			c.wrapMode = WrapMode.Loop;
-			m.movingAnimation.AddClip(c, c.name);
-			m.movingAnimation.Play(c.name);
-			return m;
-		});
-		World.Wait(0.8f);
-		AnimationState walk = d.movingAnimation["ghost_walkingaround_ani"];
-		d.activateTrigger();
-		Assert.Equal(0, walk.speed);
-		Assert.True(d.characterSprite.Sprite.scale.x > 0);
+		Enter("room_ghost");
+		World.Press("right", 3);
+		Assert.Contains("speed 0 faces left", World.Press("O"));
 		Read(null);
-		Assert.Equal(1, walk.speed);
-		Assert.True(d.characterSprite.Sprite.scale.x < 0);
+		Assert.Contains("speed 1 faces right", Program.State());
 		Assert.False(Player.inputDisabled);
 	}
 
