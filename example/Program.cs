@@ -45,7 +45,7 @@ public static class Program {
 	public static void Install() {
 		Host.SceneNames = new List<string> { "Preload", "MadeWithUnity", "MainMenu", "Intro", "ch0_over2", "ch0_over2_house" };
 		Host.SceneNames.AddRange(Rooms);
-		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene" });
+		Host.SceneNames.AddRange(new[] { "ch1_end", "EmptyScene", "Finish_game" });
 		Host.SceneBuilder = BuildScene;
 		Host.ExecutionOrder[typeof(HandlePlayerInput)] = -200;
 		Host.ExecutionOrder[typeof(NewEntryBox)] = -100;
@@ -69,6 +69,7 @@ public static class Program {
 		if (Application.loadedLevelName == "ch0_over2") s += FirstScene.State();
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
+		if (Application.loadedLevelName == "room_story") s += StoryRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
@@ -130,6 +131,8 @@ public static class Program {
 			v.plane = Make("plane", 0, 0, root); Add<MeshRenderer>(v.plane);
 		} else if (name == "EmptyScene") {
 			Preload p = Add<Preload>(Make("EmptyScene", 0, 0)); p.waitTime = 0.5f; p.loadScene = "MainMenu";
+		} else if (name == "Finish_game") {
+			Make("Finish_game", 0, 0);
 		} else if (name == "TransitionScene") {
 			Add<WW_TransitionScene>(Make("Transition", 0, 0));
 		} else {
