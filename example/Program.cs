@@ -69,6 +69,8 @@ public static class Program {
 		if (Application.loadedLevelName == "room_ghost") s += GhostRoom.State();
 		if (Application.loadedLevelName == "room_systems") s += SystemsRoom.State();
 		if (Application.loadedLevelName == "room_puzzles" && Player.activeFormObject) s += PuzzleRoom.State();
+		if (Application.loadedLevelName == "room_puzzles") s += SystemsRoom.Stems();
+		foreach (FancyAudioSource f in UnityEngine.Object.FindObjectsOfType(typeof(FancyAudioSource))) if (f.audioSource.isPlaying) s += " | music: " + f.audioSource.clip.name + " " + f.audioSource.volume.ToString("0.00");
 		if (Inventory.slotsAll != null) s += " | inventory: " + string.Join(",", Inventory.slotsAll.ConvertAll(i => i.slotID)) + (Inventory.isVisible ? " (open)" : "");
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
@@ -118,7 +120,11 @@ public static class Program {
 			Preload p = Add<Preload>(root); p.waitTime = 0.5f; p.loadScene = "MainMenu";
 		} else if (name == "MainMenu") {
 			GameObject root = Make("MainMenu", 0, 0);
-			Game g = Add<Game>(root); g.musicSource = Add<AudioSource>(root);
+			Game g = Add<Game>(root); g.musicSource = Add<AudioSource>(Make("MenuMusic", 0, 0));
+			// The menu's music, played by Game; the new-game button's UI event fades it out across the load.
+			g.musicSource.clip = new AudioClip("menu_music", 60); g.musicSource.loop = true; g.musicSource.playOnAwake = false;
+			FancyAudioSource fade = Add<FancyAudioSource>(g.musicSource.gameObject); fade.audioSource = g.musicSource;
+			Add<NewGameButton>(root).music = fade;
 			Add<open_main_menu>(root);
 			Add<HandlePlayerInput>(root);
 			Add<LevelLoader>(root).newGameScene = "Intro";
@@ -172,6 +178,9 @@ public static class Program {
 		}
 		messages.keyOptionsEditor = keys.ToArray();
 		GameObject msgPrefab = new GameObject("infoMsgPrefab"); Add<tk2dTextMesh>(msgPrefab); Add<MeshRenderer>(msgPrefab);
+		// Each message's text takes its font and scale from the saved language as it appears.
+		TextLocalizer localizer = Add<TextLocalizer>(msgPrefab);
+		localizer.NormalFont = new tk2dFontData { name = "NormalFont" }; localizer.ChineseFont = new tk2dFontData { name = "ChineseFont" };
 		messages.infoMsgPrefabEditor = Host.MakePrefab(msgPrefab);
 		messages.screenMessagesPrefabEditor = ui;
 

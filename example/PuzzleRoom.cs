@@ -1,7 +1,7 @@
 /*
  * The host's part for the room "room_puzzles" (reached through its door in the house): the objects that
  * the switch, closet, crawl, climb, stuck-door, fireplace and digging puzzles need, made with the game's own classes and their fields set as a scene sets them.
- * Along the floor: two levers at 1.5 and 2.5, the pulley switch at 4, three door switches at 5.5-7.5 with
+ * Along the floor: two levers at 1.5 and 2.5, a music trigger at 3.25 (only while the pulley is off), the pulley switch at 4, three door switches at 5.5-7.5 with
  * their doors at 9 (shut) and 10 (open), a closet at 11.5, a dresser at 13.5, the stuck door at 15.5 with
  * its plate and crate at 17, the fireplace with Alonzo at 19.5, a ladder at 23 down to the dig floor
  * (y = -5.39) with the dig door at 24.5 (off once the dig is saved), and a crawl space from 25.5 to 27.5. Save ids 300-308; the dig keeps slot 156, which the fireplace and the story room read.
@@ -73,6 +73,7 @@ public static class PuzzleRoom {
 		pd.rightMechanismAni = Add<tk2dSpriteAnimator>("pulleyRight", 4.5f, 0, p);
 		pd.earthquakeFX = p.AddComponent<ParticleSystem>();
 		pd.successMsgTrigger = Msg("INSPECT_PULLEY_DOOR", 4);
+		ApproachMusic(pulley);
 
 		// Three switches for two doors, opened by the switches only: all down opens the right one, 1 and 3 up the left.
 		TriggerDoor[] doors = new TriggerDoor[2];
@@ -172,6 +173,18 @@ public static class PuzzleRoom {
 		crawl.transform.localScale = new Vector3(2, 2, 1);
 		crawl.triggerCollider = TriggerBasic.triggerReactsWith.human;
 		crawl.intoCrawlPosition = crawl.outoffCrawlPosition = crawl.gameObject.AddComponent<AudioSource>();
+	}
+
+	// The room's music, two looping stems; the human walking in at 3.25 while the pulley switch is still
+	// off swaps the first stem for the second, once (pulling the pulley brings the second stem in itself).
+	static void ApproachMusic(TriggerSwitch pulley) {
+		Program.Music.myGameArea = GameArea.Mansion;
+		foreach (AudioSource a in Program.Music.stemAudioSources) { a.clip = new AudioClip("stem", 10); a.loop = true; a.volume = 0.8f; a.playOnAwake = false; }
+		TriggerMusicChange_ApproachSwitchPuzzle approach = Add<TriggerMusicChange_ApproachSwitchPuzzle>("approachMusic", 3.25f);
+		approach.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		approach.triggerLink = pulley; approach.triggerCollider = TriggerBasic.triggerReactsWith.human;
+		approach.stemsToChange = new[] { 0, 1 }; approach.changesToMakeToStems = new[] { false, true };
+		approach.retriggerBehavior = TriggerMusicChange.MusicTriggerType.OneTimeUse;
 	}
 
 	// What of the room shows: the player's height and speed, the open doors and the closet.

@@ -2,7 +2,8 @@
  * The host's part for the room "room_systems" (reached through its door in the house): the objects
  * that music changes and the note and menu screens need, made with the game's own classes and their
  * fields set as a scene sets them. Along the floor: a music trigger at 1.5 that brings in the second
- * stem (walking in again takes it out) and a note at 3 whose new-entry box opens the notes screen.
+ * stem (walking in again takes it out), a note at 3 whose new-entry box opens the notes screen, a
+ * pendant at 4.5 (save id 260) and Marcus's music trigger at 6, which acts only while the pendant lies there.
  * It rains here (none of these needs the ghost): the scene's rain manager starts the drops, the
  * lightning and the rain sound, and forbids leaving the body. State() adds the stems and the rain.
  */
@@ -50,12 +51,29 @@ public static class SystemsRoom {
 		rain.rainAudioSource.playOnAwake = false;
 		rain.rainAudioSource.clip = new AudioClip("rain", 10); rain.rainAudioSource.loop = true;
 		Program.Add<WW_Manage_rain>(Program.Make("rainManager", 0, 0)).rain = rain;
+
+		// Marcus's corner: a pendant lies at 4.5; while it lies there (its sprite active), walking in at 6
+		// takes the first stem out, and walking in again puts back the stems as they were before.
+		ItemPickup pendant = Program.Item("pendant", 4.5f, ItemPickup.itemType.PENDANT, 260);
+		GameObject c = Program.Make("marcusMusic", 6, -1);
+		c.transform.localScale = new Vector3(0.6f, 0.6f, 1);
+		TriggerMusicChange_MarcusRoom marcus = c.AddComponent<TriggerMusicChange_MarcusRoom>();
+		marcus.keyObject = pendant.linkToAnimation;
+		marcus.stemsToChange = new[] { 0 }; marcus.changesToMakeToStems = new[] { false };
+		marcus.retriggerBehavior = TriggerMusicChange.MusicTriggerType.SpecificArrangementReversable;
+	}
+
+	// The stems of the music manager that plays (the tagged one).
+	internal static string Stems() {
+		string s = " | stems playing:";
+		GameObject go = GameObject.FindWithTag("MusicManager");
+		if (go) foreach (Stem stem in go.GetComponent<MusicManager>().stems)
+			s += stem.audioSource && stem.audioSource.isPlaying ? " on" : " off";
+		return s;
 	}
 
 	internal static string State() {
-		string s = " | stems playing:";
-		if (mm && mm.stems != null) foreach (Stem stem in mm.stems)
-			s += stem.audioSource && stem.audioSource.isPlaying ? " on" : " off";
+		string s = Stems();
 		if (rain && rain.rainParticle.isPlaying) s += " | rain" + (rain.l.enabled ? " lightning" : "") + (rain.lightingAudioSource.isPlaying ? " thunder" : "") + (rain.rainAudioSource.isPlaying ? " sound" : "");
 		return s;
 	}

@@ -32,16 +32,6 @@ public class SystemsTests {
 
 	static bool On(MusicManager mm, int stem) { return mm.stems[stem].audioSource.isPlaying; }
 
-	static T Trigger<T>(float x, int[] stems, bool[] changes) where T : TriggerMusicChange {
-		GameObject go = new GameObject("music");
-		go.transform.position = new Vector3(x, -1, 0);
-		go.transform.localScale = new Vector3(0.6f, 0.6f, 1);
-		T t = go.AddComponent<T>();
-		t.stemsToChange = stems; t.changesToMakeToStems = changes;
-		t.disableTriggersWhenActivated = new TriggerBasic[0];
-		return t;
-	}
-
 	// A GameLocalizer made as a scene makes it, for the language saved in PlayerPrefs.
 	static void Localizer(string language, params TextAsset[] tables) {
 		PlayerPrefs.SetString("Language", language);
@@ -107,135 +97,138 @@ public class SystemsTests {
 		Localizer("English");
 	}
 
+	// The screen messages' text (Program.cs) takes its font and scale from the saved language as each
+	// message appears: the sign at 4.5 in the first scene shows one.
 	[Fact]
-	public void TextLocalizerPicksTheChineseFontOnlyForChinese() {
-		World.Start("Preload");
-		tk2dFontData chinese = new tk2dFontData(), normal = new tk2dFontData();
-		foreach (string language in new[] { "Chinese", "Spanish" }) {
-			PlayerPrefs.SetString("Language", language);
-			tk2dTextMesh mesh = null;
-			Host.Build(() => {
-				GameObject go = new GameObject("text");
-				mesh = go.AddComponent<tk2dTextMesh>();
-				TextLocalizer l = go.AddComponent<TextLocalizer>();
-				l.ChineseFont = chinese; l.NormalFont = normal;
-			});
-			bool zh = language == "Chinese";
-			Assert.Same(zh ? chinese : normal, mesh.font);
-			Assert.Equal(zh ? 1.2f : 1.3f, mesh.scale.x);
-		}
+	public void TextLocalizerSetsTheShownMessagesFontByTheSavedLanguage() {
+		World.Play();
+		World.Press("right", 2.25f);
+		World.Press("O");
+		tk2dTextMesh mesh = Object.FindObjectOfType<TextLocalizer>().GetComponent<tk2dTextMesh>();
+		Assert.Equal("NormalFont 1.3", mesh.font.name + " " + mesh.scale.x);
+		PlayerPrefs.SetString("Language", "Chinese");
+		World.Wait(3);
+		World.Press("O");
+		mesh = Object.FindObjectOfType<TextLocalizer>().GetComponent<tk2dTextMesh>();
+		Assert.Equal("ChineseFont 1.2", mesh.font.name + " " + mesh.scale.x);
 	}
 
+	static MusicManager Playing() { return GameObject.FindWithTag("MusicManager").GetComponent<MusicManager>(); }
+
+	static string Stems() { return On(Playing(), 0) + " " + On(Playing(), 1); }
+
+	// room_systems plays the mansion's music: the first scene's manager dies and its first stem fades
+	// in; back in the house, the mansion's manager fades out fast and dies.
 	[Fact]
 	public void MusicOfAnotherAreaTakesOverAndFadesItsFirstStemIn() {
 		World.Play();
-		Object.Destroy(GameObject.FindWithTag("MusicManager"));
-		World.Wait(0.1f);
-		MusicManager old = Music(GameArea.Overworld, true, false);
-		World.Wait(2);
-		MusicManager mm = Music(GameArea.Mansion, true, false);
-		Assert.Equal("OldMusicManager", old.name);
+		GameObject old = GameObject.FindWithTag("MusicManager");
+		Application.LoadLevel("room_systems");
 		World.Wait(0.6f);
 		Assert.False(old);
+		MusicManager mm = Playing();
 		Assert.InRange(mm.stems[0].audioSource.volume, 0.2f, 0.6f);
 		World.Wait(1);
 		Assert.Equal(0.8f, mm.stems[0].audioSource.volume, 1);
 		Assert.Equal(Stem.FadeState.Chill, mm.stems[0].fadeState);
 		Assert.False(On(mm, 1));
-		Assert.Same(mm.gameObject, GameObject.FindWithTag("MusicManager"));
+		Application.LoadLevel("ch0_over2_house");
+		World.Wait(0.02f);
+		Assert.Equal("OldMusicManager", mm.name);
+		Assert.True(mm && On(mm, 0));
+		World.Wait(0.5f);
+		Assert.False(mm);
 	}
 
+	// room_systems' trigger at 1.5 (Reversable) brings the second stem in; walking in again takes it out.
 	[Fact]
 	public void WalkingIntoAMusicTriggerFadesAStemInAndWalkingInAgainFadesItOut() {
 		World.Play();
-		MusicManager mm = Music(GameArea.Mansion, true, false);
-		TriggerMusicChange t = Trigger<TriggerMusicChange>(0.7f, new[] { 1 }, new[] { true });
-		t.retriggerBehavior = TriggerMusicChange.MusicTriggerType.Reversable;
-		World.Press("right", 0.35f);
-		Assert.True(t.triggerEntered);
-		Assert.True(On(mm, 1));
-		World.Press("right", 0.25f);
-		Assert.False(t.triggerEntered);
-		World.Press("left", 0.75f);
-		Assert.True(t.triggerEntered);
-		World.Wait(2.5f);
-		Assert.False(On(mm, 1));
-		Assert.True(On(mm, 0));
-	}
-
-	// Leaves the trigger if inside, enters it again and lets the fades run out.
-	static bool Enter(TriggerMusicChange t) {
-		t.triggerExit();
-		bool entered = t.triggerEnter();
+		Application.LoadLevel("room_systems");
+		World.Wait(2);
+		World.Press("right", 0.75f);
+		Assert.Equal("True True", Stems());
+		World.Press("right", 0.5f);
+		World.Press("left", 1);
 		World.Wait(3);
-		return entered;
+		Assert.Equal("True False", Stems());
 	}
 
+	// room_puzzles' approach at 3.25 (OneTimeUse), while the pulley is off, swaps the first stem for
+	// the second; walking in again changes nothing.
 	[Fact]
-	public void ReentryUndoesOnlyWhatTheRetriggerBehaviorSays() {
+	public void TheApproachToThePulleySwapsTheStemsOnce() {
 		World.Play();
-		MusicManager mm = Music(GameArea.Mansion, true, false);
-		var R = TriggerMusicChange.MusicTriggerType.Reversable;
-		var S = TriggerMusicChange.MusicTriggerType.SpecificArrangementReversable;
-		var kinds = new[] { R, S, TriggerMusicChange.MusicTriggerType.OneTimeUse };
-		bool[][] changes = { new[] { true, true }, new[] { false, true }, new[] { true, true } };
-		// stem 0 / stem 1 playing after the first and the second entry.
-		string[] expected = { "True True", "True False", "False True", "True False", "True True", "True True" };
-		for (int k = 0; k < 3; k++) {
-			TriggerMusicChange t = Trigger<TriggerMusicChange>(50, new[] { 0, 1 }, changes[k]);
-			t.retriggerBehavior = kinds[k];
-			World.Wait(0.1f);
-			Enter(t);
-			Assert.Equal(expected[2 * k], On(mm, 0) + " " + On(mm, 1));
-			Enter(t);
-			Assert.Equal(expected[2 * k + 1], On(mm, 0) + " " + On(mm, 1));
-		}
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		World.Press("right", 1.6f);
+		World.Wait(3);
+		Assert.Equal("False True", Stems());
+		World.Press("left", 1);
+		World.Press("right", 1);
+		World.Wait(3);
+		Assert.Equal("False True", Stems());
 	}
 
+	// room_systems' Marcus trigger at 6 (SpecificArrangementReversable), while the pendant lies at 4.5,
+	// takes the first stem out; walking in again, after the trigger at 1.5 took the second out, brings
+	// back both stems as they were.
+	[Fact]
+	public void MarcusMusicActsWhileThePendantLiesAndReentryRestoresTheArrangement() {
+		World.Play();
+		Application.LoadLevel("room_systems");
+		World.Wait(2);
+		World.Press("right", 3);
+		World.Wait(3);
+		Assert.Equal("False True", Stems());
+		World.Press("left", 2.75f);
+		World.Wait(3);
+		Assert.Equal("False False", Stems());
+		World.Press("right", 2.75f);
+		World.Wait(3);
+		Assert.Equal("True True", Stems());
+	}
+
+	// The mistakes: walking up to the pulley once it is pulled, and into Marcus's corner with the pendant
+	// taken, leave the first stem playing.
 	[Fact]
 	public void MusicTriggerSubclassesChangeNothingWhileTheirGateIsClosed() {
 		World.Play();
-		MusicManager mm = Music(GameArea.Mansion, true, false);
-		GameObject off = new GameObject("gate");
-		off.SetActive(false);
-		TriggerSwitch sw = off.AddComponent<TriggerSwitch>();
-		sw.switchState = true;
-		var puzzle = Trigger<TriggerMusicChange_ApproachSwitchPuzzle>(50, new[] { 1 }, new[] { true });
-		var room = Trigger<TriggerMusicChange_MarcusRoom>(50, new[] { 1 }, new[] { false });
-		puzzle.triggerLink = sw; room.keyObject = off;
-		World.Wait(0.1f);
-		Assert.False(Enter(puzzle));
-		Assert.False(On(mm, 1));
-		sw.switchState = false;
-		Assert.True(Enter(puzzle));
-		Assert.True(On(mm, 1));
-		Assert.False(Enter(room));
-		Assert.True(On(mm, 1));
-		off.SetActive(true);
-		Assert.True(Enter(room));
-		Assert.False(On(mm, 1));
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		World.Press("ghost");
+		World.Press("right", 2.5f);
+		World.Press("O");
+		World.Press("up", 1);
+		World.Wait(9);
+		World.Press("ghost");
+		World.Wait(3);
+		World.Press("right", 1.6f);
+		World.Wait(3);
+		Assert.Equal("True True", Stems());
+		Application.LoadLevel("room_systems");
+		World.Wait(2);
+		World.Press("right", 2.25f);
+		Assert.Contains("inventory: PENDANT", World.Press("O"));
+		World.Press("right", 0.75f);
+		World.Wait(3);
+		Assert.Equal("True True", Stems());
 	}
 
+	// The menu's music (Game plays its clip) fades when O starts a new game, across the load, and dies.
 	[Fact]
 	public void FancyAudioSourceFadesOutInGameTimeAcrossASceneLoadThenDies() {
-		World.Play();
-		AudioSource a = null;
-		Host.Build(() => {
-			GameObject go = new GameObject("ambience");
-			a = go.AddComponent<AudioSource>();
-			a.clip = new AudioClip("wind", 10); a.loop = true;
-			go.AddComponent<FancyAudioSource>().audioSource = a;
-		});
-		World.Wait(0.1f);
-		a.GetComponent<FancyAudioSource>().StartFadeDown(true);
-		World.Wait(1);
-		Assert.InRange(a.volume, 0.4f, 0.6f);
-		Application.LoadLevel("ch0_over2");
+		World.Start("Preload");
 		World.Wait(0.5f);
-		Assert.True(a && a.isPlaying);
-		World.Wait(1);
+		AudioSource a = Object.FindObjectOfType<FancyAudioSource>().audioSource;
+		Assert.True(a.isPlaying);
+		World.Press("O");
+		Assert.Equal("Intro", Application.loadedLevelName);
+		Assert.True(a.isPlaying);
+		Assert.InRange(a.volume, 0.6f, 0.8f);
+		World.Wait(1.6f);
 		Assert.False(a);
-		Assert.Contains("ambience killed by fancy audio source", Log);
+		Assert.Contains("MenuMusic killed by fancy audio source", Log);
 	}
 
 	[Fact]
