@@ -63,6 +63,7 @@ public static class Program {
 			foreach (tk2dTextMesh t in messages.GetComponentsInChildren<tk2dTextMesh>())
 				if (t.name.StartsWith("infoMsgPrefab")) s += " | message: " + t.text;
 		}
+		foreach (TextLocalizer l in UnityEngine.Object.FindObjectsOfType(typeof(TextLocalizer))) { tk2dTextMesh m = l.GetComponent<tk2dTextMesh>(); s += " | font: " + m.font.name + " " + m.scale.x.ToString("0.0"); break; }
 		foreach (DialogBox d in UnityEngine.Object.FindObjectsOfType(typeof(DialogBox))) s += " | dialog: " + d.dialogText.text;
 		foreach (itemUsedPrefab p in UnityEngine.Object.FindObjectsOfType(typeof(itemUsedPrefab))) s += " | popup: " + p.itemName.text;
 		foreach (toolshed_jeremiah_positioning f in UnityEngine.Object.FindObjectsOfType(typeof(toolshed_jeremiah_positioning))) if (f.transform.position.y > 0) s += " | risen: " + f.name;
