@@ -172,12 +172,53 @@ public static class PuzzleRoom {
 		crawl.transform.localScale = new Vector3(2, 2, 1);
 		crawl.triggerCollider = TriggerBasic.triggerReactsWith.human;
 		crawl.intoCrawlPosition = crawl.outoffCrawlPosition = crawl.gameObject.AddComponent<AudioSource>();
+
+		// Anastasio on the dig floor at 27 asks for the bell (lying at 21.5 on that floor); with it his lantern
+		// lights and he follows, the dark at 29.5 (blocker and message) goes off; climbing the ladder puts all back.
+		GameObject an = M("anastasio", 27, -5.39f);
+		an.AddComponent<tk2dAnimatedSprite>();
+		Save<Ch1_scr1_anastasio_save>(an, 309); // first, as the finish handler saves through the first SavedData
+		Ch1_scr1_anastasio follow = an.AddComponent<Ch1_scr1_anastasio>();
+		TriggerDialog anDialog = Dialog(an, "ANASTASIO", null, 310);
+		anDialog.needItemToActivate = true; anDialog.itemUsedToActivate = ItemPickup.itemType.BELL.ToString();
+		anDialog.FinishDiagItemYes = follow;
+		follow.anastasioObject = an; follow.ghostSprite = an.GetComponent<tk2dAnimatedSprite>(); follow.disableDialog = anDialog;
+		(follow.lanternLight = M("lantern", 26.53f, -5.39f, an)).AddComponent<Light>();
+		follow.blockerObject1 = M("darkBlocker", 29.5f, -5.39f);
+		follow.disableMsg1 = Msg("INSPECT_TOO_DARK", 29.5f, "TRIGGER_INSPECT");
+		follow.disableMsg1.transform.position = new Vector3(29.5f, -5.39f, 0);
+		follow.disableMsg1.triggerCollider = TriggerBasic.triggerReactsWith.human;
+		Program.Item("bell", 21.5f, ItemPickup.itemType.BELL, 311).transform.parent.position = new Vector3(21.5f, -5.39f, 0);
+
+		// The cave-in at 30: walking in darkens the screen, then its rocks drop with shake, rumble and dust.
+		Ch1_scr1_caveinTrigger cave = Add<Ch1_scr1_caveinTrigger>("caveIn", 30);
+		Save<Ch1_scr1_cavein_save>(cave.gameObject, 312);
+		cave.caveinGraphics = M("caveRocks", 30, 1, cave.gameObject);
+		(cave.audioSourceLink = Program.Audio(cave.gameObject, "rumble")).clip = new AudioClip("rumble", 2);
+		cave.audioSourceLink.playOnAwake = false;
+		(cave.quakeFX = cave.gameObject.AddComponent<ParticleSystem>()).playOnAwake = false;
+
+		// The flying hawk at 32: its dialog's end asks to leave the body (U); the next step at 34 turns that off.
+		GameObject h = M("flyingHawk", 32);
+		Ch1_scr1_flyingHawk1 teach = h.AddComponent<Ch1_scr1_flyingHawk1>();
+		TriggerMessage leave = Msg("", 32, "INSTRUCTION_LEAVE_BODY");
+		leave.activatesWith = TriggerMessage.buttonActivatesTrigger.U; leave.triggerCollider = TriggerBasic.triggerReactsWith.none;
+		teach.messageTrigger = leave;
+		Dialog(h, "FLYINGHAWK", teach, 313).showOnlyOnce = true;
+		Add<Ch1_scr1_flyingHawk1b>("flyingHawkEnd", 34).triggerCollider = TriggerBasic.triggerReactsWith.human;
 	}
 
-	// What of the room shows: the player's height and speed, the open doors and the closet.
+	// What of the room shows: the player's height and speed, the open doors, Anastasio, the cave-in, the
+	// screen's darkness and shake, and the closet.
 	internal static string State() {
 		string s = " | y=" + Player.activeFormObject.transform.position.y.ToString("0.00") + " speed=" + Player.speed.ToString("0.00");
 		foreach (TriggerDoor door in Object.FindObjectsOfType(typeof(TriggerDoor))) if (door.doorOpened) s += " | open: " + door.name;
+		Ch1_scr1_anastasio an = Object.FindObjectOfType<Ch1_scr1_anastasio>();
+		if (an) s += " | anastasio x=" + an.anastasioObject.transform.position.x.ToString("0.00") + (an.lanternLight.activeSelf ? " lantern" : "") + (an.blockerObject1.activeSelf ? " | dark blocks" : "");
+		Ch1_scr1_caveinTrigger cave = Object.FindObjectOfType<Ch1_scr1_caveinTrigger>();
+		if (cave) s += " | cave-in rocks y=" + cave.caveinGraphics.transform.localPosition.y.ToString("0.00") + (cave.quakeFX.isPlaying ? " dust" : "") + (cave.audioSourceLink.isPlaying ? " rumble" : "");
+		if (MyCamera.Current.darkness > 0) s += " | darkness " + MyCamera.Current.darkness.ToString("0.00");
+		if (MyCamera.objectToFollow && MyCamera.Current.transform.position.y != MyCamera.objectToFollow.transform.position.y) s += " | camera shakes";
 		return s + (closet && closet.isOpen ? " | closet open" : "");
 	}
 }

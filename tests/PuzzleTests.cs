@@ -477,4 +477,94 @@ public class PuzzleTests {
 		Assert.False(GameObject.Find("pulleySwitch").GetComponent<TriggerSwitch>().possessable);
 		Assert.Null(Object.FindObjectOfType<ch1_gh3_startdig>());
 	}
+
+	// The example's Anastasio on the dig floor at 27: without the bell he stays; with the bell from
+	// 21.5 his lantern lights and he follows, the dark at 29.5 no longer blocks and its message is off.
+	static Ch1_scr1_anastasio FollowAnastasio() {
+		World.Play();
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		Ch1_scr1_anastasio an = Object.FindObjectOfType<Ch1_scr1_anastasio>();
+		Put(27, -5.39f);
+		Assert.Contains("dialog: I lost my bell", World.Press("O") + World.Wait(1));
+		World.Press("O"); World.Wait(1); World.Press("O"); World.Wait(1);
+		Assert.False(an.lanternLight.activeSelf);
+		Put(21.5f, -5.39f);
+		Assert.Contains("inventory: BELL", World.Press("O"));
+		Put(27, -5.39f);
+		Assert.Contains("dialog: My bell!", World.Press("O") + World.Wait(1));
+		World.Press("O");
+		World.Wait(1);
+		return an;
+	}
+
+	[Fact]
+	public void AnastasioGivenTheBellFollowsWithHisLanternAndTheDarkGivesWay() {
+		Ch1_scr1_anastasio an = FollowAnastasio();
+		Assert.Contains("Event 'done' at SAVE_ID 309", World.Log.ToString());
+		Assert.True(an.lanternLight.activeSelf && !Player.inputDisabled);
+		Assert.False(an.blockerObject1.activeSelf || an.disableDialog.isActive);
+		Assert.Equal(TriggerBasic.triggerReactsWith.none, an.disableMsg1.triggerCollider);
+		World.Press("right", 1.5f);
+		Assert.InRange(an.anastasioObject.transform.position.x, 27.8f, Body.transform.position.x);
+		Assert.Equal(-1, an.ghostSprite.scale.x);
+	}
+
+	[Fact]
+	public void ClimbingTheLadderStopsAnastasioAndPutsTheDarkBack() {
+		Ch1_scr1_anastasio an = FollowAnastasio();
+		Put(23, -5.39f);
+		World.Press("up");
+		Assert.Equal(27, an.anastasioObject.transform.position.x);
+		Assert.True(an.blockerObject1.activeSelf && an.disableDialog.isActive);
+		Assert.False(an.lanternLight.activeSelf);
+		Assert.Equal(TriggerBasic.triggerReactsWith.human, an.disableMsg1.triggerCollider);
+	}
+
+	// The example's cave-in at 30: walking in darkens the screen; 0.7 s later the rocks drop with
+	// shake, rumble and dust; back in the room they lie where they fell.
+	[Fact]
+	public void CaveInDarkensThenDropsWithShakeAndStaysDownAfterAReturn() {
+		World.Play();
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		Ch1_scr1_caveinTrigger cave = Object.FindObjectOfType<Ch1_scr1_caveinTrigger>();
+		Put(30);
+		Assert.Contains("cave-in rocks y=2.03 | darkness 0.", World.Wait(0.5f));
+		Assert.Contains("cave-in rocks y=0.93 dust rumble | darkness 1.00 | camera shakes", World.Wait(0.2f));
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		cave = Object.FindObjectOfType<Ch1_scr1_caveinTrigger>();
+		Assert.Equal(cave.endY, cave.caveinGraphics.transform.localPosition.y);
+		Assert.False(cave.isActive);
+	}
+
+	// The example's flying hawk at 32: after its dialog only U (or ghost) unlocks the player, and
+	// it leaves the body.
+	[Fact]
+	public void FlyingHawkDialogLocksInputUntilUThenTheFormChanges() {
+		World.Play();
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		Put(32);
+		World.Press("O"); World.Wait(1); World.Press("O"); World.Wait(1);
+		Assert.Contains("prompt U: Leave your body", World.Press("O"));
+		World.Press("right", 1);
+		Assert.Equal(32, Body.transform.position.x, 2);
+		Assert.True(Player.inputDisabled);
+		Assert.DoesNotContain("prompt U", World.Press("U"));
+		Assert.Equal(Player.FORM_GHOST, Player.activeForm);
+	}
+
+	// The example's step at 34 after the hawk turns leaving the body off.
+	[Fact]
+	public void StepAfterTheFlyingHawkTurnsFormSwitchingOff() {
+		World.Play();
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		Put(33);
+		World.Press("right", 0.5f);
+		World.Press("ghost");
+		Assert.Equal(Player.FORM_HUMAN, Player.activeForm);
+	}
 }
