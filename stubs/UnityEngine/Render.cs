@@ -78,7 +78,7 @@ namespace UnityEngine {
 		void Awake() { if (playAutomatically && clip != null) Play(); }
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public void AddClip(AnimationClip clip, string newName) {
+		void AddClip(AnimationClip clip, string newName) {
 			states.RemoveAll(s => s.name == newName);
 			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
 		}
