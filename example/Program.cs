@@ -78,6 +78,11 @@ public static class Program {
 		return s + " | notes: " + PlayerPrefs.GetString("Player" + SavedSettings.PlayerId + "_Notes", "");
 	}
 
+	// How dark the camera has made the screen, when it is.
+	internal static string Darkness() {
+		return MyCamera.Current && MyCamera.Current.darkness > 0 ? " | darkness " + MyCamera.Current.darkness.ToString("0.00") : "";
+	}
+
 	internal static GameObject Make(string name, float x, float y, GameObject parent = null) {
 		GameObject go = new GameObject(name);
 		go.transform.position = new Vector3(x, y, 0);

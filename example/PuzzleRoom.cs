@@ -215,8 +215,7 @@ public static class PuzzleRoom {
 	// The room's music, two looping stems; the human walking in at 3.25 while the pulley switch is still
 	// off swaps the first stem for the second, once (pulling the pulley brings the second stem in itself).
 	static void ApproachMusic(TriggerSwitch pulley) {
-		Program.Music.myGameArea = GameArea.Mansion;
-		foreach (AudioSource a in Program.Music.stemAudioSources) { a.clip = new AudioClip("stem", 10); a.loop = true; a.volume = 0.8f; a.playOnAwake = false; }
+		SystemsRoom.MansionMusic();
 		TriggerMusicChange_ApproachSwitchPuzzle approach = Add<TriggerMusicChange_ApproachSwitchPuzzle>("approachMusic", 3.25f);
 		approach.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 		approach.triggerLink = pulley; approach.triggerCollider = TriggerBasic.triggerReactsWith.human;
@@ -233,7 +232,7 @@ public static class PuzzleRoom {
 		if (an) s += " | anastasio x=" + an.anastasioObject.transform.position.x.ToString("0.00") + (an.lanternLight.activeSelf ? " lantern" : "") + (an.blockerObject1.activeSelf ? " | dark blocks" : "");
 		Ch1_scr1_caveinTrigger cave = Object.FindObjectOfType<Ch1_scr1_caveinTrigger>();
 		if (cave) s += " | cave-in rocks y=" + cave.caveinGraphics.transform.localPosition.y.ToString("0.00") + (cave.quakeFX.isPlaying ? " dust" : "") + (cave.audioSourceLink.isPlaying ? " rumble" : "");
-		if (MyCamera.Current.darkness > 0) s += " | darkness " + MyCamera.Current.darkness.ToString("0.00");
+		s += Program.Darkness();
 		if (MyCamera.objectToFollow && MyCamera.Current.transform.position.y != MyCamera.objectToFollow.transform.position.y) s += " | camera shakes";
 		return s + (closet && closet.isOpen ? " | closet open" : "");
 	}

@@ -97,8 +97,7 @@ public static class StoryRoom {
 
 	// Elena's last clip and how dark the screen is.
 	internal static string State() {
-		string s = elena && elena.elenaAni.CurrentClip != null ? " | elena " + elena.elenaAni.CurrentClip.name : "";
-		return MyCamera.Current && MyCamera.Current.darkness > 0 ? s + " | dark " + MyCamera.Current.darkness.ToString("0.00") : s;
+		return (elena && elena.elenaAni.CurrentClip != null ? " | elena " + elena.elenaAni.CurrentClip.name : "") + Program.Darkness();
 	}
 
 	// The chapter's end: its dialog starts at once and, when read, leads back to the menu.

@@ -10,14 +10,16 @@
 using UnityEngine;
 
 public static class SystemsRoom {
-	static MusicManager mm;
 	static WW_rain rain;
 
+	// The scene's music: two looping stems of the mansion, the first one playing as the room starts.
+	internal static void MansionMusic() {
+		Program.Music.myGameArea = GameArea.Mansion;
+		foreach (AudioSource a in Program.Music.stemAudioSources) { a.clip = new AudioClip("stem", 10); a.loop = true; a.volume = 0.8f; a.playOnAwake = false; }
+	}
+
 	public static void Build() {
-		// The scene's music: two looping stems, the first one playing as the room starts.
-		mm = Program.Music;
-		mm.myGameArea = GameArea.Mansion;
-		foreach (AudioSource a in mm.stemAudioSources) { a.clip = new AudioClip("stem", 10); a.loop = true; a.volume = 0.8f; a.playOnAwake = false; }
+		MansionMusic();
 
 		GameObject m = Program.Make("musicTrigger", 1.5f, -1);
 		m.transform.localScale = new Vector3(0.6f, 0.6f, 1);

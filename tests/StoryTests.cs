@@ -117,7 +117,7 @@ public class StoryTests {
 	public void DemoDoorStopsDarkensAndLeavesForTheFinishWhileTheFullGamesDoorGoesOn() {
 		Enter("room_story");
 		World.Press("right", 2.625f);
-		Assert.Contains("dark 0.", World.Press("O"));
+		Assert.Contains("darkness 0.", World.Press("O"));
 		Assert.True(Player.inputDisabled);
 		World.Wait(0.3f);
 		Assert.Equal("room_story", Application.loadedLevelName);

@@ -1,9 +1,9 @@
 /*
  * Keeps the SavedData objects of the current scene. saveAllAndClean writes what each one recorded
  * to PlayerPrefs and lists its id under "Player<PlayerId>_SavedIds", so deleteAll can remove every
- * saved state (and the saved notes and the door to spawn at). The scene's instance writes them when the scene is left by any
- * load, a door or a death reload, and forgets the scene's objects. loadState gives a SavedData its
- * saved values and marks the trigger beside it as loaded from a saved state.
+ * saved state (and the saved notes and the door to spawn at). The scene's instance writes them when
+ * the scene is left by any load, a door or a death reload, and forgets the scene's objects. loadState
+ * gives a SavedData its saved values and marks the trigger beside it as loaded from a saved state.
  */
 using System;
 using System.Collections.Generic;
