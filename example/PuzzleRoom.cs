@@ -183,7 +183,8 @@ public static class PuzzleRoom {
 		an.AddComponent<tk2dAnimatedSprite>();
 		Save<Ch1_scr1_anastasio_save>(an, 309); // first, as the finish handler saves through the first SavedData
 		Ch1_scr1_anastasio follow = an.AddComponent<Ch1_scr1_anastasio>();
-		TriggerDialog anDialog = Dialog(an, "ANASTASIO", null, 310);
+		// Once the bell is used (saved) the dialog needs no item and ends in FinishDiag: both follow.
+		TriggerDialog anDialog = Dialog(an, "ANASTASIO", follow, 310);
 		anDialog.needItemToActivate = true; anDialog.itemUsedToActivate = ItemPickup.itemType.BELL.ToString();
 		anDialog.FinishDiagItemYes = follow;
 		follow.anastasioObject = an; follow.ghostSprite = an.GetComponent<tk2dAnimatedSprite>(); follow.disableDialog = anDialog;

@@ -3,12 +3,12 @@
  * the story scripts and the achievements need, made with the game's own classes and their fields set
  * as a scene sets them. Along the floor: Alonzo's after-dig dialog at 1.5 (shown once the dig of the
  * puzzle room has saved slot 156; it unlocks the chapter achievement, and the basement door at 101 then
- * only tells that it is shut: it needs an item that no one has), a telescope at 3 whose pickup
- * gives the input back, the door to the chapter's end at 4.5, the well at 6 for the ghost, whose
- * keeper's dialog runs when it is first possessed and lets it move (moveable-well achievement).
- * Elena's sequence at 2.25 ends by presenting that telescope; a sign at 3.75 only chapter 4 shows;
- * a demo build's door to the chapter's end at 5.25 leaves for Finish_game. State() adds Elena's clip
- * and the screen's darkness. Save ids 400-403, 420-423.
+ * only tells that it is shut: it needs an item that no one has), a telescope at 3 that walking
+ * never meets, whose pickup gives the input back, the door to the chapter's end at 4.5, the well at 6
+ * for the ghost, whose keeper's dialog runs when it is first possessed and lets it move (moveable-well
+ * achievement). Elena's sequence at 2.25 ends by presenting that telescope; a sign at 3.75 only
+ * chapter 4 shows; a demo build's door to the chapter's end at 5.25 leaves for Finish_game. State()
+ * adds Elena's clip and the screen's darkness. Save ids 400-403, 420-423.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -47,8 +47,10 @@ public static class StoryRoom {
 		well_canMoveAgain wellFinish = keeper.gameObject.AddComponent<well_canMoveAgain>();
 		wellFinish.wellScript = well; keeper.FinishDiag = wellFinish;
 
-		// The telescope: picking it up hands the input back.
+		// The telescope: only Elena's sequence presents it (walking never meets it); picking it up
+		// hands the input back.
 		ItemPickup telescope = Program.Item("telescope", 3, ItemPickup.itemType.TELESCOPE, 402);
+		telescope.triggerCollider = TriggerBasic.triggerReactsWith.none;
 		telescope.actionAfterPickup = telescope.gameObject.AddComponent<ch4_over2_gotTelescope>();
 
 		// Elena's sequence: O starts its first dialog (once); each later one starts when the clip that the

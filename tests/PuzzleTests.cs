@@ -508,6 +508,13 @@ public class PuzzleTests {
 		World.Press("right", 1.5f);
 		Assert.InRange(an.anastasioObject.transform.position.x, 27.8f, Body.transform.position.x);
 		Assert.Equal(-1, an.ghostSprite.scale.x);
+		// After a return the saved dialog needs no bell: its end still makes him follow.
+		Application.LoadLevel("room_puzzles");
+		World.Wait(3);
+		Put(27, -5.39f);
+		Assert.Contains("dialog: My bell!", World.Press("O") + World.Wait(1));
+		World.Press("O");
+		Assert.Contains("anastasio x=27.00 lantern | cave-in", World.Wait(1));
 	}
 
 	[Fact]

@@ -158,11 +158,13 @@ public class StoryTests {
 	}
 
 	// O at Elena (2.25) starts her sequence: each dialog's end plays her next clip, whose end opens the
-	// next dialog; the last presents the telescope, which only the O after it picks up.
+	// next dialog; the last presents the telescope, which only the O after it picks up (walking to it
+	// before her sequence picks nothing up).
 	[Fact]
 	public void ElenasSequencePlaysHerStepsThenGivesTheTelescopeOnOAndOpensItsNote() {
 		Enter("room_story");
-		World.Press("right", 1.125f);
+		Assert.DoesNotContain("TELESCOPE", World.Press("right", 1.5f) + World.Press("O"));
+		World.Press("left", 1);
 		Assert.Contains("dialog: The house is quiet tonight.", World.Press("O"));
 		string seen = "";
 		for (int i = 0; i < 5; i++) { World.Wait(1); seen += World.Press("O"); }
@@ -171,7 +173,7 @@ public class StoryTests {
 		Assert.Contains("prompt O: Pick up the telescope", seen);
 		Assert.DoesNotContain("TELESCOPE", World.Wait(1));
 		Assert.True(Player.inputDisabled);
-		Assert.Contains("elena Elena_Action10 | inventory: TELESCOPE", World.Press("O"));
+		Assert.Contains("elena Elena_Action10 | inventory: TELESCOPE | notes", World.Press("O"));
 		Assert.False(Player.inputDisabled);
 		Assert.EndsWith("notes: ", World.Wait(1.5f));
 		Assert.EndsWith("notes: ,14,", World.Wait(1));
