@@ -164,9 +164,7 @@ public class PlayTests {
 
 	[Fact]
 	public void LongDialogPageEndsAtTheLastSpaceThatFits() {
-		World.Play();
-		Application.LoadLevel("ch1_end");
-		World.Wait(3);
+		World.Enter("ch1_end");
 		DialogBox box = Object.FindObjectOfType<DialogBox>();
 		string first = box.dialogText.text;
 		World.Press("O");

@@ -254,9 +254,7 @@ public class PuzzleTests {
 	// The example's crawl space at 26.5 is the human's: the ghost floats through it as it is.
 	[Fact]
 	public void CrawlZoneCrouchesThePlayerSlowsHerAndStandsHerUpOnLeaving() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		World.Press("ghost");
 		Put(25, -1);
 		World.Press("right", 1);
@@ -459,9 +457,7 @@ public class PuzzleTests {
 	// loads what its objects recorded before the death.
 	[Fact]
 	public void DeathReloadKeepsThePulleyDoneAndTheDigOff() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		World.Press("ghost");
 		Assert.Contains("prompt O: Possess", World.Press("right", 2.5f));
 		World.Press("O");
@@ -481,9 +477,7 @@ public class PuzzleTests {
 	// The example's Anastasio on the dig floor at 27: without the bell he stays; with the bell from
 	// 21.5 his lantern lights and he follows, the dark at 29.5 no longer blocks and its message is off.
 	static Ch1_scr1_anastasio FollowAnastasio() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		Ch1_scr1_anastasio an = Object.FindObjectOfType<Ch1_scr1_anastasio>();
 		Put(27, -5.39f);
 		Assert.Contains("dialog: I lost my bell", World.Press("O") + World.Wait(1));
@@ -532,9 +526,7 @@ public class PuzzleTests {
 	// shake, rumble and dust; back in the room they lie where they fell.
 	[Fact]
 	public void CaveInDarkensThenDropsWithShakeAndStaysDownAfterAReturn() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		Ch1_scr1_caveinTrigger cave = Object.FindObjectOfType<Ch1_scr1_caveinTrigger>();
 		Put(30);
 		Assert.Contains("cave-in rocks y=2.03 | darkness 0.", World.Wait(0.5f));
@@ -550,9 +542,7 @@ public class PuzzleTests {
 	// it leaves the body.
 	[Fact]
 	public void FlyingHawkDialogLocksInputUntilUThenTheFormChanges() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		Put(32);
 		World.Press("O"); World.Wait(1); World.Press("O"); World.Wait(1);
 		Assert.Contains("prompt U: Leave your body", World.Press("O"));
@@ -566,9 +556,7 @@ public class PuzzleTests {
 	// The example's step at 34 after the hawk turns leaving the body off.
 	[Fact]
 	public void StepAfterTheFlyingHawkTurnsFormSwitchingOff() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		Put(33);
 		World.Press("right", 0.5f);
 		World.Press("ghost");

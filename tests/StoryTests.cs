@@ -6,12 +6,6 @@ using Object = UnityEngine.Object;
 
 public class StoryTests {
 	// Plays into the first scene, then takes a door's way to the named scene.
-	static void Enter(string scene) {
-		World.Play();
-		Application.LoadLevel(scene);
-		World.Wait(3);
-	}
-
 	static void ReadDialog() {
 		World.Press("O");
 		for (int i = 0; i < 3; i++) { World.Wait(1); World.Press("O"); }
@@ -53,7 +47,7 @@ public class StoryTests {
 	// The keeper's dialog runs while the ghost possesses the well; its pages take O without leaving.
 	[Fact]
 	public void WellKeepersDialogLetsThePossessedWellMoveAndUnlocksItsAchievement() {
-		Enter("room_story");
+		World.Enter("room_story");
 		ch1_well_move well = Object.FindObjectOfType<ch1_well_move>();
 		World.Press("ghost");
 		Assert.Contains("prompt O: Possess the well", World.Press("right", 3.5f));
@@ -75,7 +69,7 @@ public class StoryTests {
 
 	[Fact]
 	public void AfterDigDialogShowsAndUnlocksTheChapterOnlyOnceTheDigIsSaved() {
-		Enter("room_story");
+		World.Enter("room_story");
 		ch1_gh1_afterdigDialog_save after = Object.FindObjectOfType<ch1_gh1_afterdigDialog_save>();
 		Assert.False(after.GetComponent<TriggerDialog>().isActive);
 		Assert.True(after.enterBasement.isActive);
@@ -98,7 +92,7 @@ public class StoryTests {
 	// The note of the systems room is read first; the new game from the menu forgets it.
 	[Fact]
 	public void ChapterEndStartsItsDialogAndLeadsBackToTheMenuForANewGameWithoutNotes() {
-		Enter("room_systems");
+		World.Enter("room_systems");
 		World.Press("right", 1.5f);
 		Assert.Contains("notes: ,7,", World.Press("O"));
 		Application.LoadLevel("ch1_end");
@@ -115,7 +109,7 @@ public class StoryTests {
 	// Finish_game; the full game's door to the chapter's end at 4.5 goes on to it.
 	[Fact]
 	public void DemoDoorStopsDarkensAndLeavesForTheFinishWhileTheFullGamesDoorGoesOn() {
-		Enter("room_story");
+		World.Enter("room_story");
 		World.Press("right", 2.625f);
 		Assert.Contains("darkness 0.", World.Press("O"));
 		Assert.True(Player.inputDisabled);
@@ -133,7 +127,7 @@ public class StoryTests {
 
 	[Fact]
 	public void JeremiahStaysBelowUntilHisDialogItemWasUsedAndTheActionLiftsTheGhost() {
-		Enter("room_story");
+		World.Enter("room_story");
 		GameObject ghost = new GameObject("ghost");
 		toolshed_jeremiah_positioning hidden = null, shown = null;
 		Host.Build(() => hidden = new GameObject("jeremiah").AddComponent<toolshed_jeremiah_positioning>());
@@ -148,7 +142,7 @@ public class StoryTests {
 
 	[Fact]
 	public void StairsHandTheirPressToTheSceneChangeAndFreezeThePlayer() {
-		Enter("ch0_over2_house");
+		World.Enter("ch0_over2_house");
 		World.Press("right", 5);
 		World.Press("O");
 		Assert.True(Player.inputDisabled);
@@ -162,7 +156,7 @@ public class StoryTests {
 	// before her sequence picks nothing up).
 	[Fact]
 	public void ElenasSequencePlaysHerStepsThenGivesTheTelescopeOnOAndOpensItsNote() {
-		Enter("room_story");
+		World.Enter("room_story");
 		Assert.DoesNotContain("TELESCOPE", World.Press("right", 1.5f) + World.Press("O"));
 		World.Press("left", 1);
 		Assert.Contains("dialog: The house is quiet tonight.", World.Press("O"));
@@ -181,7 +175,7 @@ public class StoryTests {
 
 	[Fact]
 	public void ChapterFourSignIsOffUnlessChapterFourIsSaved() {
-		Enter("room_story");
+		World.Enter("room_story");
 		Assert.DoesNotContain("prompt", World.Press("right", 1.875f));
 		PlayerPrefs.SetString("Player" + SavedSettings.PlayerId + "_Chapter", "Chapter 4");
 		Application.LoadLevel("room_story");
@@ -295,7 +289,7 @@ public class StoryTests {
 	// to the player on its left; the dialog's end walks it on facing right and hands input back.
 	[Fact]
 	public void WalkingGhostStopsForItsDialogAndWalksOnFacingItsWay() {
-		Enter("room_ghost");
+		World.Enter("room_ghost");
 		World.Press("right", 3);
 		Assert.Contains("speed 0 faces left", World.Press("O"));
 		Read();

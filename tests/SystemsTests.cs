@@ -158,9 +158,7 @@ public class SystemsTests {
 	// the second; walking in again changes nothing.
 	[Fact]
 	public void TheApproachToThePulleySwapsTheStemsOnce() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		World.Press("right", 1.6f);
 		World.Wait(3);
 		Assert.Equal("False True", Stems());
@@ -193,9 +191,7 @@ public class SystemsTests {
 	// taken, leave the first stem playing.
 	[Fact]
 	public void MusicTriggerSubclassesChangeNothingWhileTheirGateIsClosed() {
-		World.Play();
-		Application.LoadLevel("room_puzzles");
-		World.Wait(3);
+		World.Enter("room_puzzles");
 		World.Press("ghost");
 		World.Press("right", 2.5f);
 		World.Press("O");
@@ -280,9 +276,7 @@ public class SystemsTests {
 
 	[Fact]
 	public void AOnTheNewNoteBoxOpensTheNotes() {
-		World.Play();
-		Application.LoadLevel("room_systems");
-		World.Wait(3);
+		World.Enter("room_systems");
 		World.Press("right", 1.5f);
 		Assert.Contains("notes: ,7,", World.Press("O"));
 		World.Wait(1);

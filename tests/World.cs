@@ -39,6 +39,13 @@ public static class World {
 		return Program.State();
 	}
 
+	// A new game, then the named scene loaded and run three seconds.
+	public static void Enter(string scene) {
+		Play();
+		Application.LoadLevel(scene);
+		Wait(3);
+	}
+
 	// Holds a key for the given seconds, lets it go and returns the visible state.
 	public static string Press(string key, float seconds = 0.5f) {
 		Input.SetKey(key, true);
