@@ -106,6 +106,20 @@ public class PuzzleTests {
 		Assert.Equal(0, ((Recorder)clock.clockActionCorrect).performed);
 	}
 
+	// A goal of twelve (0 once Start wraps it) is met by the hands at twelve and two minutes before.
+	[Fact]
+	public void ClockWithTheGoalAtTwelveTakesTwelveAndJustBefore() {
+		foreach (float back in new[] { 0, 0.04f }) {
+			TriggerClock clock = OpenClock();
+			clock.hrsGoal = 0;
+			World.Press("left", back);
+			World.Wait(1);
+			World.Press("O");
+			World.Wait(1);
+			Assert.Equal(1, ((Recorder)clock.clockActionCorrect).performed);
+		}
+	}
+
 	// Two levers at x = 20 (primary) and 21; only the primary holds the messages.
 	static Trigger2Switch[] Levers() {
 		Trigger2Switch[] levers = new Trigger2Switch[2];
@@ -191,7 +205,7 @@ public class PuzzleTests {
 			for (int i = 0; i < 2; i++) {
 				GameObject go = Make("door" + i, 30 + i);
 				doors[i] = Trig<TriggerDoor>(go);
-				doors[i].references = new[] { Make("block" + i, 30 + i) };
+				doors[i].references = i == 0 ? new GameObject[0] : new[] { Make("block" + i, 30 + i) };
 				msgs[i] = Msg("DOOR_SHUT" + i);
 			}
 			for (int i = 0; i < 3; i++) sw[i] = Trig<TriggerSwitch>(Make("switch" + i, 33 + i));
@@ -216,6 +230,8 @@ public class PuzzleTests {
 		Assert.False(doors[1].doorOpened);
 		sw[2].setSwitch(true); // 1 and 3 on
 		Assert.True(doors[0].doorOpened && !doors[1].doorOpened && !msgs[0].isActive && msgs[1].isActive);
+		sw[2].setSwitch(false); // the left door, with no block, closes again
+		Assert.True(!doors[0].doorOpened && doors[0].isActive);
 	}
 
 	[Fact]

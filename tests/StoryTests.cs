@@ -312,6 +312,9 @@ public class StoryTests {
 		World.Press("U", 0.1f);
 		Assert.False(Player.inputDisabled);
 		Assert.Equal("ch0_over2", Application.loadedLevelName);
+		Player.disableInputAndCollision(true); // a key after the end runs the action no more
+		World.Press("U", 0.1f);
+		Assert.True(Player.inputDisabled);
 		NewGameEventHandler.leaveForKreso_chapter1Text = false;
 		try {
 			Video();

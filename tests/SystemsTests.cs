@@ -284,6 +284,18 @@ public class SystemsTests {
 		Assert.Equal(LevelLoader.SCREEN_NOTES, LevelLoader.Current.openScreen);
 	}
 
+	// The pendant (no pickup sound) given the room's note: its window opens 2.5 s after the pickup.
+	[Fact]
+	public void ItemWithANoteSavesItAfterThePickup() {
+		World.Enter("room_systems");
+		ItemPickup pendant = Object.FindObjectOfType<ItemPickup>();
+		pendant.noteIDWhenPickedUp = 7;
+		pendant.linkToNewEntryPrefab = Object.FindObjectOfType<TriggerNote>().linkToNewEntryPrefab;
+		World.Press("right", 2.25f);
+		Assert.EndsWith("inventory: PENDANT | notes: ", World.Press("O"));
+		Assert.EndsWith("notes: ,7,", World.Wait(3));
+	}
+
 	static NewEntryBox Box(string type) {
 		NewEntryBox box = null;
 		Host.Build(() => {

@@ -100,11 +100,13 @@ public partial class DialogBox : MonoBehaviour
 		if(hasBeenRead){
 		    int importantMarkLocat = dialogWholeText.IndexOf(importantMark);
 			// Text up to and including the mark is dropped, e.g. "Hi. [!IMPORTANT!]Go north"
-			// becomes "... Go north"; with the mark absent or at index 0 the text stays as it is.
+			// becomes "... Go north"; with the mark at index 0 only the mark goes.
 			if(importantMarkLocat > 0){
 				dialogWholeText = dialogWholeText.Substring(importantMarkLocat + importantMark.Length );
 				dialogWholeText = "... "+dialogWholeText;
 				Debug.Log("new dialogWholeText:"+dialogWholeText);
+			}else{
+				dialogWholeText = dialogWholeText.Replace(importantMark, "" );
 			}
 		}else{
 			//get rid of the important mark, we get it the first time too
@@ -131,9 +133,8 @@ public partial class DialogBox : MonoBehaviour
 	
 	public virtual void Update() {
 		
-		// Because && binds tighter than ||, a recorded tap advances even before the slide-in
-		// finishes, while the key counts only once isActive is set.
-		if(HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_O && isActive || (_isTouched)){
+		// The key and a recorded tap count only once the slide-in has set isActive.
+		if((HandlePlayerInput.CURRENT_BUTTON_DOWN == HandlePlayerInput.KEY_O || _isTouched) && isActive){
 			if(lastKeyPress > Time.time) return; //too soon
 			lastKeyPress = Time.time + 0.85f;
 			dialogAudioNext.Play();

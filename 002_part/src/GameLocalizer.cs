@@ -45,7 +45,7 @@ public class GameLocalizer : MonoBehaviour {
 					if ((o != null)) {
 						if ((o.name == s)) {
 							Load(o);
-							return false;
+							return true;
 						}
 					}
 					index++;

@@ -93,8 +93,11 @@ public class ItemPickup : TriggerPossess {
 		linkToAnimation.SetActive(false);
 		if(references.Length>0) references[0].SetActive(false);
 		// Hiding the parent waits for the clip length plus half a second so the pickup sound can
-		// finish; with no clip it happens at once.
-		if(audioSourceLink.clip!=null) Invoke("destroy", audioSourceLink.clip.length+0.5F); else destroy();
+		// finish, and with a note at least 3 seconds, past the note window's 2.5 (hiding stops
+		// readAttachedNote); with neither it happens at once.
+		float hideAfter = audioSourceLink.clip!=null ? audioSourceLink.clip.length+0.5F : 0;
+		if(noteIDWhenPickedUp!=0 && hideAfter<3F) hideAfter = 3F;
+		if(hideAfter>0) Invoke("destroy", hideAfter); else destroy();
     }
 	
 	public override void destroy() {

@@ -106,8 +106,8 @@ public class NewEntryBox : MonoBehaviour
 			return ;
 		}
 		
-		// A tap counts even before the slide-in ends; the button counts only after.
-		if( _isTouched || (HandlePlayerInput.CURRENT_BUTTON_DOWN == myButton && isActive)) {
+		// A tap and the button count only once the slide-in has set isActive.
+		if( (_isTouched || HandlePlayerInput.CURRENT_BUTTON_DOWN == myButton) && isActive) {
 		    closeBox();
  			_isTouched = false;
 			audio.Play();
@@ -134,6 +134,11 @@ public class NewEntryBox : MonoBehaviour
 	
 	public virtual void destroyDialog() {
 		Destroy(this.gameObject);
+	}
+	
+	// A box destroyed before it closes (by a scene change) leaves the static tap event too.
+	public virtual void OnDestroy() {
+		VallarixGestureManager.OnTap -= OnTapEventHandler;
 	}
 		
 	public virtual void Main () {}

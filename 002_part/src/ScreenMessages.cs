@@ -240,7 +240,7 @@ public partial class ScreenMessages : UnityEngine.MonoBehaviour
 	{	
 		// Also drops entries whose objects were already destroyed, since those compare equal to
 		// null in Unity.
-		for (int i = 0; i < shortMessageStack.Count(); i++)
+		for (int i = shortMessageStack.Count() - 1; i >= 0; i--)
 		{
 			if ((shortMessageStack[i] == null)
 				|| (shortMessageStack[i] == msgObj)

@@ -166,9 +166,13 @@ public class TriggerClock : TriggerBasic {
 		
 		DateTime lateTime = ghrsTimePlayerSet.AddMinutes(mistakeOffsetMinutes);
 		
-		if(lateTime.Hour > 12){
+		if(lateTime.Hour >= 12){
 			lateTime = new DateTime(2012,5,6, lateTime.Hour % 12, lateTime.Minute, 0);
 		}
+		
+		// A goal before the window's start lies past twelve, on the next day (a window ending
+		// there reaches it).
+		if(hrsGoalTime < earlyTime) hrsGoalTime = hrsGoalTime.AddDays(1);
 		
 		Debug.Log(earlyTime.ToString("g"));
 		Debug.Log(lateTime.ToString("g"));

@@ -108,7 +108,9 @@ public class TriggerDoor : TriggerBasic {
 		}
 		
 		//Configurations for closed door
-		references[0].SetActive(true);
+		if(references.Length > 0){
+			references[0].SetActive(true);
+		}
 		isActive = true;
 		
 		//only play sound if we are actually entering a door, not just changing to open sprite from a saved game/scene reload

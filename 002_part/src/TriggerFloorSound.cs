@@ -23,7 +23,7 @@ public class TriggerFloorSound : TriggerBasic {
 	//Initialization
 	public virtual void Start () {
 		myButton = HandlePlayerInput.KEY_TRIGGER_NA;
-		myClips = Resources.LoadAll("Sounds/Footsteps", typeof(AudioClip)) as AudioClip[];
+		myClips = Resources.LoadAll("Sounds/Footsteps", typeof(AudioClip));
 	}
 	
 	public override bool triggerExit() {

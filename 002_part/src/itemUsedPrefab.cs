@@ -63,12 +63,14 @@ public class itemUsedPrefab : MonoBehaviour
 	}
 
 	public IEnumerator  animateItem (){ 
-		// A newer pop-up does not take the field when it is occupied; it only dismisses the old
-		// one, whose destroyMe then resets the field to null.
+		// A newer pop-up dismisses the one showing and takes the field, so the next one dismisses
+		// it in turn.
 		if(!itemUsedPrefab.crntItemPicShowing)
 			itemUsedPrefab.crntItemPicShowing = this;
-		else
+		else {
 			itemUsedPrefab.crntItemPicShowing.slideOut();
+			itemUsedPrefab.crntItemPicShowing = this;
+		}
 
 		yield return new WaitForSeconds(1.0f);
 		slideIn ();

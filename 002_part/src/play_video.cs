@@ -1,8 +1,8 @@
 /*
  * Plays a MovieTexture cutscene on a plane and then moves on. Start fades out the game music
  * through MusicManager.PlayerDied, puts the movie on the plane's material and plays it with its
- * sound. Update ends the cutscene when the movie stops or any key is pressed. loadNextScene then
- * stops playback and calls nextSceneLoad to choose what comes next.
+ * sound. Update ends the cutscene, once, when the movie stops or any key is pressed.
+ * loadNextScene then stops playback and calls nextSceneLoad to choose what comes next.
  */
 using UnityEngine;
 using System;
@@ -43,7 +43,7 @@ public class play_video : MonoBehaviour {
 			loadNextScene();
 		}
 		else {
-			if (Input.anyKeyDown) {
+			if (Input.anyKeyDown && (movieEnded == false)) {
 				Debug.Log("MOVIE ENDED2!");
 				movieEnded = true;
 				loadNextScene();
