@@ -258,7 +258,7 @@ public static class Program {
 			Door("door_back", 0, "ch0_over2", 2, TriggerChangeScene.doorIds.one);
 			GameObject sign = Make("houseSign", 2, -1); sign.transform.localScale = new Vector3(0.6f, 0.6f, 1);
 			Sign(sign);
-			// Doors to the rooms that hold the other jobs' objects.
+			// Doors to the rooms that hold the rest of the game's objects.
 			for (int i = 0; i < Rooms.Length; i++) Door("door_" + Rooms[i], 4 + 1.5f * i, Rooms[i], 1, (TriggerChangeScene.doorIds)(3 + i));
 			// The maid greets once: her dialog is gone when read, also after leaving and coming back.
 			TriggerDialog maid = Talker("maid", 1, "HOUSE_MAID", 13);

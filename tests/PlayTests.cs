@@ -1,4 +1,4 @@
-// The jobs that the example's scenes hold, driven by typed keys as a player drives them.
+// What the example's scenes hold, driven by typed keys as a player drives them.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The puzzles (job 15): the example's clock with typed keys, the other puzzles built from the real
+// The puzzles: the example's clock with typed keys, the other puzzles built from the real
 // classes inside the running first scene, right of the example's triggers, and played with keys
 // where a player plays them.
 using UnityEngine;
