@@ -228,11 +228,9 @@ public class Player : MonoBehaviour {
 	public void Awake () {
 		
 		
-	float tempZ = WW_ZOrder.getZ(WW_ZOrder.Z.Player);
-	
-	Vector3 tempTrans = transform.position;
-	tempTrans.z = tempZ;
-	transform.position = tempTrans;
+	Vector3 pos = transform.position;
+	pos.z = WW_ZOrder.getZ(WW_ZOrder.Z.Player);
+	transform.position = pos;
 	
 	
 	
@@ -279,16 +277,14 @@ public class Player : MonoBehaviour {
 			// Formats the enum's underlying number as decimal text, so spawnPoint 3 matches a door
 			// whose myDoorId value is 3, whatever that member is called.
 			string mydoorIDString = System.Enum.Format(typeof(TriggerChangeScene.doorIds), spawnTriggerObject.myDoorId, "d");
-			if(spawnPoint.ToString()==mydoorIDString.ToString()){
-				Debug.Log(":PLAYER Spawning at door "+spawnPoint.ToString()+"["+mydoorIDString.ToString()+"]");
-				float tempX = spawnTriggerObject.transform.position.x;
+			if(spawnPoint.ToString()==mydoorIDString){
+				Debug.Log(":PLAYER Spawning at door "+spawnPoint.ToString()+"["+mydoorIDString+"]");
 				Vector3 tempVector = transform.position;
-				tempVector.x = tempX;
+				tempVector.x = spawnTriggerObject.transform.position.x;
 				transform.position = tempVector;
 		
-				float tempY = spawnTriggerObject.transform.position.y;
 				tempVector = transform.position;
-				tempVector.y = tempY;
+				tempVector.y = spawnTriggerObject.transform.position.y;
 				transform.position = tempVector;
 		
 				floorSoundType = (int)(spawnTriggerObject.myFloorType);
@@ -316,9 +312,8 @@ public class Player : MonoBehaviour {
 						activeAniSpriteAnimator.Sprite.scale = tempScale;
 					}
 				}else{
-					int temp = facingDIrectionBeforeDoor;
 					Vector3 tempScale = activeAniSpriteAnimator.Sprite.scale;
-					tempScale.x = temp;
+					tempScale.x = facingDIrectionBeforeDoor;
 					activeAniSpriteAnimator.Sprite.scale = tempScale;
 				}
 					if(spawnTriggerObject.actionAfterSpawn)spawnTriggerObject.actionAfterSpawn.perform();
@@ -696,11 +691,9 @@ public class Player : MonoBehaviour {
 		speed = speed_walk;
 		ghostFormObject 					= 	Instantiate(ghostFormPrefab, transform.position,transform.rotation) 	as GameObject;
 		
-		float tempZ = WW_ZOrder.getZ(WW_ZOrder.Z.GhostFormPlayer);
-	
-		Vector3 tempTrans = ghostFormObject.transform.position;
-		tempTrans.z = tempZ;
-		ghostFormObject.transform.position = tempTrans;	
+		Vector3 pos = ghostFormObject.transform.position;
+		pos.z = WW_ZOrder.getZ(WW_ZOrder.Z.GhostFormPlayer);
+		ghostFormObject.transform.position = pos;	
 		
 		
 		
@@ -869,19 +862,16 @@ public class Player : MonoBehaviour {
 				
 				// scale.x divided by its absolute value is 1 or -1, so a right-facing ghost moves
 				// 0.08629 left and a left-facing one the same distance right, then 0.256234 up.
-				float tempVectorX = ghostFormObject.transform.position.x - 0.08629f*(activeAniSpriteAnimator.Sprite.scale.x/Mathf.Abs(activeAniSpriteAnimator.Sprite.scale.x));
 				Vector3 tempVector = ghostFormObject.transform.position;
-				tempVector.x = tempVectorX;
+				tempVector.x = ghostFormObject.transform.position.x - 0.08629f*(activeAniSpriteAnimator.Sprite.scale.x/Mathf.Abs(activeAniSpriteAnimator.Sprite.scale.x));
 				ghostFormObject.transform.position = tempVector;
 				
-				float tempVectorY = ghostFormObject.transform.position.y + 0.256234f;
 				tempVector = ghostFormObject.transform.position;
-				tempVector.y = tempVectorY;
+				tempVector.y = ghostFormObject.transform.position.y + 0.256234f;
 				ghostFormObject.transform.position = tempVector;
 				
-				float tempZ = WW_ZOrder.getZ(WW_ZOrder.Z.GhostFormPlayer);
 				tempVector = ghostFormObject.transform.position;
-				tempVector.z = tempZ;
+				tempVector.z = WW_ZOrder.getZ(WW_ZOrder.Z.GhostFormPlayer);
 				ghostFormObject.transform.position = tempVector;
 			}
 			
@@ -1024,7 +1014,7 @@ public class Player : MonoBehaviour {
 			
 			bool 	needsToPlaySound 	= false;
 			AudioClip[] 	tempSoundArray 	= null;
-			int		tempOverall 		= new int();
+			int		tempOverall 		= 0;
 			
 			
 			
@@ -1079,7 +1069,7 @@ public class Player : MonoBehaviour {
 			if(needsToPlaySound){
 			// Steps closer than 0.2 seconds are dropped, and the pitch varies between 0.96 and
 			// 1.04.
-			if(Time.time <= timeBetweenSteps) {} else {
+			if(Time.time > timeBetweenSteps) {
 				
 				if(floorAudio1SrcPlaying){
 					floorAudio1Src.clip 							= tempSoundArray[tempOverall + UnityEngine.Random.Range(0,3)];
