@@ -845,15 +845,15 @@ public class Player : MonoBehaviour {
 					Light LightObj=  t.gameObject.GetComponent<Light>();
 					
 					if(LightObj!=null){
-						float tempAni=LightObj.intensity;
+						float fullIntensity=LightObj.intensity;
 						LightObj.intensity = 0;
-						HOTween.To(LightObj,1,"intensity",tempAni); 
+						HOTween.To(LightObj,1,"intensity",fullIntensity); 
 						
 					}else{
 						Light2D LightObj2D=  t.gameObject.GetComponent<Light2D>();
-						float tempAni=LightObj2D.LightRadius;
+						float fullRadius=LightObj2D.LightRadius;
 						LightObj2D.LightRadius=0;
-						HOTween.To(LightObj2D,1,"LightRadius",tempAni);
+						HOTween.To(LightObj2D,1,"LightRadius",fullRadius);
 					}
 				}
 				
@@ -994,8 +994,8 @@ public class Player : MonoBehaviour {
 		// plays, for example index 4, 5 or 6 for floor type 1.
 		if(aniName=="Idle" ){
 			if(playLongIdleAnimation()){
-				int tempOverall 		= floorSoundType*4;
-				whimperAudioSrc.clip 	= whimperSounds[tempOverall + UnityEngine.Random.Range(0,3)];
+				int clipBase 		= floorSoundType*4;
+				whimperAudioSrc.clip 	= whimperSounds[clipBase + UnityEngine.Random.Range(0,3)];
 				whimperAudioSrc.Play();
 				return false;
 			}
@@ -1014,22 +1014,22 @@ public class Player : MonoBehaviour {
 			
 			bool 	needsToPlaySound 	= false;
 			AudioClip[] 	tempSoundArray 	= null;
-			int		tempOverall 		= 0;
+			int		clipBase 		= 0;
 			
 			
 			
 			if(aniName=="Walk" || aniName=="Walk_Scared"){
 				// For floor type 2 the walk base is 16, or 20 crouched, plus 0 to 2, so human
 				// clips 16 to 18.
-				tempOverall 		= floorSoundType*8;
+				clipBase 		= floorSoundType*8;
 				tempSoundArray 		= floorSounds;
 			}else if(aniName=="Run"){
-				tempOverall 		= floorSoundType*4;
+				clipBase 		= floorSoundType*4;
 				tempSoundArray 		= floorSoundsRun;
 			}
 			
 			if(activeForm==FORM_CROUCH){
-				tempOverall += 4;
+				clipBase += 4;
 				if(activeAniSpriteAnimator.CurrentFrame == 0 ){
 					needsToPlaySound = true;
 					floorAudio1SrcPlaying = true;
@@ -1072,11 +1072,11 @@ public class Player : MonoBehaviour {
 			if(Time.time > timeBetweenSteps) {
 				
 				if(floorAudio1SrcPlaying){
-					floorAudio1Src.clip 							= tempSoundArray[tempOverall + UnityEngine.Random.Range(0,3)];
+					floorAudio1Src.clip 							= tempSoundArray[clipBase + UnityEngine.Random.Range(0,3)];
 					floorAudio1Src.pitch							= UnityEngine.Random.Range(0.96f,1.04f);
 					floorAudio1Src.Play();
 				}else{
-					floorAudio2Src.clip 							= tempSoundArray[tempOverall + UnityEngine.Random.Range(0,3)];
+					floorAudio2Src.clip 							= tempSoundArray[clipBase + UnityEngine.Random.Range(0,3)];
 					floorAudio2Src.pitch							= UnityEngine.Random.Range(0.96f,1.04f);
 					floorAudio2Src.Play();
 				}//end else
