@@ -17,7 +17,7 @@ public static class World {
 		SteamManager.Unlocked.Clear();
 		SavedSettings.IsGamePaused = false;
 		// The time of the last footstep is a static on the last test's clock, which restarts at 0.
-		typeof(Player).GetField("timeBetweenSteps", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+		typeof(Player).GetField("nextStepTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		Log = new StringWriter();
 		Console.SetOut(Log);
 		Program.Install();

@@ -171,7 +171,7 @@ public class Player : MonoBehaviour {
 	/// <summary>
 	/// Time.time before which no new footstep may start, keeping steps at least 0.2 seconds apart.
 	/// </summary>
-	static  float timeBetweenSteps = 0;
+	static  float nextStepTime = 0;
 	/// <summary>
 	/// Seconds spent on the idle clip, reset whenever a new clip starts; playLongIdleAnimation
 	/// compares it with timeUntilIdle.
@@ -1069,7 +1069,7 @@ public class Player : MonoBehaviour {
 			if(needsToPlaySound){
 			// Steps closer than 0.2 seconds are dropped, and the pitch varies between 0.96 and
 			// 1.04.
-			if(Time.time > timeBetweenSteps) {
+			if(Time.time > nextStepTime) {
 				
 				if(floorAudio1SrcPlaying){
 					floorAudio1Src.clip 							= tempSoundArray[clipBase + UnityEngine.Random.Range(0,3)];
@@ -1080,7 +1080,7 @@ public class Player : MonoBehaviour {
 					floorAudio2Src.pitch							= UnityEngine.Random.Range(0.96f,1.04f);
 					floorAudio2Src.Play();
 				}//end else
-				timeBetweenSteps = Time.time+0.2f;
+				nextStepTime = Time.time+0.2f;
 			}
 			}//end if	
 		}
