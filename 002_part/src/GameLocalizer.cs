@@ -8,7 +8,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class GameLocalizer : MonoBehaviour {
@@ -29,35 +28,34 @@ public class GameLocalizer : MonoBehaviour {
 	}
 
 	public virtual bool LoadLanguage() {
-		string s = default(string);
-		string f = PlayerPrefs.GetString("Language", "English");
+		string languageName = PlayerPrefs.GetString("Language", "English");
 		// "English" gives "en", so the asset searched for is "WW_en_game".
-		string v = f.Substring(0, 2).ToLower();
+		string languageCode = languageName.Substring(0, 2).ToLower();
 		// load the assets
-		s = "WW_" + v + "_game";
-		Debug.Log((":GAME Loading language..." + s));
+		string assetName = "WW_" + languageCode + "_game";
+		Debug.Log(":GAME Loading language..." + assetName);
 		// Skips all work when that asset is already the loaded one.
-		if ((mLanguage != s)) {
-			if ((RuntimeServices.EqualityOperator(languages, null) == false)) {
+		if (mLanguage != assetName) {
+			if (languages != null) {
 				int index = 0;
-				while ((index < languages.Length)) {
-					TextAsset o = languages[index];
-					if ((o != null)) {
-						if ((o.name == s)) {
-							Load(o);
+				while (index < languages.Length) {
+					TextAsset asset = languages[index];
+					if (asset != null) {
+						if (asset.name == assetName) {
+							Load(asset);
 							return true;
 						}
 					}
 					index++;
 				}
 			}
-			TextAsset p = Resources.Load(s, typeof(TextAsset)) as TextAsset;
-			if ((p != null)) {
-				Load(p);
+			TextAsset resource = Resources.Load(assetName, typeof(TextAsset)) as TextAsset;
+			if (resource != null) {
+				Load(resource);
 				return true;
 			}
 			else {
-				Debug.LogError((("Either the language is null, or it wasn't found. '" + s) + "'"));
+				Debug.LogError("Either the language is null, or it wasn't found. '" + assetName + "'");
 				mDictionary.Clear();
 				mLanguage = "none";
 				PlayerPrefs.DeleteKey("GameLanguage");
@@ -67,19 +65,17 @@ public class GameLocalizer : MonoBehaviour {
 	}
 
 	public static string GetText(string key) {
-		if ((key == string.Empty)) {
+		if (key == string.Empty) {
 			return string.Empty;
 		}
 		else {
-			string val = default(string);
-			if ((mDictionary.ContainsKey(key) == false)) {
-				Debug.LogWarning((((("GameLocalization key not found: '" + key) + "' [") + mLanguage) + "]"));
+			if (mDictionary.ContainsKey(key) == false) {
+				Debug.LogWarning("GameLocalization key not found: '" + key + "' [" + mLanguage + "]");
 				// A missing key comes back unchanged, so untranslated text shows its key.
 				return key;
 			}
 			else {
-				val = ((string)(mDictionary[key])); 
-				return val;
+				return mDictionary[key];
 			}
 		}
 	}
