@@ -17,9 +17,9 @@ public class play_video : MonoBehaviour {
 	private bool movieEnded = false;
 
 	public virtual void Start() {
-		Debug.Log((("starting vid from movie texture..." + movieFileName)));
+		Debug.Log("starting vid from movie texture..." + movieFileName);
 		stopGameMusic();
-		plane.renderer.material.mainTexture = (movie as Texture);
+		plane.renderer.material.mainTexture = movie;
 		movie.Play();
 		// Adds an AudioSource when none exists, so that the audio property used below and in
 		// loadNextScene has one.
@@ -27,7 +27,7 @@ public class play_video : MonoBehaviour {
 			gameObject.AddComponent<AudioSource>();
 		}
 		// With the Sfx setting at 0 or below, the movie plays silently.
-		if ((PlayerPrefs.GetFloat("Sfx", 1) <= 0)) {
+		if (PlayerPrefs.GetFloat("Sfx", 1) <= 0) {
 			return;
 		}
 		else {
@@ -59,21 +59,20 @@ public class play_video : MonoBehaviour {
 
 	public virtual void stopGameMusic() {
 		GameObject gm = GameObject.FindWithTag("MusicManager");
-		if ((gm != null)) {
+		if (gm != null) {
 			((MusicManager)gm.GetComponent(typeof(MusicManager))).PlayerDied();
 		}
 	}
 
 	public virtual void nextSceneLoad() {
-		bool transitionRequired = true;
 		// When actionAfterPlay is set, its perform runs in place of any scene load here.
 		if (actionAfterPlay) {
 			Debug.Log("Loading next scene..performing action instead changing scenes. Action will change scene.");
 			actionAfterPlay.perform();
 		}
 		else {
-			Debug.Log((("Loading next scene.." + nextScene)));
-			if (((NewGameEventHandler.leaveForKreso_sceneName == NewGameEventHandler.leaveForKreso_sceneNameInitial) && (NewGameEventHandler.leaveForKreso_chapter1Text == transitionRequired))) {
+			Debug.Log("Loading next scene.." + nextScene);
+			if ((NewGameEventHandler.leaveForKreso_sceneName == NewGameEventHandler.leaveForKreso_sceneNameInitial) && NewGameEventHandler.leaveForKreso_chapter1Text) {
 				Application.LoadLevel("TransitionScene");
 			}
 			else {
