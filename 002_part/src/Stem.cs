@@ -40,7 +40,7 @@ public class Stem {
 	}
 
 	public virtual void FadeUp() {
-		if ((audioSource.volume < maximumVolume)) {
+		if (audioSource.volume < maximumVolume) {
 			audioSource.volume = audioSource.volume + ((fadeFactor * Time.deltaTime) * 0.8f);
 		}
 		else {
@@ -49,7 +49,7 @@ public class Stem {
 	}
 
 	public virtual void FadeDown() {
-		if ((audioSource.volume > 0)) {
+		if (audioSource.volume > 0) {
 			audioSource.volume = audioSource.volume - ((fadeFactor * Time.deltaTime) * 0.4f);
 		}
 		else {
