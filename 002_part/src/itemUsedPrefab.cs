@@ -34,7 +34,7 @@ public class itemUsedPrefab : MonoBehaviour
 		if(SavedSettings.Language != null && SavedSettings.Language.Equals("Chinese"))
 		{
 			itemName.font = ChineseFont;
-			itemName.scale = new Vector3((float)1.5 , (float)1.5 , (float)1.5 );
+			itemName.scale = new Vector3(1.5f , 1.5f , 1.5f );
 
 			isChineseLanguage = true;
 		}
@@ -42,7 +42,7 @@ public class itemUsedPrefab : MonoBehaviour
 		if(isChineseLanguage == false)
 		{
 			itemName.font = NormalFont;
-			itemName.scale = new Vector3((float)1.6, (float)2, (float)1.7);
+			itemName.scale = new Vector3(1.6f, 2f, 1.7f);
 		}
 
 		transform.position = new Vector3(0,0,0);
