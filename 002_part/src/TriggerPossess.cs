@@ -83,10 +83,10 @@ public class TriggerPossess : TriggerBasic {
 		if( giveInputBack ) Player.disableInputAndCollision( false );
 	}
 
-	void showGhost( bool flag ){
+	void showGhost( bool visible ){
 		if( !Player.activeFormObject ) return;
 		Renderer r = Player.activeFormObject.renderer;
-		if( r ) r.enabled = flag;
+		if( r ) r.enabled = visible;
 	}
 
 	public override void destroy(){
