@@ -64,8 +64,8 @@ public class Ch1_scr1_PulleyDoorSwitch : TriggerSwitchUse
 		// The music only changes if an object tagged MusicManager exists.
 		if (musicRef)
 		{
-			var MusicManager = musicRef.GetComponent<MusicManager> ();
-			MusicManager.ChangeArrangement(1, true);
+			var musicManager = musicRef.GetComponent<MusicManager> ();
+			musicManager.ChangeArrangement(1, true);
 		}
 		yield return new WaitForSeconds(4f);
 		successMsgTrigger.activateTrigger();
