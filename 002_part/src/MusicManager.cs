@@ -62,10 +62,9 @@ public class MusicManager : MonoBehaviour {
 	}
 
 	public virtual void FadeOutAndDie() {
-		MusicManager self_ = this;
 		tag = "Untagged";
 		name = "OldMusicManager";
-		self_.EverythingFadeOut();
+		EverythingFadeOut();
 		destroyOnMute = true;
 	}
 
@@ -136,15 +135,14 @@ public class MusicManager : MonoBehaviour {
 		UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
 		int index = 0;
 		while ((index < stems.Length)) {
-			arr[index] = (object)stems[index].isPlaying();
+			arr[index] = stems[index].isPlaying();
 			index++;
 		}
 		return arr;
 	}
 
 	public virtual void PlayerDied() {
-		MusicManager self_ = this;
-		self_.EverythingFadeOut();
+		EverythingFadeOut();
 	}
 
 	private void EverythingFadeOut() {
