@@ -20,8 +20,8 @@ public class MusicManager : MonoBehaviour {
 	public virtual void Awake() {
 		DontDestroyOnLoad(gameObject);
 		GameObject go = GameObject.FindWithTag("MusicManager");
-		if ((go != null)) {
-			if ((((MusicManager)go.GetComponent(typeof(MusicManager))).myGameArea == myGameArea)) {
+		if (go != null) {
+			if (((MusicManager)go.GetComponent(typeof(MusicManager))).myGameArea == myGameArea) {
 				((MusicManager)go.GetComponent(typeof(MusicManager))).respawnArrangement = respawnArrangement;
 				Destroy(gameObject);
 			}
@@ -33,7 +33,7 @@ public class MusicManager : MonoBehaviour {
 		int index = 0;
 		// Stems and stemAudioSources are paired by index, so stems needs at least as many entries
 		// as stemAudioSources.
-		while ((index < stemAudioSources.Length)) {
+		while (index < stemAudioSources.Length) {
 			stems[index].audioSource = stemAudioSources[index];
 			stems[index].initVolume = stemAudioSources[index].volume;
 			index++;
@@ -42,7 +42,7 @@ public class MusicManager : MonoBehaviour {
 
 	public virtual void Start() {
 		int index = 0;
-		while ((index < stemAudioSources.Length)) {
+		while (index < stemAudioSources.Length) {
 			stems[index].maximumVolume = stemAudioSources[index].volume;
 			// Setting fadeFactor equal to the maximum volume makes fade times independent of
 			// volume: a fade up takes 1.25 seconds and a fade down 2.5 seconds.
@@ -53,7 +53,7 @@ public class MusicManager : MonoBehaviour {
 			ChangeArrangement(0, true);
 		}
 		int stemIndex = 0;
-		while ((stemIndex < stems.Length)) {
+		while (stemIndex < stems.Length) {
 			if (stems[stemIndex].audioSource.isPlaying) {
 				SyncStem(stemIndex);
 			}
@@ -70,7 +70,7 @@ public class MusicManager : MonoBehaviour {
 
 	public virtual void SetNewMusicVolume(float newVolume) {
 		int index = 0;
-		while ((index < stemAudioSources.Length)) {
+		while (index < stemAudioSources.Length) {
 			stems[index].UpdateVolumeLevel(newVolume);
 			index++;
 		}
@@ -78,18 +78,18 @@ public class MusicManager : MonoBehaviour {
 
 	public virtual void FixedUpdate() {
 		int index = 0;
-		while ((index < stems.Length)) {
-			if ((stems[index].fadeState == Stem.FadeState.FadeUp)) {
+		while (index < stems.Length) {
+			if (stems[index].fadeState == Stem.FadeState.FadeUp) {
 				stems[index].FadeUp();
 			}
-			else if ((stems[index].fadeState == Stem.FadeState.FadeDown)) {
+			else if (stems[index].fadeState == Stem.FadeState.FadeDown) {
 				stems[index].FadeDown();
 			}
 			index++;
 		}
 		if (destroyOnMute) {
 			int stemIndex = 0;
-			while ((stemIndex < stems.Length)) {
+			while (stemIndex < stems.Length) {
 				// A dying manager waits until every stem has gone silent before it destroys
 				// itself.
 				if (stems[stemIndex].isPlaying()) {
@@ -103,7 +103,7 @@ public class MusicManager : MonoBehaviour {
 
 	public virtual void SyncStem(int stemIndex) {
 		int syncToIndex = 0;
-		while ((syncToIndex < stems.Length)) {
+		while (syncToIndex < stems.Length) {
 			// Picks the first stem other than stemIndex as the timing reference. Stem 0 syncs to
 			// stem 1, every other stem syncs to stem 0, and a lone stem syncs to itself.
 			if ((stems[syncToIndex] != null) && (syncToIndex != stemIndex)) {
@@ -111,7 +111,7 @@ public class MusicManager : MonoBehaviour {
 			}
 			syncToIndex++;
 		}
-		if ((syncToIndex >= stems.Length)) {
+		if (syncToIndex >= stems.Length) {
 			syncToIndex = stemIndex;
 		}
 		stems[stemIndex].SyncTo(stems[syncToIndex]);
@@ -120,7 +120,7 @@ public class MusicManager : MonoBehaviour {
 	public virtual void ChangeArrangement(int stemIndex, bool stopOrStart) {
 		// A stem that is still fading down counts as playing. Asking to start it therefore does
 		// nothing, and the fade continues.
-		if ((stems[stemIndex].audioSource.isPlaying != stopOrStart)) {
+		if (stems[stemIndex].audioSource.isPlaying != stopOrStart) {
 			if (stopOrStart) {
 				stems[stemIndex].StartFadeUp();
 				SyncStem(stemIndex);
@@ -134,7 +134,7 @@ public class MusicManager : MonoBehaviour {
 	public virtual UnityScript.Lang.Array GetStemStates() {
 		UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
 		int index = 0;
-		while ((index < stems.Length)) {
+		while (index < stems.Length) {
 			arr[index] = stems[index].isPlaying();
 			index++;
 		}
@@ -147,7 +147,7 @@ public class MusicManager : MonoBehaviour {
 
 	private void EverythingFadeOut() {
 		int index = 0;
-		while ((index < stems.Length)) {
+		while (index < stems.Length) {
 			if (stems[index].isPlaying()) {
 				// Multiplying by 27.5 shortens the 2.5 second fade down to about 0.09 seconds;
 				// PlayerRespawned resets the factor.
@@ -160,13 +160,13 @@ public class MusicManager : MonoBehaviour {
 
 	public virtual void PlayerRespawned() {
 		int index = 0;
-		while ((index < stems.Length)) {
+		while (index < stems.Length) {
 			stems[index].fadeFactor = stems[index].maximumVolume;
 			// Stems past the end of respawnArrangement are left as they are.
-			if ((index < respawnArrangement.Length)) {
+			if (index < respawnArrangement.Length) {
 				if (respawnArrangement[index]) {
 					stems[index].StartInstant();
-					Debug.Log((("Attempting to play " + index)));
+					Debug.Log("Attempting to play " + index);
 					SyncStem(index);
 				}
 				else {
