@@ -99,7 +99,7 @@ public class TriggerDialog : TriggerBasic {
 		Player.disableInputAndCollision(true);
 		
 		Player.changeAnimation("Idle");
-		dBoxObj = (GameObject)Instantiate(dialogBoxPrefab,new Vector3(1,1,1),Quaternion.identity) as GameObject;
+		dBoxObj = (GameObject)Instantiate(dialogBoxPrefab,new Vector3(1,1,1),Quaternion.identity);
 		dBox = dBoxObj.GetComponent<DialogBox>();
 		// Text keys are built from the id. A dialogID of X looks up DIALOG_X_NAME here and, below,
 		// DIALOG_X_TEXT or DIALOG_X_USEDITEM_TEXT.
@@ -107,9 +107,9 @@ public class TriggerDialog : TriggerBasic {
 		dBox.dialogName.Commit();
 		
 		if(hideSpeakerFace){
-			((tk2dBaseSprite)dBox.dialogThumb).SetSprite("UNKNOWN");
+			dBox.dialogThumb.SetSprite("UNKNOWN");
 		}else{
-			((tk2dBaseSprite)dBox.dialogThumb).SetSprite(thumbName);
+			dBox.dialogThumb.SetSprite(thumbName);
 		}
 		
 		if(!haveNeededItem){
