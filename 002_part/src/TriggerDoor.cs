@@ -130,7 +130,7 @@ public class TriggerDoor : TriggerBasic {
 		if(doorSprite == null) return false;
 
 		if (doorSpriteID.ToString().Length > 0){
-			string spriteName = (doorSprite.GetCurrentSpriteDef().name as string);
+			string spriteName = doorSprite.GetCurrentSpriteDef().name;
 			// The id is the first character of the current sprite's name. A door showing b_closed
 			// gets 'b', so opening sets b_open.
 			doorSpriteID = spriteName.Substring(0,1).ToCharArray()[0];
