@@ -60,7 +60,7 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		ladderPos.y = -5.478032f;
 		ladder.transform.position = ladderPos;
 		lowerLaddTrigg.canClimbDown = false;
-		int i = default(int);
+		int i = 0;
 		float passNum = 0;
 		// The batches grow. The first arm starts pass 1 at once (i is 1, which is >= 0). Pass 2
 		// comes after 19 more arms, pass 3 after 38 and pass 4 after 57. passNum is a float, so
@@ -76,17 +76,16 @@ public class ch1_gh3_startdig : TriggerDoorUse
 				MyCamera.darkenCamera(1, 0.2f + passNum / 3, 0.2f, 0.2f, 0);
 				Debug.Log(passNum);
 				yield return new WaitForSeconds(0.8f + (passNum / 3));
-				float currentPass = passNum;
 				// Flash sounds play only on passes 1, 3 and 4.
-				if (currentPass == 1)
+				if (passNum == 1)
 				{
 					flash1AudioSource.Play();
 				}
-				else if (currentPass == 3)
+				else if (passNum == 3)
 				{
 					flash2AudioSource.Play();
 				}
-				else if (currentPass == 4)
+				else if (passNum == 4)
 				{
 					flashFinalAudioSource.Play();
 				}
@@ -111,18 +110,18 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		torches.transform.position = torchesPos;
 		torchesRed.SetActive(true);
 		int i = 0;
-		Light[] list = triggerLights;
-		int len = list.Length;
+		Light[] lights = triggerLights;
+		int len = lights.Length;
 		// Each trigger light is moved forward, turned red and widened before its TriggerLight
 		// starts.
 		while (i < len)
 		{
-			Vector3 lightPos = list[i].gameObject.transform.localPosition;
+			Vector3 lightPos = lights[i].gameObject.transform.localPosition;
 			lightPos.z = -5.1f;
-			list[i].gameObject.transform.localPosition = lightPos;
-			list[i].color = redLightsColor;
-			list[i].range = 11.5f;
-			list[i].gameObject.GetComponent<TriggerLight>().startLights();
+			lights[i].gameObject.transform.localPosition = lightPos;
+			lights[i].color = redLightsColor;
+			lights[i].range = 11.5f;
+			lights[i].gameObject.GetComponent<TriggerLight>().startLights();
 			i++;
 		}
 		normalLight.SetActive(false);
