@@ -102,11 +102,11 @@ public class TriggerChangeScene : TriggerBasic {
 		destroy();
 		
 		//Fade timming
-		float i = (pauseBeforeTransition*0.9f);
-		if((i-=0.5f)< 0){ 
-			i=0;
+		float fadeDelay = (pauseBeforeTransition*0.9f);
+		if((fadeDelay-=0.5f)< 0){ 
+			fadeDelay=0;
 		}
-		MyCamera.darkenCamera(1,10f,0.5f,0,i);
+		MyCamera.darkenCamera(1,10f,0.5f,0,fadeDelay);
 		timer =  pauseBeforeTransition;
 	}
 	
