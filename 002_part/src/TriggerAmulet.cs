@@ -17,9 +17,9 @@ public class TriggerAmulet : TriggerBasic {
 	private bool playedHumanThroughGhostSound = false;
 	
 	public virtual void Start () {
-		float xObj = this.transform.localScale.x / 2; 
-		float xY = this.transform.localScale.y / 2; 
-		float hypotenuse = Mathf.Sqrt( (xObj*xObj) + (xY*xY) );
+		float halfWidth = this.transform.localScale.x / 2; 
+		float halfHeight = this.transform.localScale.y / 2; 
+		float hypotenuse = Mathf.Sqrt( (halfWidth*halfWidth) + (halfHeight*halfHeight) );
 
 		myButton = HandlePlayerInput.KEY_TRIGGER_NA;
 		 myButtonMsg = ""; //No msg
@@ -81,16 +81,15 @@ public class TriggerAmulet : TriggerBasic {
 			if( audioSourceLink.isPlaying ){
 				audioSourceLink.Stop();
 			}
-			int _aAlpha = 0;
-			Color _aColor = Player.elenaAmulet.renderer.sharedMaterial.color;
-			_aColor.a = _aAlpha;
-			Player.elenaAmulet.renderer.sharedMaterial.color = _aColor;
+			Color color = Player.elenaAmulet.renderer.sharedMaterial.color;
+			color.a = 0;
+			Player.elenaAmulet.renderer.sharedMaterial.color = color;
 		}
 	}//-------------------
 
 	////////////////////////////////////////////////
-	public virtual void showAmulet( bool flag ){
-		Player.elenaAmulet.SetActive( flag );
+	public virtual void showAmulet( bool show ){
+		Player.elenaAmulet.SetActive( show );
 	}
 	
 		
