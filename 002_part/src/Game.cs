@@ -15,12 +15,9 @@ public class Game : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		Localization instance = Localization.instance;
-		String text = "WW_en";
-		instance.currentLanguage = text;
+		Localization.instance.currentLanguage = "WW_en";
 		SaveLoadObjectState.deleteAll();
-		bool dontPlay = dontPlayMusic;
-		if (!dontPlay)
+		if (!dontPlayMusic)
 		{
 			musicSource.Play();
 		}
@@ -34,23 +31,17 @@ public class Game : UnityEngine.MonoBehaviour
 	{
 		// Does nothing when check is false, so only a true call switches to English;
 		// ChangeLanguageLang1 does the same for its own language.
-		bool flag = check;
-		if (flag == true)
+		if (check)
 		{
-			Localization instance = Localization.instance;
-			String text = "WW_en";
-			instance.currentLanguage = text;
+			Localization.instance.currentLanguage = "WW_en";
 		}
 	}
 	
 	public virtual void ChangeLanguageLang1(bool check)
 	{
-		bool flag = check;
-		if (flag == true)
+		if (check)
 		{
-			Localization instance = Localization.instance;
-			String text = "WW_sp";
-			instance.currentLanguage = text;
+			Localization.instance.currentLanguage = "WW_sp";
 		}
 	}
 }
