@@ -36,12 +36,10 @@ public class TriggerClimbDown : TriggerBasic {
 		Player.disableInputAndCollision(true);
 		
 		//Drop elena a bit
-		float n = references[2].transform.position.y;
+		float dropToY = references[2].transform.position.y;
 		Vector3 v = Player.activeFormObject.transform.position;
-		float original;
-		v.y = original = n;
-		Vector3 vector;
-		Player.activeFormObject.transform.position = vector = v;
+		v.y = dropToY;
+		Player.activeFormObject.transform.position = v;
 		
 		//Change animation
 		Player.changeAnimation("ClimbDown");

@@ -24,20 +24,15 @@ public class TriggerClimbUp : TriggerBasic {
 		//this seems to happen more readily on machines with slower framerates...?
 		float moveOnXAxi = Player.activeFormObject.transform.position.x + (0.15f * Player.activeAniSpriteAnimator.Sprite.scale.x);
 		Vector3 v = Player.activeFormObject.transform.position;
-		float original;
-		float x;
-		v.x = original = moveOnXAxi;
-		Vector3 vector;
-		Player.activeFormObject.transform.position = vector = v;
+		v.x = moveOnXAxi;
+		Player.activeFormObject.transform.position = v;
 		
 		//Address another problem where if you go back to the dresser and climb, she appears below
 		//the bedground, so we need to reposition her above the land she should be walking on
-		x = references[2].transform.position.y;
-		Vector3 vector2 = Player.activeFormObject.transform.position;
-		float original2;
-		vector2.y = original2 = x;
-		Vector3 vector3;
-		Player.activeFormObject.transform.position = vector3 = vector2;
+		float topY = references[2].transform.position.y;
+		Vector3 pos = Player.activeFormObject.transform.position;
+		pos.y = topY;
+		Player.activeFormObject.transform.position = pos;
 		
 		//Remove its event
 		Player.activeAniSpriteAnimator.AnimationCompleted  = null;
