@@ -38,20 +38,18 @@ public class Ch1_scr1_caveinTrigger : TriggerBasic
 
 	public override bool triggerEnter()
 	{
-		int result;
 		if (base.triggerEnter())
 		{
 			GetComponent<SavedData>().dispatchEvent("done");
 			MyCamera.darkenCamera(1, 0.2f, 0.7f, 1, 0);
 			destroy();
 			StartCoroutine_Auto(callTheRestAfterYield());
-			result = 1;
+			return true;
 		}
 		else
 		{
-			result = 0;
+			return false;
 		}
-		return result != 0;
 	}
 
 	public virtual IEnumerator callTheRestAfterYield()
