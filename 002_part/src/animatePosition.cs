@@ -34,20 +34,20 @@ public class animatePosition : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		float d = transform.position.x + speedPerSecX * UnityEngine.Time.deltaTime;
-		transform.position = new UnityEngine.Vector3(d
+		float newX = transform.position.x + speedPerSecX * UnityEngine.Time.deltaTime;
+		transform.position = new UnityEngine.Vector3(newX
 			                                             , transform.position.y
 			                                             ,transform.position.z);
 		
-		float d1 = transform.position.y + speedPerSecY * UnityEngine.Time.deltaTime;
+		float newY = transform.position.y + speedPerSecY * UnityEngine.Time.deltaTime;
 		transform.position = new UnityEngine.Vector3(transform.position.x
-			                                             , d1
+			                                             , newY
 			                                             ,transform.position.z);
 		
-		float d2 = transform.position.z + speedPerSecZ * UnityEngine.Time.deltaTime;
+		float newZ = transform.position.z + speedPerSecZ * UnityEngine.Time.deltaTime;
 		transform.position = new UnityEngine.Vector3(transform.position.x
 			                                             , transform.position.y
-			                                             ,d2);
+			                                             ,newZ);
 		// Frame steps do not land exactly on the end, so once time passes endAniTime each moved
 		// axis is set to startPosition plus moveRelative.
 		if (UnityEngine.Time.time > endAniTime)
@@ -56,24 +56,24 @@ public class animatePosition : UnityEngine.MonoBehaviour
 			// not overwritten.
 			if (moveRelative.x != 0)
 			{
-				float d3 = startPosition.x + moveRelative.x;
-				transform.position = new UnityEngine.Vector3(d3
+				float endX = startPosition.x + moveRelative.x;
+				transform.position = new UnityEngine.Vector3(endX
 				                                             , transform.position.y
 				                                             ,transform.position.z);
 			}
 			if (moveRelative.y != 0)
 			{
-				float d4 = startPosition.y + moveRelative.y;
+				float endY = startPosition.y + moveRelative.y;
 				transform.position = new UnityEngine.Vector3(transform.position.x
-				                                             , d4
+				                                             , endY
 				                                             ,transform.position.z);
 			}
 			if (moveRelative.z != 0)
 			{
-				float d5 = startPosition.z + moveRelative.z;
+				float endZ = startPosition.z + moveRelative.z;
 				transform.position = new UnityEngine.Vector3(transform.position.x
 				                                             , transform.position.y
-				                                             ,d5);
+				                                             ,endZ);
 			}
 			UnityEngine.Object.Destroy(this);
 		}
