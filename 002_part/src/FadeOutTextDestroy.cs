@@ -22,7 +22,7 @@ public class FadeOutTextDestroy : UnityEngine.MonoBehaviour
 		// Fading starts holdBeforeFade seconds after Start; fadeStep is the alpha lost per second,
 		// e.g. alpha 1 over fadeTime 0.7 gives about 1.43 per second.
 		startTime = UnityEngine.Time.time + holdBeforeFade;
-		propToFade = ((tk2dTextMesh)gameObject.GetComponent<tk2dTextMesh>());
+		propToFade = gameObject.GetComponent<tk2dTextMesh>();
 		fadeStep = propToFade.color.a / fadeTime;
 	}
 	
@@ -31,8 +31,8 @@ public class FadeOutTextDestroy : UnityEngine.MonoBehaviour
 		if (UnityEngine.Time.time >= startTime)
 		{
 			float alpha = propToFade.color.a - UnityEngine.Time.deltaTime * fadeStep;
-			UnityEngine.Color oldA = propToFade.color;
-			propToFade.color = new UnityEngine.Color(oldA.r, oldA.g,oldA.b,alpha);
+			UnityEngine.Color oldColor = propToFade.color;
+			propToFade.color = new UnityEngine.Color(oldColor.r, oldColor.g,oldColor.b,alpha);
 			propToFade.Commit();
 			if (propToFade.color.a <= 0)
 			{
