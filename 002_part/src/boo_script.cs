@@ -38,10 +38,10 @@ public class boo_script : MonoBehaviour {
 		}
 	}
 	
-	public virtual void facingGhost(bool flag, int ghostXScale) {
+	public virtual void facingGhost(bool hide, int xScale) {
 		// The x scale is forced to exactly 1 or -1, which drops any other scale magnitude.
-		this.animator.Sprite.scale = new Vector3(ghostXScale, this.animator.Sprite.scale.y, this.animator.Sprite.scale.z);
-		if(flag) {
+		this.animator.Sprite.scale = new Vector3(xScale, this.animator.Sprite.scale.y, this.animator.Sprite.scale.z);
+		if(hide) {
 		this.animator.Play("Hide");
 		} else {
 			this.animator.Play("Chase");
