@@ -24,14 +24,14 @@ public class Game_State_save : SavedData
 	
 	public override void dispatchEvent(){
 		base.dispatchEvent("GAME_STATE_SAVE");
-		string tmpStr = "";
+		string inventoryState = "";
 		for(int i=0; i<Inventory.slotsAll.Count(); i++){
 			// Two slots with IDs A and B give "WW_INVENTORYA|WW_INVENTORYB|", ending in the
 			// separator.
-			tmpStr += KEY_INVENTORY + Inventory.slotsAll[i].slotID + SEPARATOR ;
+			inventoryState += KEY_INVENTORY + Inventory.slotsAll[i].slotID + SEPARATOR ;
 		}
-		Debug.Log(":SAVEDATA PREPARING TO SAVE GAME STATE:" + tmpStr + ", at SAVE_ID 1");
-		stringToSave = tmpStr;
+		Debug.Log(":SAVEDATA PREPARING TO SAVE GAME STATE:" + inventoryState + ", at SAVE_ID 1");
+		stringToSave = inventoryState;
 	}
 	
 	public override void loadMyState(string[] arr){
