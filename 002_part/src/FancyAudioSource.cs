@@ -31,7 +31,7 @@ public class FancyAudioSource : MonoBehaviour {
 	}
 
 	public virtual void FadeDown() {
-		if ((audioSource.volume > 0)) {
+		if (audioSource.volume > 0) {
 			// At a fadeFactor of 0.5, a volume of 1 takes 2 seconds to reach zero.
 			audioSource.volume = audioSource.volume - (fadeFactor * Time.deltaTime);
 		}
@@ -39,15 +39,15 @@ public class FancyAudioSource : MonoBehaviour {
 			myFadeState = Stem.FadeState.Chill;
 			audioSource.Stop();
 			if (destroyOnStop) {
-				Debug.Log((((gameObject.transform).name + " killed by fancy audio source ")));
+				Debug.Log(gameObject.transform.name + " killed by fancy audio source ");
 				Destroy(gameObject);
 			}
 		}
 	}
 
 	public virtual void FixedUpdate() {
-		Debug.Log((("updating " + (audioSource.volume))));
-		if ((myFadeState == Stem.FadeState.FadeDown)) {
+		Debug.Log("updating " + audioSource.volume);
+		if (myFadeState == Stem.FadeState.FadeDown) {
 			FadeDown();
 		}
 	}

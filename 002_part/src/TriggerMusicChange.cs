@@ -22,7 +22,7 @@ public class TriggerMusicChange : TriggerBasic {
 		myButtonMsg = string.Empty;
 		mm_go = GameObject.FindGameObjectWithTag("MusicManager");
 		if (mm_go) {
-			theMusicManager = ((MusicManager)mm_go.GetComponent(typeof(MusicManager)));
+			theMusicManager = (MusicManager)mm_go.GetComponent(typeof(MusicManager));
 		}
 		playInspectAnimation = false;
 	}
@@ -33,9 +33,9 @@ public class TriggerMusicChange : TriggerBasic {
 				// Without a MusicManager nothing changes and hasFired stays false, so later
 				// entries take this branch again.
 				if (mm_go) {
-					stemStatesBeforeEnteringTrigger = ((bool[])theMusicManager.GetStemStates().ToBuiltin(typeof(bool)));
+					stemStatesBeforeEnteringTrigger = (bool[])theMusicManager.GetStemStates().ToBuiltin(typeof(bool));
 					int index = 0;
-					while ((index < stemsToChange.Length)) {
+					while (index < stemsToChange.Length) {
 						theMusicManager.ChangeArrangement(stemsToChange[index], changesToMakeToStems[index]);
 						index++;
 					}
@@ -44,22 +44,22 @@ public class TriggerMusicChange : TriggerBasic {
 			}
 			else {
 				TriggerMusicChange.MusicTriggerType behavior = retriggerBehavior;
-				if ((behavior == TriggerMusicChange.MusicTriggerType.Reversable)) {
+				if (behavior == TriggerMusicChange.MusicTriggerType.Reversable) {
 					int index = 0;
-					while ((index < stemsToChange.Length)) {
+					while (index < stemsToChange.Length) {
 						// Only stems that the first entry actually changed are switched back. For
 						// example, a stem that was off before, with its change set to true, is
 						// faded down.
-						if ((stemStatesBeforeEnteringTrigger[stemsToChange[index]] != changesToMakeToStems[index])) {
+						if (stemStatesBeforeEnteringTrigger[stemsToChange[index]] != changesToMakeToStems[index]) {
 							theMusicManager.ChangeArrangement(stemsToChange[index], !changesToMakeToStems[index]);
 						}
 						index++;
 					}
 					hasFired = false;
 				}
-				else if ((behavior == TriggerMusicChange.MusicTriggerType.SpecificArrangementReversable)) {
+				else if (behavior == TriggerMusicChange.MusicTriggerType.SpecificArrangementReversable) {
 					int stemIndex = 0;
-					while ((stemIndex < stemStatesBeforeEnteringTrigger.Length)) {
+					while (stemIndex < stemStatesBeforeEnteringTrigger.Length) {
 						theMusicManager.ChangeArrangement(stemIndex, stemStatesBeforeEnteringTrigger[stemIndex]);
 						stemIndex++;
 					}

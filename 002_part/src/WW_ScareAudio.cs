@@ -30,10 +30,10 @@ public class WW_ScareAudio : MonoBehaviour {
 
 	public virtual void Update() {
 		timer -= Time.deltaTime;
-		if ((timer <= 0)) {
+		if (timer <= 0) {
 			// A playing sound blocks the new one without resetting the timer. The check therefore
 			// repeats each frame, and the new sound starts as soon as the old one ends.
-			if ((dontInterruptSound && audio.isPlaying)) {
+			if (dontInterruptSound && audio.isPlaying) {
 				return;
 			}
 			audio.volume = UnityEngine.Random.Range(volumeMin, volumeMax);
