@@ -110,18 +110,17 @@ public class ch1_gh3_startdig : TriggerDoorUse
 		torches.transform.position = torchesPos;
 		torchesRed.SetActive(true);
 		int i = 0;
-		Light[] lights = triggerLights;
-		int len = lights.Length;
+		int len = triggerLights.Length;
 		// Each trigger light is moved forward, turned red and widened before its TriggerLight
 		// starts.
 		while (i < len)
 		{
-			Vector3 lightPos = lights[i].gameObject.transform.localPosition;
+			Vector3 lightPos = triggerLights[i].gameObject.transform.localPosition;
 			lightPos.z = -5.1f;
-			lights[i].gameObject.transform.localPosition = lightPos;
-			lights[i].color = redLightsColor;
-			lights[i].range = 11.5f;
-			lights[i].gameObject.GetComponent<TriggerLight>().startLights();
+			triggerLights[i].gameObject.transform.localPosition = lightPos;
+			triggerLights[i].color = redLightsColor;
+			triggerLights[i].range = 11.5f;
+			triggerLights[i].gameObject.GetComponent<TriggerLight>().startLights();
 			i++;
 		}
 		normalLight.SetActive(false);

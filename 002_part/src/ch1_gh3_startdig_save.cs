@@ -25,13 +25,11 @@ public class ch1_gh3_startdig_save : SavedData
 	public override void loadMyState(string[] arr)
 	{
 		// On load, arr is ignored and every object in disableObjs is deactivated.
-		GameObject[] list = disableObjs;
 		int i = 0;
-		int len = list.Length;
+		int len = disableObjs.Length;
 		while (i < len)
 		{
-			GameObject thisObj = list[i];
-			thisObj.SetActive(false);
+			disableObjs[i].SetActive(false);
 			i++;
 		}
 	}
